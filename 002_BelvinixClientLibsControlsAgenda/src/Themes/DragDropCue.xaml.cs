@@ -1,0 +1,16 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Ink;
+using System.Windows.Media.Animation;
+
+namespace Belvinix.Client.Libs.Controls.AgendaControl.Themes
+{
+    public partial class DragDropCue : UserControl
+    {
+        public DragDropCue()
+        {
+            // Loads the XAML, which holds only the empty LayoutRoot border.
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace Belvinix.Common.Interfaces.Services
+{
+    /// <summary>
+    /// Runs only between Start and Stop.
+    /// </summary>
+    public interface ILiveDataLogger
+    {
+        void Start();
+        void Stop();
+    }
+}
