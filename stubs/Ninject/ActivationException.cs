@@ -1,0 +1,12 @@
+// Stand-in for Ninject's ActivationException: thrown when a request cannot be resolved.
+using System;
+
+namespace Ninject
+{
+    public class ActivationException : Exception
+    {
+        public ActivationException(string message) : base(message)
+        {
+        }
+    }
+}
