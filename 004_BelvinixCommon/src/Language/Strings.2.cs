@@ -1,9 +1,6 @@
 using System.ComponentModel;
 using System.Globalization;
 using System.Linq;
-using System.Reflection;
-using System.Resources;
-using TrackR.Common;
 
 namespace Belvinix.Common.Language
 {

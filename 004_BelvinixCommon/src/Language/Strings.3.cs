@@ -1,4 +1,3 @@
-using System;
 using System.Resources;
 
 namespace Belvinix.Common.Language {

@@ -1,20 +1,9 @@
-using System;
-using System.Text;
 using System.ComponentModel;
-using System.Resources;
-using System.Windows.Markup;
 
 namespace Belvinix.Common.Language
 {
     public partial class Strings : INotifyPropertyChanged
     {
-        /// <summary>
-        /// Shared instance behind every static accessor below. It is readonly, so it can only be
-        /// set by a static initializer or the static constructor. Every "...Static" property reads
-        /// Singleton.ResourceManager without a null check, so Singleton must be assigned before any
-        /// static accessor runs, or that read throws a NullReferenceException.
-        /// </summary>
-        public static readonly Strings Singleton;
         /// <summary>
         /// Each text comes as a pair: an instance property for data binding, and a static
         /// "...Static" twin for code and markup that has no instance. Both pass the same literal

@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using System.Resources;
 
 namespace Belvinix.Common.Language {
   public partial class Strings : INotifyPropertyChanged {

@@ -1,16 +1,7 @@
-using System;
 using System.ComponentModel;
-using System.Resources;
 
 namespace Belvinix.Common.Language {
     public partial class Strings : INotifyPropertyChanged {
-        /// <summary>
-        /// Every static accessor in this class reads through this one shared instance, so its
-        /// ResourceManager and Culture decide what all static texts return. Static readonly means
-        /// the field is assigned once, during type initialization, before any static property can
-        /// read it.
-        /// </summary>
-        public static readonly Strings Singleton = new Strings();
         #region Public Properties
 
         /// <summary>

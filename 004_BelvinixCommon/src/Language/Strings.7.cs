@@ -4,8 +4,6 @@ namespace Belvinix.Common.Language
   ///<summary>A strongly-typed resource class, for looking up localized strings, etc.</summary>
 	public partial class Strings : INotifyPropertyChanged
 	{
-		///<summary>Represents the singleton implementation of Strings.</summary>
-		public static readonly Strings Singleton = new Strings();
     /// <summary>
     /// Each text comes as a pair. The instance property is for screen bindings, which need an
     /// object to bind to. The static twin with the Static suffix is for code that holds no

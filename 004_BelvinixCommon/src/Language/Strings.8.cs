@@ -1,23 +1,10 @@
 using System.ComponentModel;
-using System.Reflection;
 using System.Resources;
-using System.Runtime.CompilerServices;
 
 namespace Belvinix.Common.Language
 {
     public partial class Strings : INotifyPropertyChanged
     {
-        /// <summary>
-        /// Shared instance read by every static accessor below; it is assigned outside the code
-        /// shown here, and the static accessors throw a NullReferenceException until it is set.
-        /// </summary>
-        public static readonly Strings Singleton;
-
-        /// <summary>
-        /// Read-only once constructed.
-        /// </summary>
-        public string Language { get; }
-
         /// <summary>
         /// Instance properties let bindings resolve texts through the current Culture, so raising
         /// PropertyChanged after a language change refreshes them.

@@ -1,13 +1,10 @@
 namespace Belvinix.Common.Language {
-    using System;
     
     
     /// <summary>
     ///   Provides access to localized strings.
     /// </summary>
     public partial class Strings : global::System.ComponentModel.INotifyPropertyChanged {
-        
-        public static readonly Strings Singleton = new Strings();
         
         /// <summary>
         ///   Looks up a localized string similar to Saturday.

@@ -1,12 +1,16 @@
-using System;
 using System.ComponentModel;
 using System.Globalization;
-using Belvinix.Common.Services;
+using System.Resources;
 
 namespace Belvinix.Common.Language
 {
 	public partial class Strings : INotifyPropertyChanged
     {
+	    private CultureInfo _culture;
+	    private ResourceManager dt;
+	    public event PropertyChangedEventHandler PropertyChanged;
+	    private void OnPropertyChanged(string propertyName) => PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+
 	    /// <summary>
 	    /// The language currently used to look up every display text. The setter is private, so
 	    /// only code inside this partial class can switch languages. Whoever does so triggers the

@@ -5,15 +5,6 @@ namespace Belvinix.Common.Language
     public partial class Strings : INotifyPropertyChanged
     {
         /// <summary>
-        /// Shared instance that every static accessor below reads from. Being static readonly, it
-        /// can only be assigned in a static initializer or the static constructor of Strings. Every
-        /// ...Static property dereferences it without a null check, so it must be set before any of
-        /// them is read, or they throw NullReferenceException.
-        /// </summary>
-        public static readonly Strings Singleton;
-
-
-        /// <summary>
         /// Each text is looked up on every read, not cached, so a change of Culture shows up the
         /// next time the property is read. A WPF binding only picks that up when PropertyChanged is
         /// raised for the property, since this class is INotifyPropertyChanged. The
