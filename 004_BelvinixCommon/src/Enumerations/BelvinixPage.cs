@@ -1,4 +1,3 @@
-using Common.Enumerations;
 using System;
 
 namespace Belvinix.Common.Enumerations

@@ -1,5 +1,4 @@
 using System;
-using Common.Enumerations;
 
 namespace Belvinix.Common.Enumerations
 {

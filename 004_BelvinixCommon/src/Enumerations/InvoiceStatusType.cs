@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using Common.Enumerations;
 
 namespace Belvinix.Common.Enumerations
 {

@@ -1,0 +1,12 @@
+using System;
+
+namespace Belvinix.Common.Classes
+{
+    /// <summary>
+    /// The base of every message a device sends; Guid identifies it in the device runtime's cache.
+    /// </summary>
+    public class DeviceData
+    {
+        public Guid Guid { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Belvinix.Common.Config.Accounting
+{
+	/// <summary>
+	/// Invoices are sent through the Aerztekasse.
+	/// </summary>
+	public class AerzteKasseConfig
+	{
+	}
+}

@@ -1,0 +1,10 @@
+namespace Belvinix.Common.Enums
+{
+	/// <summary>
+	/// The kind of a runtime service.
+	/// </summary>
+	public enum RuntimeServiceType
+	{
+		Device
+	}
+}

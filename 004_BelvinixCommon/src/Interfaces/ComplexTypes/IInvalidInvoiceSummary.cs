@@ -1,0 +1,25 @@
+using System;
+
+namespace Belvinix.Common.Interfaces.ComplexTypes
+{
+  /// <summary>
+  /// An invoice whose sending failed, as the list shows it.
+  /// </summary>
+  public interface IInvalidInvoiceSummary
+  {
+    int InvoiceId { get; set; }
+    int PatientId { get; set; }
+    DateTime Start { get; set; }
+    DateTime End { get; set; }
+    int Length { get; set; }
+    string PatientName { get; set; }
+    string Biller { get; set; }
+    string Insurance { get; set; }
+    int? BillingType { get; set; }
+    int? BillingLaw { get; set; }
+    string PrivateRemarks { get; set; }
+    string PublicRemarks { get; set; }
+    DateTime AttemptDate { get; set; }
+    string Error { get; set; }
+  }
+}
