@@ -16,7 +16,7 @@ namespace Belvinix.Common.Services
         /// Unlike the dialog window, this leaves the owner enabled. The view model becomes the
         /// window's DataContext, and the view inherits it unless it sets its own.
         /// </summary>
-        public BelvinixWindow(Window owner, FrameworkElement view, ViewModelBase viewModel, String title)
+        public BelvinixWindow(Window owner, FrameworkElement view, ViewModelBase viewModel, String title = null)
         {
             InitializeComponent();
             Owner = owner;

@@ -24,8 +24,8 @@ namespace Belvinix.Common.Interfaces.Services
         /// The meaning level travels with the exception, so callers choose how severe the failure
         /// is; it defaults to Error.
         /// </summary>
-        void ShowErrorWindow(string title, string body, Exception ex, LogLevel meaning = LogLevel.Error);
-        Task ShowErrorWindowAsync(string title, string body, Exception ex, LogLevel meaning = LogLevel.Error);
+        void ShowErrorWindow(string title, string body, Exception ex = null, LogLevel meaning = LogLevel.Error);
+        Task ShowErrorWindowAsync(string title, string body, Exception ex = null, LogLevel meaning = LogLevel.Error);
 
         void ShowMessageWindow(string title, string body);
         Task ShowMessageWindowAsync(string title, string body);
@@ -50,7 +50,7 @@ namespace Belvinix.Common.Interfaces.Services
         /// Generic dialog factory: TView and TViewModel pick the content, TResult is the value
         /// handed back when the window closes.
         /// </summary>
-        Task<TResult> MakeChildWindow<TResult, TView, TViewModel>(string title);
+        Task<TResult> MakeChildWindow<TResult, TView, TViewModel>(string title = null);
         Task<DateTime?> GetDateTime();
     }
 }
