@@ -18,7 +18,7 @@ namespace Belvinix.Common.Data.ComplexTypes
         /// </summary>
         public Warning() { }
 
-        public Warning(WarningType type, string text, string title)
+        public Warning(WarningType type, string text, string title = null)
         {
             WarningType = type;
             Text = text;

@@ -5,7 +5,6 @@ using System.ComponentModel.DataAnnotations.Schema;
 using System.Linq;
 using System.Linq.Expressions;
 using Common.Extensions;
-using Belvinix.Common.Data.Extensions;
 using Belvinix.Common.Enumerations;
 using Belvinix.Common.Interfaces.ComplexTypes;
 using Belvinix.Common.Interfaces.Entities;

@@ -5,7 +5,6 @@ namespace Belvinix.Common.Data.Migrations
     using System.Data.Entity.Migrations.Infrastructure;
     using System.Resources;
     
-    [GeneratedCode("EntityFramework.Migrations", "6.1.3-40302")]
     public sealed partial class Init_v2 : DbMigration, IMigrationMetadata
     {
         [System.Serializable]

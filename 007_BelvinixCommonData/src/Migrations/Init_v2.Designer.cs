@@ -8,7 +8,6 @@ namespace Belvinix.Common.Data.Migrations
     using System.Data.Entity.Migrations.Infrastructure;
     using System.Data.Entity.Migrations.Model;
 
-    [GeneratedCode("EntityFramework.Migrations", "6.1.3-40302")]
     public sealed partial class Init_v2 : DbMigration, IMigrationMetadata
     {
         private ColumnModel[] FirstTableColumns(ColumnBuilder c)
