@@ -3,7 +3,7 @@ namespace TestData.Builders
     using System;
     using Belvinix.Common.Data.ComplexTypes;
 
-    public class AppointmentReminderFilterBuilder : BuilderBase<AppointmentReminderFilter, AppointmentReminderFilter>
+    public class AppointmentReminderFilterBuilder : BuilderBase<AppointmentReminderFilter, AppointmentReminderFilterBuilder>
     {
         public AppointmentReminderFilterBuilder()
         {

@@ -37,29 +37,30 @@ namespace TestData.Builders
 
         public PatientAppointmentBuilder Blue()
         {
-            // Blue, Red, Orange and Green all set Color to 0, so they produce the same entity.
+            // The colours are the AppointmentColorType values: Blue 0, Red 1, Orange 2, Green 3,
+            // Purple 5.
             return With(x => x.Color = 0);
         }
 
         public PatientAppointmentBuilder Red()
         {
-            return With(x => x.Color = 0);
+            return With(x => x.Color = 1);
         }
 
         public PatientAppointmentBuilder Orange()
         {
-            return With(x => x.Color = 0);
+            return With(x => x.Color = 2);
         }
 
         public PatientAppointmentBuilder Green()
         {
-            return With(x => x.Color = 0);
+            return With(x => x.Color = 3);
         }
 
         public PatientAppointmentBuilder Purple()
         {
-            // Purple differs from the others only by also setting IsAlternativeColor.
-            With(x => x.Color = 0);
+            // Purple also sets IsAlternativeColor.
+            With(x => x.Color = 5);
             return WithAlternativeColor();
         }
 

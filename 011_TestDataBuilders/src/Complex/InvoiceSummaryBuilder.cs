@@ -17,7 +17,7 @@ namespace TestData.Builders.Complex
                 Amount = 123.45M,
                 BillerToken = "fm",
                 BillingLawValue = (int)BillingLawType.Kvg,
-                BillingTypeValue = (int)BillingType.Tg,
+                BillingTypeValue = (int)BillingModeType.TiersGarant,
                 AdditionalText = "elektronisch",
                 InsuranceName = "Helsana (KVG)",
                 Length = 30,
