@@ -116,19 +116,19 @@ namespace Belvinix.Common.Data.Entities
         /// </summary>
         public decimal? BestVaOd
         {
-            get { return GetBest(OD); }
+            get { return GetBest(OD, x => x.OD); }
         }
 
         public decimal? BestVaOs
         {
-            get { return GetBest(OS); }
+            get { return GetBest(OS, x => x.OS); }
         }
 
         /// <summary>
         /// Highest of the eye's uncorrected, own-glasses and best-corrected acuities and the
-        /// highest subjective-refraction acuity.
+        /// highest subjective-refraction acuity of the same eye.
         /// </summary>
-        private decimal? GetBest(OphtNumericValue num)
+        private decimal? GetBest(OphtNumericValue num, Func<OphtSubjectiveRefraction, OphtSubjectiveRefractionValue> eye)
         {
             // A missing eye record yields 0, not null, so callers see a number rather than "no
             // data".
@@ -136,10 +136,10 @@ namespace Belvinix.Common.Data.Entities
             // Returns null only when every candidate is null; Max over nullable decimals skips
             // nulls, e.g. {null, 0.8, null, 1.0} gives 1.0.
             if ((num.SineCorrectione ?? num.WithOwnGlasses ?? num.BestCorrectedVisualAcuity
-                ?? SubjectiveRefractions.Max(x => x.OD.VisualAcuity)) == null)
+                ?? SubjectiveRefractions.Max(x => eye(x).VisualAcuity)) == null)
                 return null;
             return (new decimal?[] {num.SineCorrectione, num.WithOwnGlasses, num.BestCorrectedVisualAcuity,
-                SubjectiveRefractions.Max(x => x.OD.VisualAcuity) }).Max();
+                SubjectiveRefractions.Max(x => eye(x).VisualAcuity) }).Max();
         }
 
         /// <summary>
@@ -221,36 +221,46 @@ namespace Belvinix.Common.Data.Entities
             get { return Keratometries; }
         }
 
+        // The collections must be loaded; the casts throw for another implementation of the
+        // interface.
         public void AddGlasses(IOphtGlasses glasses)
         {
+            Glasses.Add((OphtGlasses) glasses);
         }
 
         public void AddObjective(IOphtObjectiveRefraction objective)
         {
+            ObjectiveRefractions.Add((OphtObjectiveRefraction) objective);
         }
 
         public void AddSubjective(IOphtSubjectiveRefraction subjective)
         {
+            SubjectiveRefractions.Add((OphtSubjectiveRefraction) subjective);
         }
 
         public void AddKeratometry(IOphtKeratometry keratometry)
         {
+            Keratometries.Add((OphtKeratometry) keratometry);
         }
 
         public void RemoveGlasses(IOphtGlasses glasses)
         {
+            Glasses.Remove((OphtGlasses) glasses);
         }
 
         public void RemoveObjective(IOphtObjectiveRefraction objective)
         {
+            ObjectiveRefractions.Remove((OphtObjectiveRefraction) objective);
         }
 
         public void RemoveSubjective(IOphtSubjectiveRefraction subjective)
         {
+            SubjectiveRefractions.Remove((OphtSubjectiveRefraction) subjective);
         }
 
         public void RemoveKeratometry(IOphtKeratometry keratometry)
         {
+            Keratometries.Remove((OphtKeratometry) keratometry);
         }
     }
 }

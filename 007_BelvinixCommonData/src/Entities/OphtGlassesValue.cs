@@ -100,7 +100,7 @@ namespace Belvinix.Common.Data.Entities
                 // Null values format as empty text, leaving their separators in place. Argument
                 // order differs from display order: prism amount comes before its base, e.g.
                 // PrismH 1.5 with base 'B' shows "Δ1.50B".
-                return string.Format(CultureInfo.CurrentCulture, "{0:+0.00;-0.00} {1:+0.00;-0.000} @ {2:0}° add {3:0.00;-0.00} / Δ{5:0.00}{4} Δ{7:0.00}{6}", 
+                return string.Format(CultureInfo.CurrentCulture, "{0:+0.00;-0.00} {1:+0.00;-0.00} @ {2:0}° add {3:0.00;-0.00} / Δ{5:0.00}{4} Δ{7:0.00}{6}", 
                     Sphere, Cylinder, Axis, Addition, PrismHBase, PrismH, PrismVBase, PrismV);
             }
         }

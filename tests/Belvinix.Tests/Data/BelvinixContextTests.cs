@@ -1,0 +1,57 @@
+using System;
+using System.Collections.Generic;
+using System.Data.Entity;
+using System.Data.Entity.Infrastructure;
+using System.Data.Entity.Migrations;
+using System.Data.Entity.Migrations.Model;
+using System.Linq;
+using System.Reflection;
+using Belvinix.Common.Data;
+using Belvinix.Common.Data.Migrations;
+using Xunit;
+
+namespace Belvinix.Tests.Data
+{
+    public class BelvinixContextTests
+    {
+        /// <summary>
+        /// Builds the SQL Server model as DbContext does (a set per DbSet property, then
+        /// OnModelCreating), but with no database: none is reached when the context is made.
+        /// </summary>
+        private const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+
+        private class ModelContext : BelvinixContext
+        {
+            public DbModel Build()
+            {
+                var builder = new DbModelBuilder();
+                // EF's own set discovery, which DbContext runs before OnModelCreating.
+                var discovery = typeof(DbContext).Assembly.GetType("System.Data.Entity.Internal.DbSetDiscoveryService");
+                discovery.GetMethod("RegisterSets").Invoke(Activator.CreateInstance(discovery, All, null, new object[] { this }, null),
+                    new object[] { builder });
+                OnModelCreating(builder);
+                return builder.Build(new DbProviderInfo("System.Data.SqlClient", "2008"));
+            }
+        }
+
+        [Fact]
+        public void TheModelHasTheTablesAndForeignKeysThatTheMigrationDrops()
+        {
+            var container = new ModelContext().Build().StoreModel.Container;
+            var tables = container.EntitySets.ToDictionary(s => s.ElementType, s => "dbo." + s.Table);
+            var keys = container.AssociationSets.Select(a => a.ElementType.Constraint).Select(c =>
+                $"{tables[c.ToRole.GetEntityType()]}.{c.ToProperties.Single().Name} -> {tables[c.FromRole.GetEntityType()]}");
+
+            var migration = new Init_v2();
+            migration.Down();
+            var dropped = (IEnumerable<MigrationOperation>)typeof(DbMigration)
+                .GetProperty("Operations", All).GetValue(migration);
+
+            Assert.Equal(dropped.OfType<DropTableOperation>().Select(o => o.Name).OrderBy(t => t),
+                tables.Values.OrderBy(t => t));
+            Assert.Equal(dropped.OfType<DropForeignKeyOperation>()
+                    .Select(o => $"{o.DependentTable}.{o.DependentColumns.Single()} -> {o.PrincipalTable}").OrderBy(k => k),
+                keys.OrderBy(k => k));
+        }
+    }
+}
