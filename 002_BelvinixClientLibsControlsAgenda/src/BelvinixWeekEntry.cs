@@ -9,6 +9,24 @@ namespace Belvinix.Client.Libs.Controls.AgendaControl
     /// </summary>
     public class BelvinixWeekEntry
     {
+        public BelvinixWeekEntry()
+        {
+        }
+
+        /// <summary>
+        /// The appointment's time span, staff member and day; its alternative colour shows as the
+        /// special colour.
+        /// </summary>
+        public BelvinixWeekEntry(IAppointment appointment)
+        {
+            Start = appointment.StartTime;
+            End = appointment.EndTime;
+            Staff = appointment.Staff;
+            Day = appointment.Date;
+            Color = appointment.Color;
+            IsSpecialColor = appointment.IsAlternativeColor;
+        }
+
         public TimeSpan Start { get; set; }
         public TimeSpan End { get; set; }
         public IStaff Staff { get; set; }
