@@ -7,6 +7,7 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using Belvinix.Client.Libs.Controls.AgendaControl.DataStructures;
 using Belvinix.Common.Interfaces.Entities;
+using Belvinix.Common.Extensions;
 using Common.Extensions;
 using Belvinix.Common.Ninject;
 using Belvinix.Common.Language;
@@ -122,11 +123,10 @@ namespace Belvinix.Client.Libs.Controls.AgendaControl
                 foreach (var day in days)
                 {
                     var relevantEntries = Entries.Where(e => e.Staff.Id == staff.Id && e.Day.DayOfWeek == day).ToList();
-                    // The cell date is the earliest entry's Day plus the column index, not a date
-                    // computed from the weekday. If the earliest Day is a Monday, k=2 gives that
-                    // week's Wednesday.
+                    // The cell date is the column's weekday in the week of the earliest entry, so
+                    // a Sunday column shown before Saturday still carries Sunday's date.
                     var firstDate = Entries.Min(e => e.Day);
-                    var date = firstDate.AddDays(k);
+                    var date = firstDate.StartOfWeek(DayOfWeek.Monday).AddDays(((int)day + 6) % 7);
                     var weekView = CreateDay(relevantEntries, day, staff, date);
                     weekView.SetValue(Grid.RowProperty, 2 * j);
                     weekView.SetValue(Grid.ColumnProperty, (2 * k) + 2);
