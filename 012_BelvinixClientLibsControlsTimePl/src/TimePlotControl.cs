@@ -156,6 +156,11 @@ namespace Belvinix.Client.Libs.Controls.TimePlot
                 return;
             }
 
+            // Each drawing starts from an empty grid.
+            _mainGrid.Children.Clear();
+            _mainGrid.ColumnDefinitions.Clear();
+            _mainGrid.RowDefinitions.Clear();
+
             // Counting enumerates the sequence. It is read again below for the rows and the
             // ordering.
             int numberOfConsultations = Consultations.Count();
