@@ -6,6 +6,10 @@ namespace Belvinix.Common.Enumerations
     public enum DeviceType
     {
         Export,
-        TonometerX
+        TonometerX,
+        /// <summary>
+        /// Only sends its measurements; nothing can be exported to it.
+        /// </summary>
+        Import
     }
 }

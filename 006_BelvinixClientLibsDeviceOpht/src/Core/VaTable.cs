@@ -34,7 +34,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Core
         /// </summary>
         /// <param name="value">Current value</param>
         /// <returns> Next lower value</returns>
-        public static decimal GetLower(decimal value)
+        public static decimal GetLower(this decimal value)
         {
             // Values below the smallest entry have no lower step, so 0 is returned.
             if (value < Values.Min())

@@ -1,28 +1,23 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO.Ports;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
-using Common.Classes;
 using Belvinix.Common.Config.Device;
-using Common.Dal.Enums;
 using Common.Enums;
-using Common.Exceptions;
 using Common.Extensions;
-using Common.Interfaces.Services;
-using Belvinix.Client.Libs.DeviceOpht.Assemblers.Opht;
 using Belvinix.Client.Libs.DeviceOpht.Attributes;
 using Belvinix.Client.Libs.DeviceOpht.Behaviors;
 using Belvinix.Client.Libs.DeviceOpht.Core;
 using Belvinix.Client.Libs.DeviceOpht.Enums;
-using Belvinix.Client.Libs.DeviceOpht.Helpers;
 using Belvinix.Client.Libs.DeviceOpht.Interfaces;
 using Belvinix.Client.Libs.DeviceOpht.Message.Opht;
-using Belvinix.Client.Libs.DeviceOpht.Message.Opht.TopconNew;
 using Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Topcon;
 using Belvinix.Common.Classes;
 using Belvinix.Common.Interfaces.Services;
+using Belvinix.Common.Ninject;
 
 namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Nidek
 {
@@ -36,6 +31,11 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Nidek
         ///     Gets or sets the logging service.
         /// </summary>
         public ILoggingService LoggingService { get; set; }
+
+        public Ncp10Protocol()
+        {
+            LoggingService = BelvinixInject.Get<ILoggingService>();
+        }
 
         public string DisplayName => GetType().GetCustomAttributes(false).OfType<ProtocolAttribute>().First().Name;
 
@@ -308,7 +308,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Nidek
             // an all-blank field returns null.
             data = data.Replace('+', ' ').Replace(" ", "").Trim();
             decimal d;
-            return decimal.TryParse(data, out d) ? (decimal?)d : null;
+            return decimal.TryParse(data, NumberStyles.Number, CultureInfo.InvariantCulture, out d) ? (decimal?)d : null;
         }
 
         public static string Axs3(int? value)
@@ -355,7 +355,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Nidek
         {
             data = data.Replace('+', ' ').Replace(" ", "");
             decimal d;
-            return decimal.TryParse(data, out d) ? (decimal?)d : null;
+            return decimal.TryParse(data, NumberStyles.Number, CultureInfo.InvariantCulture, out d) ? (decimal?)d : null;
         }
 
         public static string Pd2(decimal? value)
@@ -383,7 +383,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Nidek
         {
             data = data.Replace('+', ' ').Replace(" ", "");
             decimal d;
-            return decimal.TryParse(data, out d) ? (decimal?)d : null;
+            return decimal.TryParse(data, NumberStyles.Number, CultureInfo.InvariantCulture, out d) ? (decimal?)d : null;
         }
         /// <summary>Visual acuity with 5 decimals.</summary>
         /// <param name="value">The optional VA value.</param>
@@ -417,7 +417,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Nidek
 
             data = data.Trim();
             decimal d;
-            return decimal.TryParse(data, out d) ? (decimal?)d : null;
+            return decimal.TryParse(data, NumberStyles.Number, CultureInfo.InvariantCulture, out d) ? (decimal?)d : null;
         }
 
         /// <summary>Addition with 6 decimals with a sign in front.</summary>
@@ -450,7 +450,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Nidek
         {
             data = data.Replace(" ", "");
             decimal d;
-            return decimal.TryParse(data, out d) ? (decimal?)d : null;
+            return decimal.TryParse(data, NumberStyles.Number, CultureInfo.InvariantCulture, out d) ? (decimal?)d : null;
         }
     }
 }

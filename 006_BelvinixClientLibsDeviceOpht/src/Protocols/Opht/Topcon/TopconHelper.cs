@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using Common.Extensions;
 using Belvinix.Client.Libs.DeviceOpht.Core;
@@ -17,13 +18,13 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Topcon
             return (value < 0 ? "-{0}" : "+{0}").F("{0:0.00}".F(value).Replace("-", "").PadLeft(5));
         }
 
-        public static decimal? Sph6(string data)
+        public static decimal? Sph6(this string data)
         {
             // Blanks and the plus sign are removed before parsing, so "- 1.25" becomes "-1.25". A
             // blank field gives null.
             data = data.Replace('+', ' ').Replace(" ", "");
             decimal result;
-            if (decimal.TryParse(data, out result))
+            if (decimal.TryParse(data, NumberStyles.Number, CultureInfo.InvariantCulture, out result))
                 return result;
             return null;
         }
@@ -38,7 +39,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Topcon
             return "{0:0}".F(value).PadLeft(3);
         }
 
-        public static int? Axs3(string data)
+        public static int? Axs3(this string data)
         {
             data = data.Replace('+', ' ').Replace(" ", "");
             int result;
@@ -58,11 +59,11 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Topcon
             return "{0:0.0}".F(value).PadLeft(4);
         }
 
-        public static decimal? Pd4(string data)
+        public static decimal? Pd4(this string data)
         {
             data = data.Replace('+', ' ').Replace(" ", "");
             decimal result;
-            if (decimal.TryParse(data, out result))
+            if (decimal.TryParse(data, NumberStyles.Number, CultureInfo.InvariantCulture, out result))
                 return result;
             return null;
         }
@@ -97,7 +98,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Topcon
 
             data = data.Replace(" ", "");
             decimal result;
-            if (decimal.TryParse(data, out result))
+            if (decimal.TryParse(data, NumberStyles.Number, CultureInfo.InvariantCulture, out result))
                 return result;
             return null;
         }
@@ -111,11 +112,11 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Topcon
             return "{0:0.00}".F(value);
         }
 
-        public static decimal? Add4(string data)
+        public static decimal? Add4(this string data)
         {
             data = data.Replace(" ", "");
             decimal result;
-            if (decimal.TryParse(data, out result))
+            if (decimal.TryParse(data, NumberStyles.Number, CultureInfo.InvariantCulture, out result))
                 return result;
             return null;
         }
@@ -130,11 +131,11 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Topcon
             return "{0:00.00}".F(value);
         }
 
-        public static decimal? Rad5(string data)
+        public static decimal? Rad5(this string data)
         {
             data = data.Replace(" ", "");
             decimal result;
-            if (decimal.TryParse(data, out result))
+            if (decimal.TryParse(data, NumberStyles.Number, CultureInfo.InvariantCulture, out result))
                 return result;
             return null;
         }
