@@ -53,7 +53,7 @@ namespace Belvinix.Client.Libs.DeviceOpht
             _deviceInfos = new List<IDeviceInfo>();
             // Rebinds IDeviceManager to this instance, so later resolutions get this object rather
             // than a new one.
-            BelvinixInject.Kernel.Bind<IDeviceManager>().ToConstant(this);
+            BelvinixInject.Kernel.Rebind<IDeviceManager>().ToConstant(this);
         }
 
         public RuntimeServiceType Type => RuntimeServiceType.Device;

@@ -13,6 +13,8 @@ namespace Ninject
 
         IBindingToSyntax<object> Bind(Type service);
 
+        IBindingToSyntax<T> Rebind<T>();
+
         void Unbind<T>();
 
         IEnumerable<IBinding> GetBindings(Type service);

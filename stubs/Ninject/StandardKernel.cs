@@ -32,6 +32,12 @@ namespace Ninject
             return new BindingBuilder<object>(AddBinding(service));
         }
 
+        public IBindingToSyntax<T> Rebind<T>()
+        {
+            Unbind<T>();
+            return Bind<T>();
+        }
+
         public void Unbind<T>()
         {
             lock (_bindings)

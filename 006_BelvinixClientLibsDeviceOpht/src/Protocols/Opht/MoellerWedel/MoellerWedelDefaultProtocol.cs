@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO.Ports;
 using System.Linq;
 using System.Text;
@@ -16,6 +17,7 @@ using Belvinix.Common.Classes;
 using Belvinix.Common.Config.Device;
 using Belvinix.Common.Enumerations;
 using Belvinix.Common.Interfaces.Services;
+using Belvinix.Common.Ninject;
 
 namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.MoellerWedel
 {
@@ -27,6 +29,11 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.MoellerWedel
     public class MoellerWedelDefaultProtocol : IProtocol
     {
         public ILoggingService LoggingService { get; set; }
+
+        public MoellerWedelDefaultProtocol()
+        {
+            LoggingService = BelvinixInject.Get<ILoggingService>();
+        }
 
         /// <summary>
         /// Reads the Name from the Protocol attribute, so an attribute-less subclass throws here.
@@ -116,7 +123,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.MoellerWedel
                         var value = match.Groups["axs"].Value;
 
                         var v = match.Groups["side"].Value.ToLower() == "r" ? message.OD : message.OS;
-                        v.Axis = decimal.Parse(value);
+                        v.Axis = decimal.Parse(value, CultureInfo.InvariantCulture);
                     }
                     else if (va.IsMatch(str))
                     {
@@ -125,7 +132,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.MoellerWedel
                         var value = match.Groups["va"].Value;
 
                         var v = match.Groups["side"].Value.ToLower() == "r" ? message.OD : message.OS;
-                        v.VisualAcuity = decimal.Parse(value);
+                        v.VisualAcuity = decimal.Parse(value, CultureInfo.InvariantCulture);
                     }
                     else if (pr.IsMatch(str))
                     {
@@ -141,13 +148,13 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.MoellerWedel
                         // vertical, whatever its IN, OUT, DOWN or UP base.
                         if (v == message.OD)
                         {
-                            v.PrismH = decimal.Parse(prism);
+                            v.PrismH = decimal.Parse(prism, CultureInfo.InvariantCulture);
                             // The base is kept as its first letter only: I, O, D or U.
                             v.PrismHBase = @base.Substring(0, 1).ToUpper()[0];
                         }
                         else
                         {
-                            v.PrismV = decimal.Parse(prism);
+                            v.PrismV = decimal.Parse(prism, CultureInfo.InvariantCulture);
                             v.PrismVBase = @base.Substring(0, 1).ToUpper()[0];
                         }
 
@@ -158,7 +165,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.MoellerWedel
 
                         var value = match.Groups["pd"].Value;
 
-                        message.PupillaryDistance = decimal.Parse(value);
+                        message.PupillaryDistance = decimal.Parse(value, CultureInfo.InvariantCulture);
                     }
                 }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Common.Extensions;
 using Belvinix.Common.Enumerations;
 
@@ -35,8 +36,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.MoellerWedel
 
             decimal result;
             // Strips spaces and plus signs so "- 1.25" and "+ 0.50" parse; the minus sign is kept.
-            // Parsing uses the current culture.
-            if (!decimal.TryParse(value.Replace(" ", "").Replace("+", ""), out result))
+            if (!decimal.TryParse(value.Replace(" ", "").Replace("+", ""), NumberStyles.Number, CultureInfo.InvariantCulture, out result))
             {
                 return null;
             }

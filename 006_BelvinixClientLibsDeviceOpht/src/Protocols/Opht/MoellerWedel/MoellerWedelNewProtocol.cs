@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO.Ports;
 using System.Linq;
 using System.Text;
@@ -15,6 +16,7 @@ using Belvinix.Client.Libs.DeviceOpht.Message.Opht;
 using Belvinix.Common.Classes;
 using Belvinix.Common.Config.Device;
 using Belvinix.Common.Interfaces.Services;
+using Belvinix.Common.Ninject;
 
 namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.MoellerWedel
 {
@@ -26,6 +28,11 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.MoellerWedel
     public class MoellerWedelNewProtocol : IProtocol
     {
         public ILoggingService LoggingService { get; set; }
+
+        public MoellerWedelNewProtocol()
+        {
+            LoggingService = BelvinixInject.Get<ILoggingService>();
+        }
 
         public string DisplayName { get { return ((ProtocolAttribute)GetType().GetCustomAttributes(false).OfType<ProtocolAttribute>().First()).Name; } }
 
@@ -111,7 +118,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.MoellerWedel
 
                         var value = result.Groups["axs"].Value;
 
-                        v.Axis = decimal.Parse(value);
+                        v.Axis = decimal.Parse(value, CultureInfo.InvariantCulture);
                     }
                     else if (v != null && pr.IsMatch(str))
                     {
@@ -124,12 +131,12 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.MoellerWedel
                         // fields and a left-eye prism to the vertical fields.
                         if (v == message.OD)
                         {
-                            v.PrismH = decimal.Parse(prism);
+                            v.PrismH = decimal.Parse(prism, CultureInfo.InvariantCulture);
                             v.PrismHBase = @base.Substring(0, 1).ToUpper()[0];
                         }
                         else
                         {
-                            v.PrismV = decimal.Parse(prism);
+                            v.PrismV = decimal.Parse(prism, CultureInfo.InvariantCulture);
                             v.PrismVBase = @base.Substring(0, 1).ToUpper()[0];
                         }
                     }
@@ -139,7 +146,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.MoellerWedel
 
                         var value = result.Groups["pd"].Value;
 
-                        message.PupillaryDistance = decimal.Parse(value);
+                        message.PupillaryDistance = decimal.Parse(value, CultureInfo.InvariantCulture);
                     }
                 }
 

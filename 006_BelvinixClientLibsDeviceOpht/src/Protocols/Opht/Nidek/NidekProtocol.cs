@@ -135,10 +135,11 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Nidek
 
         private ObjectiveMessage ParseObjective(string data)
         {
-            // Both placeholders are EOT, so this matches an RM or AR tag followed by non-EOT text
-            // up to the first EOT. The leading ".*" and the optional D or @ mean the matched text
-            // may start anywhere before the tag.
-            Regex regex = new Regex(string.Format(@".*[D@]?(RM|AR)[^{0}]+{1}"
+            // Both placeholders are EOT, so this matches a DRM/@RM or DAR/@AR tag followed by
+            // non-EOT text up to the first EOT. The leading ".*" means the matched text may start
+            // anywhere before the tag. The D or @ is required: without it the "AR" addition lines
+            // of glasses and subjective data would match as well.
+            Regex regex = new Regex(string.Format(@".*[D@](RM|AR)[^{0}]+{1}"
                                                     , AsciiChar.Eot
                                                     , AsciiChar.Eot), RegexOptions.Singleline);
 

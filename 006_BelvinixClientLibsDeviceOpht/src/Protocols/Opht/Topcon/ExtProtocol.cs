@@ -10,8 +10,10 @@ using Belvinix.Common.Classes;
 using Belvinix.Common.Config.Device;
 using Belvinix.Common.Extensions;
 using Belvinix.Common.Interfaces.Services;
+using Belvinix.Common.Ninject;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Common.Enums;
 
@@ -25,6 +27,11 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Topcon
     public class ExtProtocol : IProtocol
     {
         public ILoggingService LoggingService { get; set; }
+
+        public ExtProtocol()
+        {
+            LoggingService = BelvinixInject.Get<ILoggingService>();
+        }
 
         /// <summary>
         /// Throws if the class loses its ProtocolAttribute.
@@ -153,7 +160,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Topcon
             var matches = rePd.Matches(data);
             if (matches.Count > 0)
             {
-                success = decimal.TryParse(reRefract.Match(data).Value.Trim(), out pd);
+                success = decimal.TryParse(reRefract.Match(data).Value.Trim(), NumberStyles.Number, CultureInfo.InvariantCulture, out pd);
             }
             if (success)
             {
@@ -166,31 +173,33 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Topcon
             var matches2 = reValues.Matches(data);
             if (matches2.Count > 0)
             {
-                // Trimming drops a leading space sign, so fields are then 6, 6 and 3 characters,
-                // e.g. "- 1.25- 0.50 90" gives sphere -1.25, cylinder -0.50, axis 90.
-                var odString = matches2[0].Value.Trim();
+                // The match is 15 characters, sign included (a blank sign is a space): fields of 6,
+                // 6 and 3 characters, e.g. "- 1.25- 0.50 90" gives sphere -1.25, cylinder -0.50,
+                // axis 90.
+                var odString = matches2[0].Value;
                 decimal sphere;
                 // Failed parses are ignored and leave zero, so a garbled field reads as 0.
-                decimal.TryParse(odString.Substring(0, 6).Replace(" ", ""), out sphere);
+                decimal.TryParse(odString.Substring(0, 6).Replace(" ", ""), NumberStyles.Number, CultureInfo.InvariantCulture, out sphere);
                 decimal cylinder;
-                decimal.TryParse(odString.Substring(6, 6).Replace(" ", ""), out cylinder);
+                decimal.TryParse(odString.Substring(6, 6).Replace(" ", ""), NumberStyles.Number, CultureInfo.InvariantCulture, out cylinder);
                 int axis;
                 int.TryParse(odString.Substring(12, 3).Replace(" ", ""), out axis);
                 objectiveMessage.OD = new ObjectiveValue { Sphere = sphere, Cylinder = cylinder, Axis = axis };
             }
             if (matches2.Count > 1)
             {
-                var osString = matches2[1].Value.Trim();
+                var osString = matches2[1].Value;
                 decimal sphere;
                 decimal cylinder;
-                decimal.TryParse(osString.Substring(0, 6).Replace(" ", ""), out sphere);
-                decimal.TryParse(osString.Substring(6, 6).Replace(" ", ""), out cylinder);
+                decimal.TryParse(osString.Substring(0, 6).Replace(" ", ""), NumberStyles.Number, CultureInfo.InvariantCulture, out sphere);
+                decimal.TryParse(osString.Substring(6, 6).Replace(" ", ""), NumberStyles.Number, CultureInfo.InvariantCulture, out cylinder);
                 int axis;
                 int.TryParse(osString.Substring(12, 3).Replace(" ", ""), out axis);
                 objectiveMessage.OS = new ObjectiveValue { Sphere = sphere, Cylinder = cylinder, Axis = axis };
             }
-            // Always returns a message, even with neither eye matched, so each Parse result
-            // contains an objective entry.
+            // Returns null when neither eye matched, so text without a refraction gives no entry.
+            if (objectiveMessage.OD == null && objectiveMessage.OS == null)
+                return null;
             return objectiveMessage;
         }
 
@@ -230,12 +239,12 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Topcon
                 // positions.
                 var odString = matches[0].Value;
                 decimal od1, od3, od1m, od2m;
-                decimal.TryParse(odString.Substring(0, 5).Trim(), out od1);
-                decimal.TryParse(odString.Substring(5, 5).Trim(), out od3);
+                decimal.TryParse(odString.Substring(0, 5).Trim(), NumberStyles.Number, CultureInfo.InvariantCulture, out od1);
+                decimal.TryParse(odString.Substring(5, 5).Trim(), NumberStyles.Number, CultureInfo.InvariantCulture, out od3);
                 int odA1, odA2;
                 int.TryParse(odString.Substring(10, 3).Trim(), out odA1);
-                decimal.TryParse(odString.Substring(13, 5).Trim(), out od1m);
-                decimal.TryParse(odString.Substring(18, 5).Trim(), out od2m);
+                decimal.TryParse(odString.Substring(13, 5).Trim(), NumberStyles.Number, CultureInfo.InvariantCulture, out od1m);
+                decimal.TryParse(odString.Substring(18, 5).Trim(), NumberStyles.Number, CultureInfo.InvariantCulture, out od2m);
                 int.TryParse(odString.Substring(23, 3).Trim(), out odA2);
                 // Values are assigned by position: the second field goes to Dioptrine1 and the
                 // fourth to Radius2.
@@ -254,12 +263,12 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Topcon
                 var osString = matches[1].Value;
  
                 decimal os1, os3, os1m, os2m;
-                decimal.TryParse(osString.Substring(0, 5).Trim(), out os1);
-                decimal.TryParse(osString.Substring(5, 5).Trim(), out os3);
+                decimal.TryParse(osString.Substring(0, 5).Trim(), NumberStyles.Number, CultureInfo.InvariantCulture, out os1);
+                decimal.TryParse(osString.Substring(5, 5).Trim(), NumberStyles.Number, CultureInfo.InvariantCulture, out os3);
                 int osA1, osA2;
                 int.TryParse(osString.Substring(10, 3).Trim(), out osA1);
-                decimal.TryParse(osString.Substring(13, 5).Trim(), out os1m);
-                decimal.TryParse(osString.Substring(18, 5).Trim(), out os2m);
+                decimal.TryParse(osString.Substring(13, 5).Trim(), NumberStyles.Number, CultureInfo.InvariantCulture, out os1m);
+                decimal.TryParse(osString.Substring(18, 5).Trim(), NumberStyles.Number, CultureInfo.InvariantCulture, out os2m);
                 int.TryParse(osString.Substring(23, 3).Trim(), out osA2);
                 km.OS = new KeratometryValue
                 {

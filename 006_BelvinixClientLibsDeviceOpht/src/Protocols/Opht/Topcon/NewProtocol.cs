@@ -14,6 +14,7 @@ using Belvinix.Client.Libs.DeviceOpht.Message.Opht;
 using Belvinix.Common.Classes;
 using Belvinix.Common.Config.Device;
 using Belvinix.Common.Interfaces.Services;
+using Belvinix.Common.Ninject;
 
 namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Topcon
 {
@@ -23,6 +24,11 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Topcon
         #region Properties
 
         public ILoggingService LoggingService { get; set; }
+
+        public NewProtocol()
+        {
+            LoggingService = BelvinixInject.Get<ILoggingService>();
+        }
 
         public string DisplayName
         {

@@ -14,6 +14,7 @@ using Belvinix.Client.Libs.DeviceOpht.Message.Opht;
 using Belvinix.Common.Classes;
 using Belvinix.Common.Config.Device;
 using Belvinix.Common.Interfaces.Services;
+using Belvinix.Common.Ninject;
 using Ninject;
 
 namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Topcon
@@ -27,6 +28,11 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Topcon
     public class Std1Protocol : IProtocol
     {
         public ILoggingService LoggingService { get; set; }
+
+        public Std1Protocol()
+        {
+            LoggingService = BelvinixInject.Get<ILoggingService>();
+        }
 
         #region Properties
 
