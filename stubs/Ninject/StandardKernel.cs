@@ -1,4 +1,4 @@
-// Stand-in for Ninject's StandardKernel: bindings by type and name, constructor injection
+// Stand-in for Ninject's StandardKernel: bindings by type and name (Rebind replaces them), constructor injection
 // (the [Inject] constructor, else the one with the most resolvable parameters), implicit
 // self-binding of concrete classes, transient or singleton scope, modules.
 using System;
