@@ -1,4 +1,4 @@
-// Stand-in for Ninject's StandardKernel: bindings by type and name, constructor injection
+// Stand-in for Ninject's StandardKernel: bindings by type and name (Rebind replaces them), constructor injection
 // (the [Inject] constructor, else the one with the most resolvable parameters), implicit
 // self-binding of concrete classes, transient or singleton scope, modules.
 using System;
@@ -30,6 +30,12 @@ namespace Ninject
         public IBindingToSyntax<object> Bind(Type service)
         {
             return new BindingBuilder<object>(AddBinding(service));
+        }
+
+        public IBindingToSyntax<T> Rebind<T>()
+        {
+            Unbind<T>();
+            return Bind<T>();
         }
 
         public void Unbind<T>()
