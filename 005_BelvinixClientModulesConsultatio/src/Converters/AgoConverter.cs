@@ -2,11 +2,8 @@ using System;
 using System.Globalization;
 using System.Windows.Controls;
 using System.Windows.Data;
-using Belvinix.Common.Enum.Classes;
 using Belvinix.Common.Language;
-using Belvinix.Common.Managers;
 using Belvinix.Common.Interfaces.Entities;
-using Belvinix.Common.Interfaces.Services.BelvinixServices;
 
 namespace Belvinix.Client.Modules.ConsultationOphtModule.Converters
 {

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Linq;
 using System.Reflection;
 using Belvinix.Client.Libs.DeviceOpht.Attributes;
-using Belvinix.Client.Libs.DeviceOpht.Common;
 
 namespace Belvinix.Client.Modules.ConsultationOphtModule.Model
 {

@@ -35,7 +35,7 @@ namespace Belvinix.Client.Modules.ConsultationOphtModule.Model
         /// entry must not be null. Its Name is copied once, so later renames of the entry are not
         /// picked up.
         /// </summary>
-        public DropDisplay(ITreatmentEntry entry, bool continued)
+        public DropDisplay(ITreatmentEntry entry, bool continued = true)
         {
             Continued = continued;
             Treatment = entry;

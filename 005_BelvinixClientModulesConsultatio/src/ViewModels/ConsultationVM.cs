@@ -1,24 +1,13 @@
-using Common.Classes;
-using Common.Data.Entities;
 using Common.Enums;
 using Common.Extensions;
-using Common.Interface;
-using Common.Structs;
 using Belvinix.Client.Modules.ConsultationOphtModule.Model;
-using Belvinix.Client.Modules.PanelModule.ViewModels;
 using Belvinix.Common.Classes;
-using Belvinix.Common.Collections;
 using Belvinix.Common.Enumerations;
 using Belvinix.Common.Interfaces.Entities;
 using Belvinix.Common.Interfaces.Repositories;
 using Belvinix.Common.Interfaces.Services;
-using Belvinix.Common.Interfaces.Services.Xml;
 using Belvinix.Common.Ninject;
-using Belvinix.Common.Report.DocumentTemplates.Consultation.Model;
-using Belvinix.Common.Report.Ophthalmology;
-using Belvinix.Common.Report.SessionLog;
 using Belvinix.Common.Services;
-using Belvinix.Common.Utils;
 using Belvinix.Common.ViewModel;
 using Ninject;
 using System;
@@ -220,7 +209,7 @@ namespace Belvinix.Client.Modules.ConsultationOphtModule.ViewModels
         private async void Delete()
         {
             // Nothing is removed unless the user confirms. The removal is only persisted by the
-            // Commit below.
+            // Save below.
             bool result = await this.ChildWindowService.ShowReallyDeleteWindowAsync();
 
             if (!result)
@@ -233,7 +222,7 @@ namespace Belvinix.Client.Modules.ConsultationOphtModule.ViewModels
                 this.Main.Consultations?.OrderByDescending(c => c.Date)?.ThenByDescending(c => c.Id)
                 .FirstOrDefault(c => c.Date <= this.Consultation.Date && c.Id < this.Consultation.Id);
 
-            this.Main.ConsultationRepository.Commit();
+            await this.Main.ConsultationRepository.Save();
         }
 
         public void ApplyInjections(List<IInterventionEntry> injections)

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 
-using Common.Argument;
 using Common.Extensions;
 using GalaSoft.MvvmLight.Command;
 using Belvinix.Client.Libs.DeviceOpht.Message.Opht;

@@ -5,7 +5,6 @@ using Belvinix.Common.Enumerations;
 using Belvinix.Common.Events;
 using Belvinix.Common.Interfaces.Repositories;
 using Belvinix.Common.Interfaces.Services;
-using Belvinix.Common.Property;
 using Belvinix.Common.ViewModel;
 using Microsoft.Practices.Prism.PubSubEvents;
 using Ninject;
