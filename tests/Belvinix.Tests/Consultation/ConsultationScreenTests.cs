@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using Belvinix.Client.Libs.DeviceOpht.Model;
 using Belvinix.Client.Modules.ConsultationOphtModule.ChildWindowService;
 using Belvinix.Client.Modules.ConsultationOphtModule.ViewModels;
 using Belvinix.Common.Classes;
@@ -9,6 +10,8 @@ using Belvinix.Common.Data.BusinessEngines;
 using Belvinix.Common.Data.Entities;
 using Belvinix.Common.Enumerations;
 using Belvinix.Common.Interfaces.BusinessEngines;
+using Belvinix.Common.Interfaces.ComplexTypes;
+using Belvinix.Common.Interfaces.Devices;
 using Belvinix.Common.Interfaces.Entities;
 using Belvinix.Common.Interfaces.Repositories;
 using Belvinix.Common.Interfaces.Services;
@@ -143,6 +146,7 @@ namespace Belvinix.Tests.Consultation
 
             _older.Subjective = "Sees better";
             main.CopyCommand.Execute("s");
+            main.RightConsultation.AddendumCommand.Execute(null);
             var addendum = new EditDetailVM(_newer, _scope.Kernel.Get<IAuthService>());
             addendum.CloseRequested += (s, e) => closed.Add(e.DialogResult);
             addendum.Objective = "Fundus normal";
@@ -154,6 +158,7 @@ namespace Belvinix.Tests.Consultation
             Assert.EndsWith(" " + main.Strings.By + ": DR---\nFundus normal\n---\n", _newer.Objective);
             Assert.Null(_newer.Procedure);
             Assert.Equal(new bool?[] { true }, closed);
+            _dialogs.Verify(d => d.EditConsultation(_newer, _scope.Kernel.Get<IAuthService>()));
             _repository.Verify(r => r.Save());
             _navigation.Verify(n => n.ToAgendaToday());
             Assert.Same(fresh.Object, main.ConsultationRepository);
@@ -179,6 +184,27 @@ namespace Belvinix.Tests.Consultation
             Assert.Equal(-1.25m, refractions.GlassesPager.Current.OD.Sphere);
             Assert.StartsWith(refractions.Strings.GlassesXOfY.Replace("{0}", "3").Replace("{1}", "3"), refractions.GlassesPager.Current.Title);
             Assert.Same(refractions.Keratometry, Assert.Single(_newer.Keratometries));
+        }
+
+        [Fact]
+        public async Task AnObjectiveRefractionIsSentToTheDeviceThatThePickerReturns()
+        {
+            var device = new DeviceInfo { Guid = Guid.NewGuid(), Name = "RT-2100 (COM5)", Type = DeviceType.Export };
+            var manager = new Mock<IDeviceManager>();
+            manager.Setup(m => m.GetDevicesWithExport()).Returns(new IDeviceInfo[] { device });
+            _scope.Kernel.Bind<IDeviceManager>().ToConstant(manager.Object);
+            var picker = _scope.Kernel.Get<DeviceExportVM>();
+            await picker.OnNavigatedToAsync(null);
+            _dialogs.Setup(d => d.ExportData()).ReturnsAsync(() => picker.Result);
+            var refractions = (await LoadedScreen()).Refractions;
+            var objective = new ConsultationOphtBusinessEngine().CreateObjectiveRefraction(_newer);
+
+            picker.ExportCommand.Execute(Assert.Single(picker.DeviceInfos));
+            refractions.ExportCommand.Execute(objective);
+            picker.CancelCommand.Execute(null);
+            refractions.ExportCommand.Execute(objective);
+
+            manager.Verify(m => m.Send(device.Guid, objective), Times.Once);
         }
 
         [Fact]
