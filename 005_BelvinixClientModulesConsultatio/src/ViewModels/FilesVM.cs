@@ -11,7 +11,6 @@ namespace Belvinix.Client.Modules.ConsultationOphtModule.ViewModels
 	/// </summary>
 	public class FilesVM : ViewModelBase
 	{
-		private ConsultationMainVM mainValue;
 		private IEnumerable<IPatientFile> filesValue;
 
 		public FilesVM(ConsultationMainVM main)
@@ -26,17 +25,7 @@ namespace Belvinix.Client.Modules.ConsultationOphtModule.ViewModels
 		{
 		}
 
-		public ConsultationMainVM Main
-		{
-			get => mainValue;
-			set
-			{
-				if (this.mainValue == value)
-					return;
-				this.mainValue = value;
-				this.OnPropertyChanged();
-			}
-		}
+		public ConsultationMainVM Main { get; set; }
 
 		public IEnumerable<IPatientFile> Files
 		{

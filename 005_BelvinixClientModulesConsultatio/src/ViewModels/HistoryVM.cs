@@ -15,7 +15,6 @@ namespace Belvinix.Client.Modules.ConsultationOphtModule.ViewModels
 	/// </summary>
 	public class HistoryVM : ViewModelBase
 	{
-		private ConsultationMainVM mainValue;
 		private IEnumerable<EyeStatistic> statisticsValue;
 
 		public HistoryVM(ConsultationMainVM main) : this()
@@ -29,17 +28,7 @@ namespace Belvinix.Client.Modules.ConsultationOphtModule.ViewModels
 			this.ShowRefractionHistoryCommand = new RelayCommand(() => this.NavigationService.ToRefractionHistory());
 		}
 
-		public ConsultationMainVM Main
-		{
-			get => mainValue;
-			set
-			{
-				if (this.mainValue == value)
-					return;
-				this.mainValue = value;
-				this.OnPropertyChanged();
-			}
-		}
+		public ConsultationMainVM Main { get; set; }
 
 		/// <summary>
 		/// Oldest first, the right eye (OD) before the left (OS) on each date.

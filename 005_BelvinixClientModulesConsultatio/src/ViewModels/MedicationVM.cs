@@ -14,7 +14,6 @@ namespace Belvinix.Client.Modules.ConsultationOphtModule.ViewModels
 	/// </summary>
 	public class MedicationVM : ViewModelBase
 	{
-		private ConsultationMainVM mainValue;
 		private ObservableCollection<ITreatmentEntry> ophtDrugsValue = new ObservableCollection<ITreatmentEntry>();
 
 		public MedicationVM(ConsultationMainVM main)
@@ -29,17 +28,7 @@ namespace Belvinix.Client.Modules.ConsultationOphtModule.ViewModels
 		{
 		}
 
-		public ConsultationMainVM Main
-		{
-			get => mainValue;
-			set
-			{
-				if (this.mainValue == value)
-					return;
-				this.mainValue = value;
-				this.OnPropertyChanged();
-			}
-		}
+		public ConsultationMainVM Main { get; set; }
 
 		/// <summary>
 		/// The ophthalmic drug treatments; a drop added in a consultation panel is added here.
