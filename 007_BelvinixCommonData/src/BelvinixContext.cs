@@ -85,6 +85,7 @@ namespace Belvinix.Common.Data
         public DbSet<TaxPointValue> TaxPointValues { get; set; }
         public DbSet<Todo> Todoes { get; set; }
         public DbSet<TreatmentTypeDrugAssociation> TreatmentTypeDrugAssociations { get; set; }
+        public DbSet<Setting> Settings { get; set; }
 
         protected override void OnModelCreating(DbModelBuilder modelBuilder)
         {

@@ -47,7 +47,8 @@ namespace Belvinix.Tests.Data
             var dropped = (IEnumerable<MigrationOperation>)typeof(DbMigration)
                 .GetProperty("Operations", All).GetValue(migration);
 
-            Assert.Equal(dropped.OfType<DropTableOperation>().Select(o => o.Name).OrderBy(t => t),
+            // plus Settings, the table of the server configuration, which Init_v2 lacks
+            Assert.Equal(dropped.OfType<DropTableOperation>().Select(o => o.Name).Concat(new[] { "dbo.Settings" }).OrderBy(t => t),
                 tables.Values.OrderBy(t => t));
             Assert.Equal(dropped.OfType<DropForeignKeyOperation>()
                     .Select(o => $"{o.DependentTable}.{o.DependentColumns.Single()} -> {o.PrincipalTable}").OrderBy(k => k),
