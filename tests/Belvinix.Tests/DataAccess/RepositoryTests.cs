@@ -1,0 +1,75 @@
+using System.Threading.Tasks;
+using Belvinix.Common.Data.Entities;
+using Belvinix.Common.Interfaces.Entities;
+using Belvinix.DataAccess;
+using TestData.Builders;
+using Xunit;
+
+namespace Belvinix.Tests.DataAccess
+{
+    /// <summary>
+    /// The unit of work behind every repository, through the user repository.
+    /// </summary>
+    public class RepositoryTests
+    {
+        [Fact]
+        public async Task LoadedEntitiesAreUnchangedAndAnEditCountsUntilSavedOrCancelled()
+        {
+            var doctor = new DoctorBuilder().Get();
+            var repository = new UserRepository(new InMemoryContextFactory(doctor));
+
+            var loaded = await repository.Get<IDoctor>(1);
+
+            Assert.Same(doctor, loaded);
+            Assert.False(doctor.IsChanged || doctor.Address.IsChanged || repository.HasChanges());
+            loaded.Token = "xy";
+            Assert.True(repository.HasChanges());
+            repository.Cancel();
+            Assert.Equal("fm", doctor.Token);
+            Assert.False(doctor.IsChanged || repository.HasChanges());
+
+            (await repository.Get<IUser>(1)).Token = "xy";
+            await repository.Save();
+            Assert.False(doctor.IsChanged || repository.HasChanges());
+            Assert.Null(await repository.Get<IUser>(2));
+        }
+
+        [Fact]
+        public async Task AdditionsAndRemovalsAreStoredOnlyBySave()
+        {
+            var database = new InMemoryContextFactory(new UserBuilder().Get());
+            var repository = new UserRepository(database);
+            var todo = new EntityFactory().Create<ITodo>();
+
+            repository.Add(todo);
+
+            Assert.True(repository.HasChanges());
+            Assert.Empty(await repository.GetAll<ITodo>());
+            await repository.Save();
+            Assert.False(repository.HasChanges());
+            Assert.Same(todo, Assert.Single(await new UserRepository(database).GetAll<Todo>()));
+            Assert.Equal(2, todo.Id);
+
+            repository.Remove(todo);
+            Assert.True(repository.HasChanges());
+            repository.Recycle();
+            Assert.False(repository.HasChanges());
+            Assert.Single(await repository.GetAll<ITodo>());
+            repository.Remove(todo);
+            await repository.Save();
+            Assert.Empty(await repository.GetAll<ITodo>());
+        }
+
+        [Fact]
+        public async Task AStoredEntityLoadedElsewhereGivesWayToTheUnitsOwnCopy()
+        {
+            var repository = new UserRepository(new InMemoryContextFactory(new UserBuilder().Get()));
+            var own = await repository.Get<IUser>(1);
+            var todo = new Todo { Creator = (User)own.Copy() };
+
+            repository.Add(todo);
+
+            Assert.Same(own, todo.Creator);
+        }
+    }
+}
