@@ -1,6 +1,8 @@
-// Stand-in for Prism's navigation contracts: the navigation context with its parameters, and
-// the interfaces a view model implements to take part in navigation.
+// Stand-in for Prism's navigation contracts: the navigation context with its parameters, the
+// result of a navigation request, and the interfaces a view model implements to take part in
+// navigation.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 
 namespace Microsoft.Practices.Prism.Regions
@@ -19,7 +21,7 @@ namespace Microsoft.Practices.Prism.Regions
         void ConfirmNavigationRequest(NavigationContext navigationContext, Action<bool> continuationCallback);
     }
 
-    public class NavigationParameters
+    public class NavigationParameters : IEnumerable<KeyValuePair<string, object>>
     {
         private readonly Dictionary<string, object> _parameters = new Dictionary<string, object>();
 
@@ -39,6 +41,16 @@ namespace Microsoft.Practices.Prism.Regions
         {
             _parameters.Add(key, value);
         }
+
+        public IEnumerator<KeyValuePair<string, object>> GetEnumerator()
+        {
+            return _parameters.GetEnumerator();
+        }
+
+        IEnumerator IEnumerable.GetEnumerator()
+        {
+            return GetEnumerator();
+        }
     }
 
     public class NavigationContext
@@ -55,5 +67,23 @@ namespace Microsoft.Practices.Prism.Regions
         public Uri Uri { get; }
 
         public NavigationParameters Parameters { get; }
+    }
+
+    public class NavigationResult
+    {
+        public NavigationResult(bool? result)
+        {
+            Result = result;
+        }
+
+        public NavigationResult(Exception error)
+        {
+            Error = error;
+            Result = false;
+        }
+
+        public bool? Result { get; }
+
+        public Exception Error { get; }
     }
 }
