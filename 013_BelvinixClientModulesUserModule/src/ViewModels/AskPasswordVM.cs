@@ -4,8 +4,6 @@ using GalaSoft.MvvmLight.Command;
 using Belvinix.Common.Interfaces.Ninject;
 using Belvinix.Common.Interfaces.Repositories;
 using Belvinix.Common.ViewModel;
-using TestData.Builders.Ninject;
-using TestData.Interfaces;
 
 namespace Belvinix.Client.Modules.UserModule.ViewModels
 {

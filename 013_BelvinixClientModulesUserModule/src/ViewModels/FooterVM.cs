@@ -7,10 +7,7 @@ using Belvinix.Common.Interfaces.Ninject;
 using Belvinix.Common.Interfaces.Services;
 using Belvinix.Common.Ninject;
 using Belvinix.Common.ViewModel;
-using Belvinix.DataAccess.Ninject;
 using Ninject;
-using TestData.Builders.Ninject;
-using TestData.Interfaces;
 
 namespace Belvinix.Client.Modules.UserModule.ViewModels
 {

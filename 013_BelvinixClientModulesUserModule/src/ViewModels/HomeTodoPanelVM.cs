@@ -7,7 +7,7 @@ using Belvinix.Common.Interfaces.Ninject;
 using Belvinix.Common.Interfaces.Repositories;
 using Belvinix.Common.Interfaces.Services;
 using Belvinix.Common.ViewModel;
-using TestData.Builders.Ninject;
+using TestData.Builders;
 
 namespace Belvinix.Client.Modules.UserModule.ViewModels
 {

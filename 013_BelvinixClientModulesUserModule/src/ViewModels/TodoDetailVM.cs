@@ -268,6 +268,7 @@ namespace Belvinix.Client.Modules.UserModule.ViewModels
 
 		private void ClearPatient()
 		{
+			Todo.PatientId = null;
 			Todo.Patient = null;
 		}
 
@@ -306,7 +307,7 @@ namespace Belvinix.Client.Modules.UserModule.ViewModels
 			}
 			catch (Exception ex)
 			{
-				ChildWindowService.ShowLoadingErrorWindow(ex, global::Common.Enums.LogLevel.Error);
+				ChildWindowService.ShowSavingErrorWindow(ex, global::Common.Enums.LogLevel.Error);
 			}
 		}
 

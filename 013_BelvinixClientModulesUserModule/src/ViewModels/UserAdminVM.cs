@@ -18,8 +18,6 @@ namespace Belvinix.Client.Modules.UserModule.ViewModels
 
     using GalaSoft.MvvmLight.CommandWpf;
 
-    using Strings = Resources.Strings;
-
     #endregion
 
     /// <summary>
