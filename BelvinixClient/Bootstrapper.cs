@@ -103,20 +103,21 @@ namespace Belvinix.Client
         }
 
         /// <summary>
-        /// A new main window for each login. The runtime services start with the first one; the
-        /// footer and the home screen load for the signed-in user.
+        /// A new main window for each login; the footer and the home screen load for the signed-in
+        /// user. The runtime services start once, before the first main window, whose views may
+        /// already ask for the device manager that the device service binds.
         /// </summary>
         public void ShowMainWindow()
         {
-            _mainWindow = new MainWindow();
-            _kernel.Get<IChildWindowService>().MainWindow = _mainWindow;
-            _mainWindow.Show();
-
             if (_runtimeServices == null)
             {
                 _runtimeServices = _kernel.GetAll(typeof(IRuntimeService)).Cast<IRuntimeService>().ToList();
                 _runtimeServices.ForEach(service => service.Start());
             }
+
+            _mainWindow = new MainWindow();
+            _kernel.Get<IChildWindowService>().MainWindow = _mainWindow;
+            _mainWindow.Show();
 
             var loggingService = _kernel.Get<ILoggingService>();
             _kernel.Get<IRegionManager>().RequestNavigate(RegionNames.Footer, nameof(Footer), result =>
