@@ -14,7 +14,7 @@ using Moq;
 using Ninject;
 using Xunit;
 
-namespace Belvinix.Tests.User
+namespace Belvinix.Tests.UserModule
 {
     /// <summary>
     /// The paths that ask a question or show an error first (ticking a todo, a new user's save, the
@@ -105,7 +105,7 @@ namespace Belvinix.Tests.User
         {
             using (new KernelScope())
             {
-                var user = new Belvinix.Common.Data.Entities.User { Id = 4, Username = "anna", Token = "AN", Password = "alt" };
+                var user = new User { Id = 4, Username = "anna", Token = "AN", Password = "alt" };
                 var doctor = new Doctor { Id = 6 };
                 _users.Setup(u => u.GetUsersForEdit()).ReturnsAsync(new IUser[] { user, doctor });
                 _users.Setup(u => u.GetDignitySectionsForEdit()).ReturnsAsync(new IDignitySection[0]);
