@@ -13,6 +13,7 @@ using Belvinix.Common.Language;
 using Belvinix.Common.Ninject;
 using Belvinix.Common.Services;
 using Belvinix.Common.Tools;
+using Belvinix.DataAccess.Ninject;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.PubSubEvents;
 using Microsoft.Practices.Prism.Regions;
@@ -40,7 +41,7 @@ namespace Belvinix.Client
         /// </summary>
         private static INinjectModule[] NinjectModules()
         {
-            return new INinjectModule[] { };
+            return new INinjectModule[] { new DataAccessModule() };
         }
 
         /// <summary>
