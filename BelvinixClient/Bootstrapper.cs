@@ -105,11 +105,21 @@ namespace Belvinix.Client
 
         /// <summary>
         /// A new main window for each login; the footer and the home screen load for the signed-in
-        /// user. The runtime services start once, before the first main window, whose views may
+        /// user. The server configuration that the login cached sets the log level and the log
+        /// monitor. The runtime services start once, before the first main window, whose views may
         /// already ask for the device manager that the device service binds.
         /// </summary>
         public void ShowMainWindow()
         {
+            var cache = _kernel.Get<ICacheRepository>();
+            _kernel.Get<ILoggingService>().SetLogLevel(cache.ServerConfig.MininumLogLevel);
+            var psmProxy = _kernel.Get<IPsmProxy>();
+            psmProxy.IsEnabled = cache.ServerConfig.EnablePsm;
+            psmProxy.PsmServer = cache.PsmServer;
+            psmProxy.SiteToken = cache.PsmSite;
+            psmProxy.MachineName = cache.PsmMachine;
+            psmProxy.Connect();
+
             if (_runtimeServices == null)
             {
                 _runtimeServices = _kernel.GetAll(typeof(IRuntimeService)).Cast<IRuntimeService>().ToList();
