@@ -26,13 +26,13 @@ namespace Belvinix.Common.Services
         public event EventHandler<AuthenticationChangedEventArgs> AuthenticationChanged;
 
         /// <summary>
-        /// An unknown or deactivated user, or a wrong password, fails.
+        /// An unknown user or a wrong password fails.
         /// </summary>
         public async Task<bool> Login(string username, string password)
         {
             var users = BelvinixInject.Get<IUserRepository>();
             var user = await users.Get(username);
-            if (user == null || user.IsInactive || !await users.CheckPassword(user.Id, password))
+            if (user == null || !await users.CheckPassword(user.Id, password))
                 return false;
             SetUser(user);
             return true;

@@ -61,19 +61,16 @@ namespace Belvinix.Tests.Shell
         }
 
         [Fact]
-        public async Task AnUnknownOrDeactivatedUserOrAWrongPasswordIsRefused()
+        public async Task AnUnknownUserOrAWrongPasswordIsRefused()
         {
             using (Scope())
             {
-                _users.Setup(u => u.Get("alt")).ReturnsAsync(Mock.Of<IUser>(u => u.Id == 6 && u.IsInactive));
-                _users.Setup(u => u.CheckPassword(6, "secret")).ReturnsAsync(true);
                 _users.Setup(u => u.Get<IUser>(8)).ReturnsAsync(Mock.Of<IUser>(u => u.Id == 8));
                 var auth = new AuthService();
                 var changes = 0;
                 auth.AuthenticationChanged += (s, e) => changes++;
 
                 Assert.False(await auth.Login("niemand", "secret"));
-                Assert.False(await auth.Login("alt", "secret"));
                 Assert.False(await auth.Login("fm", "falsch"));
                 Assert.False(auth.IsAuthenticated);
                 Assert.Equal(0, changes);
