@@ -20,6 +20,10 @@ namespace Belvinix.DataAccess.Ninject
             Bind<ICacheRepository>().To<CacheRepository>().InSingletonScope();
             Bind<IInsuranceCardRepository>().To<InsuranceCardRepository>().InSingletonScope();
 
+            // Agenda and accounting.
+            Bind<IAgendaRepository>().To<AgendaRepository>();
+            Bind<IAccountingRepository>().To<AccountingRepository>();
+
             Bind<IAccountingBusinessEngine>().To<AccountingBusinessEngine>();
             Bind<IAgendaBusinessEngine>().To<AgendaBusinessEngine>();
             Bind<IConsultationOphtBusinessEngine>().To<ConsultationOphtBusinessEngine>();

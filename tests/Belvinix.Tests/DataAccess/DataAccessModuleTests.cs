@@ -26,12 +26,13 @@ namespace Belvinix.Tests.DataAccess
             config.Setup(c => c.GetConfig()).Returns(new BelvinixConfig { ServerAddress = @"praxis-db\SQL" });
             var kernel = new StandardKernel(new DataAccessModule());
             kernel.Bind<IConfigService<BelvinixConfig>>().ToConstant(config.Object);
-            kernel.Bind<IAccountingRepository>().ToConstant(new Mock<IAccountingRepository>().Object);
+            kernel.Bind<IAuthService>().ToConstant(new Mock<IAuthService>().Object);
 
             Assert.NotSame(kernel.Get<IUserRepository>(), kernel.Get<IUserRepository>());
             Assert.Same(kernel.Get<ICacheRepository>(), kernel.Get<ICacheRepository>());
             Assert.Same(kernel.Get<IInsuranceCardRepository>(), kernel.Get<IInsuranceCardRepository>());
             Assert.NotNull(kernel.Get<ISettingsRepository>());
+            Assert.NotSame(kernel.Get<IAgendaRepository>(), kernel.Get<IAgendaRepository>());
             Assert.NotNull(kernel.Get<IPatientBusinessEngine>());
             var connection = new SqlConnectionStringBuilder(kernel.Get<BelvinixContextFactory>().ConnectionString);
             Assert.Equal((@"praxis-db\SQL", "Belvinix"), (connection.DataSource, connection.InitialCatalog));
