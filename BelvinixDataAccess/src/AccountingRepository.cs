@@ -123,8 +123,8 @@ namespace Belvinix.DataAccess
                 position.Invoice = copy;
             foreach (var entry in copy.DiagnosisEntries)
                 entry.Invoice = copy;
-            AddStatus(copy, new InvoiceStatusOpen());
             AddDeep(copy);
+            AddStatus(copy, new InvoiceStatusOpen());
             await Save();
             return copy.Id;
         }
@@ -287,9 +287,10 @@ namespace Belvinix.DataAccess
                 if (invoice == null || invoice.State != InvoiceStatusType.Sent && invoice.State != InvoiceStatusType.Reminded)
                     continue;
                 AddStatus(invoice, (InvoiceStatus)payment);
+                // Saved at once: a later payment for the same invoice finds it paid.
+                await Save();
                 booked++;
             }
-            await Save();
             return booked;
         }
 
@@ -680,9 +681,9 @@ namespace Belvinix.DataAccess
         public async Task<IService> GetLastInjection(int patientId)
         {
             var injection = ServicePurpose.Injection.Value;
-            return await LoadOne(c => c.Set<InvoicePosition>().Include(p => p.Service.ServiceTexts)
-                .Where(p => p.Invoice.PatientId == patientId && p.Service.Purpose == injection)
-                .OrderByDescending(p => p.Date).Select(p => p.Service).FirstOrDefault());
+            var id = await Task.Run(() => Context.Set<InvoicePosition>().Where(p => p.Invoice.PatientId == patientId && p.Service.Purpose == injection)
+                .OrderByDescending(p => p.Date).Select(p => (int?)p.ServiceId).FirstOrDefault());
+            return id == null ? null : await GetServiceWithPrices(id.Value);
         }
 
         public Task<IEnumerable<IService>> GetDropDrugs()

@@ -243,12 +243,12 @@ namespace Belvinix.DataAccess
 
         public async Task<IAppointment> GetAppointmentForEdit(int id)
         {
-            return await LoadOne(c => WithLinks(c).Include(a => a.Creator).Include(a => a.Surgeon).FirstOrDefault(a => a.Id == id));
+            return await LoadOne(c => WithLinks<Appointment>(c).Include(a => a.Creator).Include(a => a.Surgeon).FirstOrDefault(a => a.Id == id));
         }
 
         public Task<IEnumerable<IPatientAppointment>> GetAppointmentsForPatient(int patientId)
         {
-            return Load<IPatientAppointment>(c => WithLinks(c).OfType<PatientAppointment>().Where(a => a.PatientId == patientId)
+            return Load<IPatientAppointment>(c => WithLinks<PatientAppointment>(c).Where(a => a.PatientId == patientId)
                 .OrderBy(a => a.Date).ThenBy(a => a.StartTime));
         }
 
@@ -346,7 +346,7 @@ namespace Belvinix.DataAccess
         public Task<IEnumerable<IPatientAppointment>> GetPresentPatients()
         {
             var today = DateTime.Today;
-            return Load<IPatientAppointment>(c => WithLinks(c).OfType<PatientAppointment>()
+            return Load<IPatientAppointment>(c => WithLinks<PatientAppointment>(c)
                 .Where(a => a.Date == today && a.PatientId != null && a.Color > 0 && a.Color < 3));
         }
 
@@ -356,7 +356,7 @@ namespace Belvinix.DataAccess
         public Task<IEnumerable<IPatientAppointment>> GetUndoneAppointmentsForPatient(int patientId)
         {
             var today = DateTime.Today;
-            return Load<IPatientAppointment>(c => WithLinks(c).OfType<PatientAppointment>()
+            return Load<IPatientAppointment>(c => WithLinks<PatientAppointment>(c)
                 .Where(a => a.PatientId == patientId && a.Date >= today).OrderBy(a => a.Date).ThenBy(a => a.StartTime));
         }
 
@@ -399,7 +399,7 @@ namespace Belvinix.DataAccess
 
         private Task<IEnumerable<IAppointment>> Appointments(Expression<Func<Appointment, bool>> filter)
         {
-            return Load<IAppointment>(c => WithLinks(c).Where(filter).OrderBy(a => a.Date).ThenBy(a => a.StartTime));
+            return Load<IAppointment>(c => WithLinks<Appointment>(c).Where(filter).OrderBy(a => a.Date).ThenBy(a => a.StartTime));
         }
 
         private Task<IEnumerable<IAppointmentReminder>> Reminders(Expression<Func<AppointmentReminder, bool>> filter)
@@ -410,9 +410,9 @@ namespace Belvinix.DataAccess
         /// <summary>
         /// The week and day views need each appointment's staff member.
         /// </summary>
-        private static IQueryable<Appointment> WithLinks(BelvinixContext context)
+        private static IQueryable<T> WithLinks<T>(BelvinixContext context) where T : Appointment
         {
-            return context.Set<Appointment>().Include(a => a.Staff).Include(a => a.Patient);
+            return context.Set<T>().Include(a => a.Staff).Include(a => a.Patient);
         }
 
         #endregion Query
