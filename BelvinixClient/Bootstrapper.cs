@@ -2,10 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Belvinix.Client.Libs.DeviceOpht;
+using Belvinix.Client.Modules.ConsultationOphtModule;
 using Belvinix.Client.Modules.UserModule;
 using Belvinix.Client.Modules.UserModule.Views;
 using Belvinix.Client.Views;
 using Belvinix.Common.Config.Client;
+using Belvinix.Common.Events;
 using Belvinix.Common.Interfaces.Ninject;
 using Belvinix.Common.Interfaces.Repositories;
 using Belvinix.Common.Interfaces.Services;
@@ -41,14 +43,14 @@ namespace Belvinix.Client
         /// </summary>
         private static INinjectModule[] NinjectModules()
         {
-            return new INinjectModule[] { new DataAccessModule() };
+            return new INinjectModule[] { new DataAccessModule(), new ConsultationOphtNinjectModule() };
         }
 
         /// <summary>
         /// The Prism modules, made by the kernel and initialized in this order. A module adds its
         /// definition here.
         /// </summary>
-        private static readonly Type[] PrismModules = { typeof(UserModuleDefinition) };
+        private static readonly Type[] PrismModules = { typeof(UserModuleDefinition), typeof(ConsultationOphtModuleDefinition) };
 
         /// <summary>
         /// Started with arguments ("BelvinixClient.exe token [user id]"), another program has
@@ -125,6 +127,9 @@ namespace Belvinix.Client
                 _runtimeServices = _kernel.GetAll(typeof(IRuntimeService)).Cast<IRuntimeService>().ToList();
                 _runtimeServices.ForEach(service => service.Start());
             }
+
+            // Modules that keep something per user (the consultation's text shortcuts) load it.
+            _kernel.Get<IEventAggregator>().GetEvent<LoggedInEvent>().Publish(_kernel.Get<IAuthService>().AuthenticatedUser);
 
             _mainWindow = new MainWindow();
             _kernel.Get<IChildWindowService>().MainWindow = _mainWindow;
