@@ -1,6 +1,7 @@
 using Belvinix.Common.Data.BusinessEngines;
 using Belvinix.Common.Interfaces.BusinessEngines;
 using Belvinix.Common.Interfaces.Repositories;
+using Belvinix.Common.Interfaces.Services;
 using Ninject.Modules;
 
 namespace Belvinix.DataAccess.Ninject
@@ -19,6 +20,13 @@ namespace Belvinix.DataAccess.Ninject
             Bind<ISettingsRepository>().To<SettingsRepository>();
             Bind<ICacheRepository>().To<CacheRepository>().InSingletonScope();
             Bind<IInsuranceCardRepository>().To<InsuranceCardRepository>().InSingletonScope();
+
+            // Patients, consultations, reporting, files and postal codes.
+            Bind<IPatientRepository>().To<PatientRepository>();
+            Bind<IConsultationRepository>().To<ConsultationRepository>();
+            Bind<IReportingRepository>().To<ReportingRepository>();
+            Bind<IFileTransferService>().To<FileTransferService>().InSingletonScope();
+            Bind<IZipLookupService>().To<ZipLookupService>().InSingletonScope();
 
             Bind<IAccountingBusinessEngine>().To<AccountingBusinessEngine>();
             Bind<IAgendaBusinessEngine>().To<AgendaBusinessEngine>();
