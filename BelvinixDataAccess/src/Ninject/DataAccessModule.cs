@@ -1,6 +1,7 @@
 using Belvinix.Common.Data.BusinessEngines;
 using Belvinix.Common.Interfaces.BusinessEngines;
 using Belvinix.Common.Interfaces.Repositories;
+using Belvinix.Common.Interfaces.Services;
 using Ninject.Modules;
 
 namespace Belvinix.DataAccess.Ninject
@@ -23,6 +24,12 @@ namespace Belvinix.DataAccess.Ninject
             // Agenda and accounting.
             Bind<IAgendaRepository>().To<AgendaRepository>();
             Bind<IAccountingRepository>().To<AccountingRepository>();
+            // Patients, consultations, reporting, files and postal codes.
+            Bind<IPatientRepository>().To<PatientRepository>();
+            Bind<IConsultationRepository>().To<ConsultationRepository>();
+            Bind<IReportingRepository>().To<ReportingRepository>();
+            Bind<IFileTransferService>().To<FileTransferService>().InSingletonScope();
+            Bind<IZipLookupService>().To<ZipLookupService>().InSingletonScope();
 
             Bind<IAccountingBusinessEngine>().To<AccountingBusinessEngine>();
             Bind<IAgendaBusinessEngine>().To<AgendaBusinessEngine>();
