@@ -241,20 +241,34 @@ namespace Belvinix.Client.Libs.OfficeIntegration
 
         private async void OnFileChangedForDocument(object sender, OfficeSuiteHandlerChangedEventArgs e)
         {
-            if (!(sender is IOfficeSuiteHandler handler))
+            if (!(sender is IOfficeSuiteHandler handler) || !_officeHandlerMap.TryGetValue(handler, out var id))
             {
                 return;
             }
-            await SaveDocument(_officeHandlerMap[handler], e.FileInfo);
+            try
+            {
+                await SaveDocument(id, e.FileInfo);
+            }
+            catch (Exception)
+            {
+                // SaveDocument has logged it; rethrown from an async void handler it would end the process.
+            }
         }
 
         private async void OnFileChangedForTemplate(object sender, OfficeSuiteHandlerChangedEventArgs e)
         {
-            if (!(sender is IOfficeSuiteHandler handler))
+            if (!(sender is IOfficeSuiteHandler handler) || !_officeHandlerMap.TryGetValue(handler, out var id))
             {
                 return;
             }
-            await SaveTemplate(_officeHandlerMap[handler], e.FileInfo);
+            try
+            {
+                await SaveTemplate(id, e.FileInfo);
+            }
+            catch (Exception)
+            {
+                // SaveTemplate has logged it; rethrown from an async void handler it would end the process.
+            }
         }
 
         private void OnSuiteClosed(object sender, EventArgs e)

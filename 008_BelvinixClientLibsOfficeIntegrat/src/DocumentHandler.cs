@@ -89,7 +89,7 @@ namespace Belvinix.Client.Libs.OfficeIntegration
                             "Could not find a directory for file '{0}'.".F(file.Name));
                     }
 
-                    _watcher = new FileSystemWatcher(file.DirectoryName) {NotifyFilter = NotifyFilters.LastWrite};
+                    _watcher = new FileSystemWatcher(file.DirectoryName, file.Name) {NotifyFilter = NotifyFilters.LastWrite};
                     System.IO.FileSystemEventHandler handler = (s, e) =>
                     {
                         FileChanged?.Invoke(this, new OfficeSuiteHandlerChangedEventArgs(file));
