@@ -16,7 +16,6 @@ namespace Belvinix.Client.Modules.Reporting.ViewModels
     using Belvinix.Common.ViewModel;
     using FizzWare.NBuilder;
     using GalaSoft.MvvmLight.Command;
-    using Belvinix.Client.Tools;
     using Tools;
 
     /// <summary>

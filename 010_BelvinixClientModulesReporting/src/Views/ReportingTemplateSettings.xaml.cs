@@ -1,0 +1,19 @@
+using System.Windows.Controls;
+using Belvinix.Client.Modules.Reporting.ViewModels;
+using Ninject;
+
+namespace Belvinix.Client.Modules.Reporting.Views
+{
+    public partial class ReportingTemplateSettings : UserControl
+    {
+        /// <summary>
+        /// Ninject injects the view model that serves as the binding source.
+        /// </summary>
+        [Inject]
+        public ReportingTemplateSettings(ReportingTemplatesSettingsVM viewModel)
+        {
+            InitializeComponent();
+            DataContext = viewModel;
+        }
+    }
+}
