@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Belvinix.Client.Libs.DeviceOpht;
+using Belvinix.Client.Libs.OfficeIntegration;
+using Belvinix.Client.Modules.Reporting;
 using Belvinix.Client.Modules.UserModule;
 using Belvinix.Client.Modules.UserModule.Views;
 using Belvinix.Client.Views;
@@ -41,14 +43,14 @@ namespace Belvinix.Client
         /// </summary>
         private static INinjectModule[] NinjectModules()
         {
-            return new INinjectModule[] { new DataAccessModule() };
+            return new INinjectModule[] { new DataAccessModule(), new OfficeIntegrationModule() };
         }
 
         /// <summary>
         /// The Prism modules, made by the kernel and initialized in this order. A module adds its
         /// definition here.
         /// </summary>
-        private static readonly Type[] PrismModules = { typeof(UserModuleDefinition) };
+        private static readonly Type[] PrismModules = { typeof(UserModuleDefinition), typeof(ReportingModuleDefinition) };
 
         /// <summary>
         /// Started with arguments ("BelvinixClient.exe token [user id]"), another program has
