@@ -14,6 +14,7 @@ using Belvinix.Common.Interfaces.Repositories;
 using Belvinix.Common.Interfaces.Services;
 using Belvinix.Common.Ninject;
 using Belvinix.Common.ViewModel;
+using Microsoft.Practices.Prism.Regions;
 using Ninject;
 #if DEBUG
 using Belvinix.Common.Data.Entities;
@@ -288,7 +289,6 @@ namespace Belvinix.Client.Modules.PatientModule.ViewModels
             _patientChildWindowService =  patientChildWindowService;
             _zipLookupService = zipLookupService;
             LanguageService = languageService;
-            LanguageService.ChangeLanguage("de-CH");
 
             SaveCommand = new AsyncRelayCommand(Save);
             ResetCommand = new RelayCommand(Reset);
@@ -323,7 +323,7 @@ namespace Belvinix.Client.Modules.PatientModule.ViewModels
         {
             if (!_isInitialized)
             {
-                //fires only the first time the data will be loaded (tab is started)
+                //fires once a visit, not again when a card's patient is reloaded in edit mode
                 Initialize();
             }
 
@@ -363,9 +363,20 @@ namespace Belvinix.Client.Modules.PatientModule.ViewModels
             }
         }
 
+        /// <summary>
+        /// Prism keeps the screen for every visit, so each visit reads its mode and ids anew.
+        /// </summary>
+        public override void OnNavigatedTo(NavigationContext navigationContext)
+        {
+            _isInitialized = false;
+            base.OnNavigatedTo(navigationContext);
+        }
+
         private void Initialize()
         {
             _isInitialized = true;
+            _appointmentId = null;
+            AppointmentModeActive = false;
 
             _formMode = (FormModeType)NavigationContext.Parameters["Mode"];
 
@@ -504,7 +515,7 @@ namespace Belvinix.Client.Modules.PatientModule.ViewModels
             if (!Patient.IsInactive)
             {
                 var reallyDeactivate = await ChildWindowService.ShowYesNoWindowAsync(
-                    Strings.PatientAskDeactivate, Strings.PatientInsuranceAskDeleteMessage);
+                    Strings.PatientAskDeactivate, Strings.PatientAskDeactivateMessage);
 
                 if (reallyDeactivate)
                 {

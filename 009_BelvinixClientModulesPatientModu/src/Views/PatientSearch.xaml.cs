@@ -1,0 +1,15 @@
+using System.Windows.Controls;
+
+namespace Belvinix.Client.Modules.PatientModule.Views
+{
+    /// <summary>
+    /// A dialog's content; it takes the view model from the window that hosts it.
+    /// </summary>
+    public partial class PatientSearch : UserControl
+    {
+        public PatientSearch()
+        {
+            InitializeComponent();
+        }
+    }
+}
