@@ -479,7 +479,7 @@ namespace Belvinix.Client.Modules.PatientModule.ViewModels
                 //when new patient from agenda table, attach the current patient to the agenda appointmententry
                 if (_appointmentId.HasValue && _appointmentId > 0)
                 {
-                    await BelvinixInject.Get<IAgendaRepository>().SetPatientOnAppointment(_appointmentId.Value, _patientRepository.SelectedPatientId);
+                    await BelvinixInject.Get<IAgendaRepository>().SetPatientOnAppointment(_appointmentId.Value, Patient.Id);
                 }
 
                 _patientRepository.SelectedPatientId = Patient.Id;
