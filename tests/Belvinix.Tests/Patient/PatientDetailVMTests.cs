@@ -1,0 +1,212 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Belvinix.Client.Modules.PatientModule.ViewModels;
+using Belvinix.Common.Classes;
+using Belvinix.Common.Data.BusinessEngines;
+using Belvinix.Common.Data.Entities;
+using Belvinix.Common.Enumerations;
+using Belvinix.Common.Interfaces.ComplexTypes;
+using Belvinix.Common.Interfaces.Entities;
+using Belvinix.Common.Interfaces.Repositories;
+using Belvinix.Common.Interfaces.Services;
+using Belvinix.Tests.Common;
+using Microsoft.Practices.Prism.Regions;
+using Moq;
+using TestData.Builders;
+using Xunit;
+using PatientEntity = Belvinix.Common.Data.Entities.Patient;
+
+namespace Belvinix.Tests.PatientModule
+{
+    /// <summary>
+    /// The patient screen as navigation reaches it. Reset, deactivating and removing an insurance
+    /// ask the window service first, which cannot exist here (PLAN.md): those paths are read.
+    /// </summary>
+    [Collection(KernelCollection.Name)]
+    public class PatientDetailVMTests : IDisposable
+    {
+        private readonly KernelScope _scope = new KernelScope();
+        private readonly Mock<IPatientRepository> _repo = new Mock<IPatientRepository>();
+        private readonly Mock<IPatientChildWindowService> _dialogs = new Mock<IPatientChildWindowService>();
+        private readonly Mock<IZipLookupService> _zip = new Mock<IZipLookupService>();
+        private readonly Mock<INavigationService> _navigation = new Mock<INavigationService>();
+        private readonly Mock<IAgendaRepository> _agenda = new Mock<IAgendaRepository>();
+        private readonly PatientDetailVM _vm;
+
+        public PatientDetailVMTests()
+        {
+            _scope.Kernel.Rebind<INavigationService>().ToConstant(_navigation.Object);
+            _scope.Kernel.Bind<IAgendaRepository>().ToConstant(_agenda.Object);
+            _repo.SetupProperty(r => r.SelectedPatientId, 3);
+            _repo.Setup(r => r.GetAll<IDoctor>()).ReturnsAsync(new IDoctor[]
+                { new DoctorBuilder().With(d => d.Token = "zz").Get(), new DoctorBuilder().Get() });
+            _repo.Setup(r => r.GetAll<IInsuranceCh>()).ReturnsAsync(new IInsuranceCh[] { new InsuranceBuilder().Get() });
+            var reporting = new Mock<IReportingRepository>();
+            reporting.Setup(r => r.GetAllContacts()).ReturnsAsync(new IContact[0]);
+            _vm = new PatientDetailVM(new PatientBusinessEngine(), _dialogs.Object, _zip.Object, _repo.Object,
+                reporting.Object, new Mock<ILanguageService>().Object, new Mock<IAuthService>().Object);
+        }
+
+        public void Dispose() => _scope.Dispose();
+
+        /// <summary>
+        /// Navigates as the program does; the mocked repositories answer at once, so the load is
+        /// done when this returns.
+        /// </summary>
+        private void Visit(FormModeType mode, string key = null, int id = 0)
+        {
+            var parameters = new NavigationParameters();
+            parameters.Add("Mode", mode);
+            if (key != null)
+                parameters.Add(key, id);
+            _vm.OnNavigatedTo(new NavigationContext(null, null, parameters));
+        }
+
+        private PatientEntity Edited(int id)
+        {
+            var patient = new PatientBuilder().WithInsuranceId(1).With(p => p.Id = id).Get();
+            _repo.Setup(r => r.GetPatientForEdit(id)).ReturnsAsync(patient);
+            return patient;
+        }
+
+        [Fact]
+        public void ANewPatientFromTheAgendaIsSavedAndAttachedToItsAppointmentOnlyOnThatVisit()
+        {
+            _repo.Setup(r => r.Save()).Callback(() => _vm.Patient.Id = 42).Returns(System.Threading.Tasks.Task.CompletedTask);
+
+            Visit(FormModeType.New, "AttachAppointmentId", 7);
+            var patient = (PatientEntity)_vm.Patient;
+            patient.LastName1 = "Muster";
+            patient.Address.Street1 = "Gasse 1";
+            patient.Address.Zip = "9100";
+            patient.Address.City = "Herisau";
+            patient.Address.Country = "CH";
+            _vm.SaveCommand.Execute(null);
+
+            Assert.True(_vm.AppointmentModeActive);
+            _repo.Verify(r => r.Add(patient));
+            _agenda.Verify(a => a.SetPatientOnAppointment(7, 42));
+            Assert.Equal(42, _repo.Object.SelectedPatientId);
+            _repo.Verify(r => r.SelectedPatientChanged());
+            _navigation.Verify(n => n.ToAgendaToday());
+
+            Visit(FormModeType.New);
+
+            Assert.False(_vm.AppointmentModeActive);
+            Assert.NotSame(patient, _vm.Patient);
+        }
+
+        [Fact]
+        public void AnEditedPatientIsLoadedAndSavedAndTheNextNewVisitStartsANewPatient()
+        {
+            var patient = Edited(5);
+
+            Visit(FormModeType.Edit, "PatientId", 5);
+            _vm.SaveCommand.Execute(null);
+
+            Assert.Same(patient, _vm.Patient);
+            Assert.Equal(new[] { "fm", "zz" }, _vm.Doctors.Select(d => d.Token));
+            _repo.Verify(r => r.Save());
+            _agenda.Verify(a => a.SetPatientOnAppointment(It.IsAny<int>(), It.IsAny<int>()), Times.Never);
+            _navigation.Verify(n => n.ToAgendaToday());
+
+            Visit(FormModeType.New);
+
+            Assert.NotSame(patient, _vm.Patient);
+            _dialogs.Verify(d => d.ShowCardWindow());
+        }
+
+        [Fact]
+        public void ACardOfAKnownPatientUpdatesAndSavesThatPatient()
+        {
+            var card = new CardInformationBuilder().Get();
+            var known = Edited(9);
+            _dialogs.Setup(d => d.ShowCardWindow()).ReturnsAsync(card);
+            _repo.Setup(r => r.GetSimilarPatients("der Wilde Oscar", card.BirthDate, card.AhvNumber))
+                .ReturnsAsync(new IPatient[] { known });
+            _dialogs.Setup(d => d.ShowSimilarPatients(It.IsAny<IEnumerable<IPatient>>()))
+                .ReturnsAsync(new SimilarPatientResult { Patient = known });
+
+            Visit(FormModeType.New);
+
+            Assert.Same(known, _vm.Patient);
+            Assert.Equal(("Oscar", 9), (known.FirstName1, _repo.Object.SelectedPatientId));
+            _repo.Verify(r => r.Save());
+            _repo.Verify(r => r.Add(It.IsAny<PatientEntity>()), Times.Never);
+            _navigation.Verify(n => n.ToAgendaToday());
+        }
+
+        [Fact]
+        public void ACardOfAnUnknownPatientStartsANewOneUnlessTheCardIsDropped()
+        {
+            var card = new CardInformationBuilder().Get();
+            _dialogs.Setup(d => d.ShowCardWindow()).ReturnsAsync(card);
+            _repo.Setup(r => r.GetSimilarPatients(It.IsAny<string>(), It.IsAny<DateTime>(), It.IsAny<string>()))
+                .ReturnsAsync(new IPatient[0]);
+
+            Visit(FormModeType.New);
+
+            Assert.Equal("Oscar", _vm.Patient.FirstName1);
+            Assert.Single(_vm.Patient.PatientInsurances);
+
+            _repo.Setup(r => r.GetSimilarPatients(It.IsAny<string>(), It.IsAny<DateTime>(), It.IsAny<string>()))
+                .ReturnsAsync(new IPatient[] { Edited(9) });
+            _dialogs.Setup(d => d.ShowSimilarPatients(It.IsAny<IEnumerable<IPatient>>()))
+                .ReturnsAsync(new SimilarPatientResult { Cancel = true });
+
+            Visit(FormModeType.New);
+
+            Assert.Null(_vm.Patient.FirstName1);
+            Assert.Empty(_vm.Patient.PatientInsurances);
+            _repo.Verify(r => r.Save(), Times.Never);
+        }
+
+        [Fact]
+        public void InsurancesAreAddedAndEditedThroughTheirDialogs()
+        {
+            var patient = Edited(5);
+            var cover = new PatientInsurance();
+            _dialogs.Setup(d => d.NewPatientInsurance(patient, _repo.Object)).ReturnsAsync(cover);
+            Visit(FormModeType.Edit, "PatientId", 5);
+
+            _vm.AddInsuranceCommand.Execute(null);
+            _dialogs.Setup(d => d.NewPatientInsurance(patient, _repo.Object)).ReturnsAsync((IPatientInsurance)null);
+            _vm.AddInsuranceCommand.Execute(null);
+            _vm.EditInsuranceCommand.Execute(cover);
+
+            Assert.Equal(2, patient.PatientInsurances.Count());
+            Assert.Same(patient, cover.Patient);
+            _repo.Verify(r => r.Add<IPatientInsurance>(cover), Times.Once);
+            _dialogs.Verify(d => d.EditPatientInsurance(cover, _repo.Object));
+        }
+
+        [Fact]
+        public void TheFormHelpersFillGenderAndCityAndToggleTheOptionalParts()
+        {
+            var patient = Edited(5);
+            patient.IsInactive = true;
+            Visit(FormModeType.Edit, "PatientId", 5);
+
+            _vm.GuessGenderCommand.Execute("Hans-Peter");
+            var male = patient.Gender;
+            _vm.GuessGenderCommand.Execute("Andrea");
+            var andy = patient.Gender;
+            _vm.GuessGenderCommand.Execute("simone");
+            _vm.LookupZipCommand.Execute("9100");
+            _vm.ToggleBillingAddressCommand.Execute(null);
+            var billingAddress = patient.BillingAddress;
+            _vm.ToggleBillingAddressCommand.Execute(null);
+            _vm.ToggleAssociateCommand.Execute(null);
+            _vm.ToggleActiveCommand.Execute(null);
+
+            Assert.Equal((GenderType.Male.Value, GenderType.Male.Value, GenderType.Female.Value), (male, andy, patient.Gender));
+            _zip.Verify(z => z.ApplyToAddress("9100", patient.Address));
+            _repo.Verify(r => r.Add(billingAddress));
+            _repo.Verify(r => r.Remove(billingAddress));
+            Assert.Null(patient.BillingAddress);
+            Assert.NotNull(patient.Associate);
+            Assert.False(patient.IsInactive);
+        }
+    }
+}
