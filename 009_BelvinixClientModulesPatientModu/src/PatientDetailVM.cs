@@ -346,11 +346,6 @@ namespace Belvinix.Client.Modules.PatientModule.ViewModels
                 else
                 {
                     await NewPatient();
-                    if (NavigationContext.Parameters["AttachAppointmentId"] != null)
-                    {
-                        _appointmentId = (int)NavigationContext.Parameters["AttachAppointmentId"];
-                        AppointmentModeActive = true;
-                    }
                 }
             }
             catch (Exception ex)
@@ -375,8 +370,9 @@ namespace Belvinix.Client.Modules.PatientModule.ViewModels
         private void Initialize()
         {
             _isInitialized = true;
-            _appointmentId = null;
-            AppointmentModeActive = false;
+            // read before a card's known patient is saved, so that save attaches it as well
+            _appointmentId = (int?)NavigationContext.Parameters["AttachAppointmentId"];
+            AppointmentModeActive = _appointmentId.HasValue;
 
             _formMode = (FormModeType)NavigationContext.Parameters["Mode"];
 

@@ -118,7 +118,7 @@ namespace Belvinix.Tests.PatientModule
         }
 
         [Fact]
-        public void ACardOfAKnownPatientUpdatesAndSavesThatPatient()
+        public void ACardOfAKnownPatientUpdatesAndSavesThatPatientAndAttachesIt()
         {
             var card = new CardInformationBuilder().Get();
             var known = Edited(9);
@@ -128,12 +128,13 @@ namespace Belvinix.Tests.PatientModule
             _dialogs.Setup(d => d.ShowSimilarPatients(It.IsAny<IEnumerable<IPatient>>()))
                 .ReturnsAsync(new SimilarPatientResult { Patient = known });
 
-            Visit(FormModeType.New);
+            Visit(FormModeType.New, "AttachAppointmentId", 7);
 
             Assert.Same(known, _vm.Patient);
             Assert.Equal(("Oscar", 9), (known.FirstName1, _repo.Object.SelectedPatientId));
             _repo.Verify(r => r.Save());
             _repo.Verify(r => r.Add(It.IsAny<PatientEntity>()), Times.Never);
+            _agenda.Verify(a => a.SetPatientOnAppointment(7, 9));
             _navigation.Verify(n => n.ToAgendaToday());
         }
 
