@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Belvinix.Client.Libs.DeviceOpht;
+using Belvinix.Client.Modules.PatientModule;
 using Belvinix.Client.Modules.UserModule;
 using Belvinix.Client.Modules.UserModule.Views;
 using Belvinix.Client.Views;
@@ -48,7 +49,7 @@ namespace Belvinix.Client
         /// The Prism modules, made by the kernel and initialized in this order. A module adds its
         /// definition here.
         /// </summary>
-        private static readonly Type[] PrismModules = { typeof(UserModuleDefinition) };
+        private static readonly Type[] PrismModules = { typeof(UserModuleDefinition), typeof(PatientModuleDefinition) };
 
         /// <summary>
         /// Started with arguments ("BelvinixClient.exe token [user id]"), another program has
