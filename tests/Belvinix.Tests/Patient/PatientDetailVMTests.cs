@@ -10,9 +10,13 @@ using Belvinix.Common.Interfaces.ComplexTypes;
 using Belvinix.Common.Interfaces.Entities;
 using Belvinix.Common.Interfaces.Repositories;
 using Belvinix.Common.Interfaces.Services;
+using Belvinix.Common.Services;
+using Belvinix.Common.Tools;
 using Belvinix.Tests.Common;
+using Microsoft.Practices.Prism.PubSubEvents;
 using Microsoft.Practices.Prism.Regions;
 using Moq;
+using Ninject;
 using TestData.Builders;
 using Xunit;
 using PatientEntity = Belvinix.Common.Data.Entities.Patient;
@@ -20,8 +24,9 @@ using PatientEntity = Belvinix.Common.Data.Entities.Patient;
 namespace Belvinix.Tests.PatientModule
 {
     /// <summary>
-    /// The patient screen as navigation reaches it. Reset, deactivating and removing an insurance
-    /// ask the window service first, which cannot exist here (PLAN.md): those paths are read.
+    /// The patient screen as the program's navigation service reaches it, with its parameters.
+    /// Reset, deactivating and removing an insurance ask the window service first, which cannot
+    /// exist here (PLAN.md): those paths are read.
     /// </summary>
     [Collection(KernelCollection.Name)]
     public class PatientDetailVMTests : IDisposable
@@ -30,14 +35,25 @@ namespace Belvinix.Tests.PatientModule
         private readonly Mock<IPatientRepository> _repo = new Mock<IPatientRepository>();
         private readonly Mock<IPatientChildWindowService> _dialogs = new Mock<IPatientChildWindowService>();
         private readonly Mock<IZipLookupService> _zip = new Mock<IZipLookupService>();
-        private readonly Mock<INavigationService> _navigation = new Mock<INavigationService>();
+        private readonly List<string> _shown = new List<string>();
+        private readonly NavigationService _navigation;
         private readonly Mock<IAgendaRepository> _agenda = new Mock<IAgendaRepository>();
         private readonly PatientDetailVM _vm;
 
         public PatientDetailVMTests()
         {
-            _scope.Kernel.Rebind<INavigationService>().ToConstant(_navigation.Object);
+            var regions = new Mock<IRegionManager>();
+            regions.Setup(r => r.RequestNavigate(RegionNames.Main, It.IsAny<string>(), It.IsAny<Action<NavigationResult>>(), It.IsAny<NavigationParameters>()))
+                .Callback<string, string, Action<NavigationResult>, NavigationParameters>((region, view, done, parameters) =>
+                {
+                    _shown.Add(view);
+                    if (view == ViewNames.PatientDetail)
+                        _vm.OnNavigatedTo(new NavigationContext(null, null, parameters));
+                });
+            _navigation = new NavigationService(regions.Object, _scope.Kernel.Get<IEventAggregator>(), _scope.Logging.Object);
+            _scope.Kernel.Rebind<INavigationService>().ToConstant(_navigation);
             _scope.Kernel.Bind<IAgendaRepository>().ToConstant(_agenda.Object);
+            _scope.Kernel.Bind<IPatientRepository>().ToConstant(_repo.Object);
             _repo.SetupProperty(r => r.SelectedPatientId, 3);
             _repo.Setup(r => r.GetAll<IDoctor>()).ReturnsAsync(new IDoctor[]
                 { new DoctorBuilder().With(d => d.Token = "zz").Get(), new DoctorBuilder().Get() });
@@ -49,19 +65,6 @@ namespace Belvinix.Tests.PatientModule
         }
 
         public void Dispose() => _scope.Dispose();
-
-        /// <summary>
-        /// Navigates as the program does; the mocked repositories answer at once, so the load is
-        /// done when this returns.
-        /// </summary>
-        private void Visit(FormModeType mode, string key = null, int id = 0)
-        {
-            var parameters = new NavigationParameters();
-            parameters.Add("Mode", mode);
-            if (key != null)
-                parameters.Add(key, id);
-            _vm.OnNavigatedTo(new NavigationContext(null, null, parameters));
-        }
 
         private PatientEntity Edited(int id)
         {
@@ -75,7 +78,7 @@ namespace Belvinix.Tests.PatientModule
         {
             _repo.Setup(r => r.Save()).Callback(() => _vm.Patient.Id = 42).Returns(System.Threading.Tasks.Task.CompletedTask);
 
-            Visit(FormModeType.New, "AttachAppointmentId", 7);
+            _navigation.ToNewPatient(7);
             var patient = (PatientEntity)_vm.Patient;
             patient.LastName1 = "Muster";
             patient.Address.Street1 = "Gasse 1";
@@ -89,9 +92,9 @@ namespace Belvinix.Tests.PatientModule
             _agenda.Verify(a => a.SetPatientOnAppointment(7, 42));
             Assert.Equal(42, _repo.Object.SelectedPatientId);
             _repo.Verify(r => r.SelectedPatientChanged());
-            _navigation.Verify(n => n.ToAgendaToday());
+            Assert.Equal(ViewNames.Agenda, _shown.Last());
 
-            Visit(FormModeType.New);
+            _navigation.ToNewPatient();
 
             Assert.False(_vm.AppointmentModeActive);
             Assert.NotSame(patient, _vm.Patient);
@@ -102,16 +105,16 @@ namespace Belvinix.Tests.PatientModule
         {
             var patient = Edited(5);
 
-            Visit(FormModeType.Edit, "PatientId", 5);
+            _navigation.ToEditPatient(5);
             _vm.SaveCommand.Execute(null);
 
             Assert.Same(patient, _vm.Patient);
             Assert.Equal(new[] { "fm", "zz" }, _vm.Doctors.Select(d => d.Token));
             _repo.Verify(r => r.Save());
             _agenda.Verify(a => a.SetPatientOnAppointment(It.IsAny<int>(), It.IsAny<int>()), Times.Never);
-            _navigation.Verify(n => n.ToAgendaToday());
+            Assert.Equal(ViewNames.Agenda, _shown.Last());
 
-            Visit(FormModeType.New);
+            _navigation.ToNewPatient();
 
             Assert.NotSame(patient, _vm.Patient);
             _dialogs.Verify(d => d.ShowCardWindow());
@@ -128,14 +131,14 @@ namespace Belvinix.Tests.PatientModule
             _dialogs.Setup(d => d.ShowSimilarPatients(It.IsAny<IEnumerable<IPatient>>()))
                 .ReturnsAsync(new SimilarPatientResult { Patient = known });
 
-            Visit(FormModeType.New, "AttachAppointmentId", 7);
+            _navigation.ToNewPatient(7);
 
             Assert.Same(known, _vm.Patient);
             Assert.Equal(("Oscar", 9), (known.FirstName1, _repo.Object.SelectedPatientId));
             _repo.Verify(r => r.Save());
             _repo.Verify(r => r.Add(It.IsAny<PatientEntity>()), Times.Never);
             _agenda.Verify(a => a.SetPatientOnAppointment(7, 9));
-            _navigation.Verify(n => n.ToAgendaToday());
+            Assert.Equal(ViewNames.Agenda, _shown.Last());
         }
 
         [Fact]
@@ -146,7 +149,7 @@ namespace Belvinix.Tests.PatientModule
             _repo.Setup(r => r.GetSimilarPatients(It.IsAny<string>(), It.IsAny<DateTime>(), It.IsAny<string>()))
                 .ReturnsAsync(new IPatient[0]);
 
-            Visit(FormModeType.New);
+            _navigation.ToNewPatient();
 
             Assert.Equal("Oscar", _vm.Patient.FirstName1);
             Assert.Single(_vm.Patient.PatientInsurances);
@@ -156,7 +159,7 @@ namespace Belvinix.Tests.PatientModule
             _dialogs.Setup(d => d.ShowSimilarPatients(It.IsAny<IEnumerable<IPatient>>()))
                 .ReturnsAsync(new SimilarPatientResult { Cancel = true });
 
-            Visit(FormModeType.New);
+            _navigation.ToNewPatient();
 
             Assert.Null(_vm.Patient.FirstName1);
             Assert.Empty(_vm.Patient.PatientInsurances);
@@ -169,7 +172,7 @@ namespace Belvinix.Tests.PatientModule
             var patient = Edited(5);
             var cover = new PatientInsurance();
             _dialogs.Setup(d => d.NewPatientInsurance(patient, _repo.Object)).ReturnsAsync(cover);
-            Visit(FormModeType.Edit, "PatientId", 5);
+            _navigation.ToEditPatient(5);
 
             _vm.AddInsuranceCommand.Execute(null);
             _dialogs.Setup(d => d.NewPatientInsurance(patient, _repo.Object)).ReturnsAsync((IPatientInsurance)null);
@@ -187,7 +190,8 @@ namespace Belvinix.Tests.PatientModule
         {
             var patient = Edited(5);
             patient.IsInactive = true;
-            Visit(FormModeType.Edit, "PatientId", 5);
+            _repo.Object.SelectedPatientId = 5;
+            _navigation.ToEditPatient();
 
             _vm.GuessGenderCommand.Execute("Hans-Peter");
             var male = patient.Gender;
