@@ -4,6 +4,7 @@ using System.Linq;
 using Belvinix.Client.Libs.DeviceOpht;
 using Belvinix.Client.Libs.OfficeIntegration;
 using Belvinix.Client.Modules.Reporting;
+using Belvinix.Client.Modules.PatientModule;
 using Belvinix.Client.Modules.UserModule;
 using Belvinix.Client.Modules.UserModule.Views;
 using Belvinix.Client.Views;
@@ -51,6 +52,7 @@ namespace Belvinix.Client
         /// definition here.
         /// </summary>
         private static readonly Type[] PrismModules = { typeof(UserModuleDefinition), typeof(ReportingModuleDefinition) };
+        private static readonly Type[] PrismModules = { typeof(UserModuleDefinition), typeof(PatientModuleDefinition) };
 
         /// <summary>
         /// Started with arguments ("BelvinixClient.exe token [user id]"), another program has
