@@ -24,7 +24,7 @@ namespace Belvinix.Common.Interfaces.Services
         /// The meaning level travels with the exception, so callers choose how severe the failure
         /// is; it defaults to Error.
         /// </summary>
-        void ShowErrorWindow(string title, string body, Exception ex = null, LogLevel meaning = LogLevel.Error);
+        void ShowErrorWindow(string title = null, string body = null, Exception ex = null, LogLevel meaning = LogLevel.Error);
         Task ShowErrorWindowAsync(string title, string body, Exception ex = null, LogLevel meaning = LogLevel.Error);
 
         void ShowMessageWindow(string title, string body);
