@@ -1,4 +1,3 @@
-using Belvinix.Client.Interfaces;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
 using Belvinix.Client.Modules.AccountingModule.Views;

@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using Common.Async;
 using Common.Enums;
 using GalaSoft.MvvmLight.Command;
-using Belvinix.Client.Modules.BillerModule.Views;
 using Belvinix.Common.Data.Entities;
 using Belvinix.Common.Enumerations;
 using Belvinix.Common.Interfaces.BusinessEngines;
@@ -13,7 +12,6 @@ using Belvinix.Common.Interfaces.Entities;
 using Belvinix.Common.Interfaces.Repositories;
 using Belvinix.Common.Interfaces.Services;
 using Belvinix.Common.Tools;
-using Belvinix.Common.Tools.Globalization;
 using Belvinix.Common.ViewModel;
 using TestData.Builders;
 using AccountingMainAction = Belvinix.Common.Enums.AccountingMainAction;
@@ -716,11 +714,17 @@ namespace Belvinix.Client.Modules.AccountingModule.ViewModels
 
         /// <summary>
         /// The chosen status is applied to the invoice, added to the repository and then saved and
-        /// reloaded through Update.
+        /// reloaded through Update. A cancelled dialog, or one left on Undefined, gives no status
+        /// and changes nothing.
         /// </summary>
         private async void ChangeInvoiceStatus()
         {
-            var status = await this.AccountingChildWindowService.ShowManualStatusChange();
+            var status = await this.AccountingChildWindowService.ShowManualStatusChange(this.Invoice.State);
+            if (status == null)
+            {
+                return;
+            }
+
             this.AccountingBusinessEngine.ChangeInvoiceStatus(this.Invoice, status);
             this.AccountingRepository.Add(status);
 

@@ -1,13 +1,13 @@
 namespace Belvinix.Client.Modules.AccountingModule.ViewModels
 {
-    using Async;
-    using Classes;
+    using global::Common.Async;
+    using global::Common.Extensions;
+    using GalaSoft.MvvmLight.Command;
     using Common.Classes;
     using Common.Enumerations;
     using Common.Interfaces.Entities;
     using Common.Interfaces.Repositories;
     using Common.Interfaces.Services;
-    using Common.Services.Contracts;
     using Common.ViewModel;
     using Ninject;
     using System;

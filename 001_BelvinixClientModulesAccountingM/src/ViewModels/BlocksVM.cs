@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using GalaSoft.MvvmLight.Command;
 using Belvinix.Common.Data.ComplexTypes;
 using Belvinix.Common.Enumerations;
-using Belvinix.Common.Enumerations.FeatureRights;
 using Belvinix.Common.Extensions;
 using Belvinix.Common.Interfaces;
 using Belvinix.Common.Interfaces.Entities;
@@ -108,7 +107,7 @@ namespace Belvinix.Client.Modules.AccountingModule.ViewModels
       blocks.ForEach(b => b.Position = i++);
 
       this.Blocks = new ObservableCollection<IInvoiceBlock>(blocks);
-      return null;
+      return Task.CompletedTask;
     }
 
     public async void UpdateBlockOrder()

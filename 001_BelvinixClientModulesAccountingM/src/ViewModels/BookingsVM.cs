@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Common.Extensions;
+using FizzWare.NBuilder;
 using GalaSoft.MvvmLight.Command;
 using Belvinix.Client.Modules.AccountingModule.Tools;
 using Belvinix.Common.Data.ComplexTypes;
@@ -606,8 +607,8 @@ namespace Belvinix.Client.Modules.AccountingModule.ViewModels
 				}
 
 				// Only the extension decides the format, compared in lower case. ".CSV" counts as
-				// CSV, and every other extension is read as Format16.
-				var esrType = (FileInfo.Extension.ToLower() == ".csv") ? EsrDataType.Format999999999 : EsrDataType.Format16;
+				// CSV, and every other extension is read as V11.
+				var esrType = (FileInfo.Extension.ToLower() == ".csv") ? EsrDataType.Csv : EsrDataType.V11;
 				var reader = new EsrReader(_entityFactory);
 				// Only active doctors who can send invoices are offered for matching.
 				var potentialDoctors = _cacheRepository.AllUsers.OfType<IDoctor>().Where(x => !x.IsInactive && x.CanSendInvoices);

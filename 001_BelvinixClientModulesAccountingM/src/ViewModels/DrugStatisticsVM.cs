@@ -5,7 +5,6 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Common.Async;
-using Common.Helpers.Extensions;
 using FizzWare.NBuilder;
 using GalaSoft.MvvmLight.Command;
 using Belvinix.Common.Data.ComplexTypes;

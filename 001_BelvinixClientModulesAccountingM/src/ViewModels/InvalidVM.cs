@@ -4,7 +4,6 @@ using GalaSoft.MvvmLight.Messaging;
 using Belvinix.Common.Data.ComplexTypes;
 using Belvinix.Common.Data.Entities;
 using Belvinix.Common.Enumerations;
-using Belvinix.Common.Exceptions;
 using Belvinix.Common.Interfaces.ComplexTypes;
 using Belvinix.Common.Interfaces.Repositories;
 using Belvinix.Common.Interfaces.Services;

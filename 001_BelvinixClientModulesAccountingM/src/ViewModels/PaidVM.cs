@@ -3,7 +3,6 @@ using GalaSoft.MvvmLight.Messaging;
 using Belvinix.Client.Modules.AccountingModule.Views;
 using Belvinix.Common.Data.Entities;
 using Belvinix.Common.Events;
-using Belvinix.Common.Exceptions;
 using Belvinix.Common.Interfaces.Services;
 using Belvinix.Common.ViewModel;
 using Ninject;

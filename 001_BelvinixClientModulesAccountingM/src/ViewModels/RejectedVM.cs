@@ -1,14 +1,12 @@
 using Belvinix.Common.Data.Entities;
 using Belvinix.Common.Enumerations;
 using Belvinix.Common.Events;
-using Belvinix.Common.Exceptions;
 using Belvinix.Common.Interfaces.Services;
 using Belvinix.Common.ViewModel;
 using System.Collections.Generic;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
 using Belvinix.Client.Modules.AccountingModule.Views;
-using Belvinix.Client.Modules.Panel.Views;
 using Belvinix.Common.Data.ComplexTypes;
 using Belvinix.Common.Interfaces.ComplexTypes;
 using Belvinix.Common.Interfaces.Repositories;

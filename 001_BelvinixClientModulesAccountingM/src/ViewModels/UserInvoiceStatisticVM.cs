@@ -4,7 +4,6 @@ using Common;
 using Common.Enums;
 using FizzWare.NBuilder;
 using GalaSoft.MvvmLight.Command;
-using Belvinix.Common.Architecture;
 using Belvinix.Common.Data.ComplexTypes;
 using Belvinix.Common.Interfaces.ComplexTypes;
 using Belvinix.Common.Interfaces.Repositories;

@@ -2,7 +2,7 @@ namespace Belvinix.Client.Modules.AccountingModule.Tools.Models
 {
     using System;
 
-    using Common.Extensions;
+    using global::Common.Extensions;
 
     using Belvinix.Common.Enumerations;
     using Belvinix.Common.Interfaces.Entities;
