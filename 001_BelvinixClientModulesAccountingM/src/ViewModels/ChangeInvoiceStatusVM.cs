@@ -12,8 +12,8 @@ using Belvinix.Common.ViewModel;
 namespace Belvinix.Client.Modules.AccountingModule.ViewModels
 {
     /// <summary>
-    /// View model for a dialog that picks a new invoice status; Save and Cancel only request
-    /// closing, with true or false, and the caller reads InvoiceStatus afterwards.
+    /// View model for a dialog that picks a new invoice status; Save and Cancel request closing,
+    /// with true or false, and the caller reads InvoiceStatus afterwards (null after Cancel).
     /// </summary>
     public class ChangeInvoiceStatusVM : ViewModelBase
     {
@@ -156,8 +156,7 @@ namespace Belvinix.Client.Modules.AccountingModule.ViewModels
             // Setting Type here fires TypeChanged, so InvoiceStatus and CanSave are ready as soon
             // as data is loaded.
             Type = _type ?? AllTypes.First();
-            // Returns null, not a completed task; a caller that awaits this result would fail.
-            return null;
+            return Task.CompletedTask;
         }
        
 
@@ -226,6 +225,8 @@ namespace Belvinix.Client.Modules.AccountingModule.ViewModels
 
         private void Cancel()
         {
+            // The caller reads InvoiceStatus however the dialog closed, so cancelling clears it.
+            InvoiceStatus = null;
             OnCloseRequested(false);
         }
 

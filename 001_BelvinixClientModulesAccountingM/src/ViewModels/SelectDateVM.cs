@@ -138,6 +138,8 @@ namespace Belvinix.Client.Modules.AccountingModule.ViewModels
 
         private void Cancel()
         {
+            // The caller reads SelectedDate however the dialog closed, so cancelling clears it.
+            this.SelectedDate = null;
             this.OnCloseRequested(false);
         }
 
