@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Belvinix.Client.Libs.DeviceOpht;
+using Belvinix.Client.Modules.AccountingModule;
 using Belvinix.Client.Modules.UserModule;
 using Belvinix.Client.Modules.UserModule.Views;
 using Belvinix.Client.Views;
@@ -41,14 +42,15 @@ namespace Belvinix.Client
         /// </summary>
         private static INinjectModule[] NinjectModules()
         {
-            return new INinjectModule[] { new DataAccessModule() };
+            // The accounting module's Ninject module keeps the name it came with.
+            return new INinjectModule[] { new DataAccessModule(), new Modules.AccountingModule.ConsultationOphtNinjectModule() };
         }
 
         /// <summary>
         /// The Prism modules, made by the kernel and initialized in this order. A module adds its
         /// definition here.
         /// </summary>
-        private static readonly Type[] PrismModules = { typeof(UserModuleDefinition) };
+        private static readonly Type[] PrismModules = { typeof(UserModuleDefinition), typeof(AccountingModuleDefinition) };
 
         /// <summary>
         /// Started with arguments ("BelvinixClient.exe token [user id]"), another program has
