@@ -5,6 +5,7 @@ using Belvinix.Client.Libs.DeviceOpht;
 using Belvinix.Client.Libs.OfficeIntegration;
 using Belvinix.Client.Modules.Reporting;
 using Belvinix.Client.Modules.PatientModule;
+using Belvinix.Client.Modules.AccountingModule;
 using Belvinix.Client.Modules.UserModule;
 using Belvinix.Client.Modules.UserModule.Views;
 using Belvinix.Client.Views;
@@ -45,6 +46,8 @@ namespace Belvinix.Client
         private static INinjectModule[] NinjectModules()
         {
             return new INinjectModule[] { new DataAccessModule(), new OfficeIntegrationModule() };
+            // The accounting module's Ninject module keeps the name it came with.
+            return new INinjectModule[] { new DataAccessModule(), new Modules.AccountingModule.ConsultationOphtNinjectModule() };
         }
 
         /// <summary>
@@ -53,6 +56,7 @@ namespace Belvinix.Client
         /// </summary>
         private static readonly Type[] PrismModules = { typeof(UserModuleDefinition), typeof(ReportingModuleDefinition) };
         private static readonly Type[] PrismModules = { typeof(UserModuleDefinition), typeof(PatientModuleDefinition) };
+        private static readonly Type[] PrismModules = { typeof(UserModuleDefinition), typeof(AccountingModuleDefinition) };
 
         /// <summary>
         /// Started with arguments ("BelvinixClient.exe token [user id]"), another program has
