@@ -2,6 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Belvinix.Client.Libs.DeviceOpht;
+using Belvinix.Client.Libs.OfficeIntegration;
+using Belvinix.Client.Modules.Reporting;
+using Belvinix.Client.Modules.PatientModule;
+using Belvinix.Client.Modules.AccountingModule;
 using Belvinix.Client.Modules.ConsultationOphtModule;
 using Belvinix.Client.Modules.UserModule;
 using Belvinix.Client.Modules.UserModule.Views;
@@ -43,14 +47,17 @@ namespace Belvinix.Client
         /// </summary>
         private static INinjectModule[] NinjectModules()
         {
-            return new INinjectModule[] { new DataAccessModule(), new ConsultationOphtNinjectModule() };
+            // The accounting module's Ninject module keeps the name it came with.
+            return new INinjectModule[] { new DataAccessModule(), new OfficeIntegrationModule(), new Modules.AccountingModule.ConsultationOphtNinjectModule(),
+                new Modules.ConsultationOphtModule.ConsultationOphtNinjectModule() };
         }
 
         /// <summary>
         /// The Prism modules, made by the kernel and initialized in this order. A module adds its
         /// definition here.
         /// </summary>
-        private static readonly Type[] PrismModules = { typeof(UserModuleDefinition), typeof(ConsultationOphtModuleDefinition) };
+        private static readonly Type[] PrismModules = { typeof(UserModuleDefinition), typeof(ReportingModuleDefinition), typeof(PatientModuleDefinition),
+            typeof(AccountingModuleDefinition), typeof(ConsultationOphtModuleDefinition) };
 
         /// <summary>
         /// Started with arguments ("BelvinixClient.exe token [user id]"), another program has
