@@ -1,6 +1,5 @@
 using FizzWare.NBuilder;
 using GalaSoft.MvvmLight.Command;
-using Belvinix.Client.Modules.AgendaModule.Views;
 using Belvinix.Common.Data.Entities;
 using Belvinix.Common.Enumerations;
 using Belvinix.Common.Interfaces.Entities;
@@ -11,7 +10,6 @@ using System.Collections.ObjectModel;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using Belvinix.Common.Interfaces.View;
 using Belvinix.Common.ViewModel;
 
 namespace Belvinix.Client.Modules.AgendaModule.ViewModels

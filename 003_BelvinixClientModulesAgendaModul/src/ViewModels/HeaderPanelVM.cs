@@ -4,15 +4,11 @@ using System.Linq;
 using System.Threading.Tasks;
 using FizzWare.NBuilder;
 using GalaSoft.MvvmLight.Command;
-using Belvinix.Client.Components.Modules.AgendaModule.Tools;
-using Belvinix.Client.Modules.AgendaModule.Tools.Enums;
 using Belvinix.Client.Modules.AgendaModule.Tools.Models;
 using Belvinix.Common.Data.Entities;
-using Belvinix.Common.Data.Wrappers;
 using Belvinix.Common.Events;
 using Belvinix.Common.Extensions;
 using Belvinix.Common.Interfaces.Entities;
-using Belvinix.Common.Interfaces.Quainon;
 using Belvinix.Common.Interfaces.Repositories;
 using Belvinix.Common.Interfaces.Services;
 using Belvinix.Common.ViewModel;
@@ -20,7 +16,6 @@ using Microsoft.Practices.Prism.PubSubEvents;
 using Ninject;
 using TestData;
 using Common.Enums;
-using Belvinix.Client.Modules.AgendaModule.Views;
 
 namespace Belvinix.Client.Modules.AgendaModule.ViewModels
 {

@@ -9,7 +9,6 @@ using Belvinix.Common.Interfaces.ComplexTypes;
 using Belvinix.Common.Interfaces.Entities;
 using Belvinix.Common.Interfaces.Repositories;
 using Belvinix.Common.Interfaces.Services;
-using Belvinix.Common.Interfaces.ViewModels;
 using Belvinix.Common.ViewModel;
 using Ninject;
 using TestData.Builders;

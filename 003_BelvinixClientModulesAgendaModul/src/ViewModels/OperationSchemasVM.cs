@@ -5,9 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Common.Async;
-using GalaSoft.MvvmLight.Command;
 using Belvinix.Common.Data.Entities;
-using Belvinix.Common.Data.Entities.AgendaModule;
 using Belvinix.Common.Enumerations;
 using Belvinix.Common.Events;
 using Belvinix.Common.Interfaces.Entities;
@@ -15,7 +13,6 @@ using Belvinix.Common.Interfaces.Entities.AgendaModule;
 using Belvinix.Common.Interfaces.Repositories;
 using Belvinix.Common.Interfaces.Services;
 using Belvinix.Common.Ninject;
-using Belvinix.Common.Properties;
 using Belvinix.Common.ViewModel;
 using Ninject;
 using TestData.Builders;
@@ -131,8 +128,8 @@ namespace Belvinix.Client.Modules.AgendaModule.ViewModels
 		    }
 		}
 
-		private RelayCommand _resetCommand;
-		public RelayCommand ResetCommand
+		private AsyncRelayCommand _resetCommand;
+		public AsyncRelayCommand ResetCommand
 		{
 		    get { return _resetCommand; }
 		    set
@@ -146,8 +143,8 @@ namespace Belvinix.Client.Modules.AgendaModule.ViewModels
 		    }
 		}
 
-		private RelayCommand _newSchemaCommand;
-		public RelayCommand NewSchemaCommand
+		private AsyncRelayCommand _newSchemaCommand;
+		public AsyncRelayCommand NewSchemaCommand
 		{
 		    get { return _newSchemaCommand; }
 		    set

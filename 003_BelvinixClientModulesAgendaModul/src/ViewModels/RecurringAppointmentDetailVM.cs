@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using GalaSoft.MvvmLight.Command;
-using Belvinix.Common.Application;
 using Belvinix.Common.Config;
 using Belvinix.Common.Config.Agenda;
 using Belvinix.Common.Extensions;

@@ -12,7 +12,6 @@ namespace Belvinix.Client.Modules.AgendaModule.ViewModels
     using Belvinix.Client.Libs.Controls.AgendaControl.DataStructures;
     using Belvinix.Common.Data.Entities;
     using Belvinix.Common.Extensions;
-    using Belvinix.Common.Infrastructure;
     using Belvinix.Common.Interfaces.Entities;
     using Belvinix.Common.Interfaces.Repositories;
     using Belvinix.Common.ViewModel;
