@@ -468,12 +468,13 @@ namespace Belvinix.Client.Modules.AgendaModule.ViewModels
         {
             var allTextFavs = (await _agendaRepository.GetAll<IAppointmentTextFavourite>()).ToList();
 
+            // Favourites are stored under the display name of their AgendaFavouriteType.
             TextFavourites = allTextFavs.Where(x => x.Type == "Status");
-            OperationChoices = allTextFavs.Where(x => x.Type == "OphtOperation").Select(x => x.Title);
-            OperationTargetChoices = allTextFavs.Where(x => x.Type == "OphtOperationTarget").Select(x => x.Title);
-            LensChoices = allTextFavs.Where(x => x.Type == "OphtOperationLens").Select(x => x.Title);
-            DrugChoices = allTextFavs.Where(x => x.Type == "OphtOperationDrug").Select(x => x.Title);
-            AllergyChoices = allTextFavs.Where(x => x.Type == "OphtOperationAllergy").Select(x => x.Title);
+            OperationChoices = allTextFavs.Where(x => x.Type == AgendaFavouriteType.Operation.DisplayName).Select(x => x.Text);
+            OperationTargetChoices = allTextFavs.Where(x => x.Type == AgendaFavouriteType.OperationTarget.DisplayName).Select(x => x.Text);
+            LensChoices = allTextFavs.Where(x => x.Type == AgendaFavouriteType.Lense.DisplayName).Select(x => x.Text);
+            DrugChoices = allTextFavs.Where(x => x.Type == AgendaFavouriteType.Drug.DisplayName).Select(x => x.Text);
+            AllergyChoices = allTextFavs.Where(x => x.Type == AgendaFavouriteType.Allergy.DisplayName).Select(x => x.Text);
         }
 
         private async void EditAppointment()

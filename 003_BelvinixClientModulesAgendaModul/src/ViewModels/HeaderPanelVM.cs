@@ -128,6 +128,9 @@ namespace Belvinix.Client.Modules.AgendaModule.ViewModels
 			// Any change of the selected patient reloads all three lists.
 			eventAggregator.GetEvent<SelectedPatientChangedEvent>()
 				.Subscribe(OnPatientChanged);
+			// A saved appointment that the panel shows reloads the lists as well.
+			eventAggregator.GetEvent<AppointmentChangedEvent>()
+				.Subscribe(OnAppointmentChanged);
 			// Outside the designer, data loads as soon as the panel is built.
 			if (!IsInDesignMode)
 				Refresh();
@@ -230,7 +233,7 @@ namespace Belvinix.Client.Modules.AgendaModule.ViewModels
 		{
 			// This throws if it runs before the first appointment load has set _allAppointments.
 			if (_allAppointments.Any(a=>a.Id==id))
-				LoadData();
+				Refresh();
 		}
 
 		

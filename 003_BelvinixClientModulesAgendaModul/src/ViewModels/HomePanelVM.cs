@@ -111,6 +111,8 @@ namespace Belvinix.Client.Modules.AgendaModule.ViewModels
 			GotoCommand = new RelayCommand<IAppointment>(Goto);
 			SelectCommand = new RelayCommand<IPatientAppointment>(Select);
 			RefreshCommand = new RelayCommand(Refresh);
+			// A home panel loads each time the home screen is shown.
+			RegisterHomePanelEvents();
 		}
 
 		/// <summary>

@@ -681,8 +681,8 @@ namespace Belvinix.Client.Modules.AgendaModule.ViewModels
 
         /// <summary>
         /// Each click moves the slot one step around a cycle: empty, then a patient operation, then
-        /// a free patient, then a pause, then empty again. Any other operation without a patient is
-        /// replaced by a new patient operation. New operations take the patient in
+        /// a free patient, then a pause, then empty again. Any other operation without a patient, such as
+        /// the day's empty placeholder, becomes the patient operation. Both take the patient in
         /// _patientRepository.SelectedPatientId.
         /// </summary>
         private async void ChangeSlotType(OperationSlot slot)
@@ -726,16 +726,12 @@ namespace Belvinix.Client.Modules.AgendaModule.ViewModels
                 }
                 else if (slot.Operation.Patient == null)
                 {
-                    IOperationDay day = SelectedOperationDay;
+                    // The day's empty placeholder at this time takes the patient, so the slot
+                    // keeps a single operation.
                     IPatient patient = await _agendaRepository.Get<IPatient>(_patientRepository.SelectedPatientId);
-                    TimeSpan startTime = slot.Time;
-                    TimeSpan endTime = slot.Time.Add(TimeSpan.FromMinutes(slot.Interval));
 
-                    slot.Operation = _agendaBusinessEngine.CreatePatientOperation(day, patient, startTime, endTime);
-
-                    _agendaRepository.Add(slot.Operation);
-
-                    SelectedOperationDay.AddOperation(slot.Operation);
+                    slot.Operation.Patient = patient;
+                    slot.Operation.PatientId = patient.Id;
                 }
                 else
                 {

@@ -159,8 +159,8 @@ namespace Belvinix.Client.Modules.AgendaModule.ViewModels
 		}
 
 		/// <summary>
-		/// Set to New only by NewSchema. Save reads it to decide whether the selected schema must
-		/// be added to the repository before saving.
+		/// Set to New only by NewSchema, and back to Edit by Save once the schema is added. Save
+		/// reads it to decide whether the selected schema must be added to the repository.
 		/// </summary>
 		private FormModeType _formMode;
 
@@ -230,6 +230,8 @@ namespace Belvinix.Client.Modules.AgendaModule.ViewModels
 				// Save. Existing schemas are saved as tracked changes.
 				if (_formMode == FormModeType.New) {
 					_agendaRepository.Add(SelectedOperationPlanningSchema);
+					// Once added, the schema is tracked like the others and is not added again.
+					_formMode = FormModeType.Edit;
 				}
 
 				await _agendaRepository.Save();

@@ -85,6 +85,8 @@ namespace Belvinix.Client.Modules.AgendaModule.ViewModels
 			SelectPatientCommand = new RelayCommand<IPatientAppointment>(Select);
 			// Refresh repeats the full load, including the busy flag and the error handling.
 			RefreshCommand = new RelayCommand(async () => await LoadData());
+			// A home panel loads each time the home screen is shown.
+			RegisterHomePanelEvents();
 		}
 
 	    public PresentPatientsVM()

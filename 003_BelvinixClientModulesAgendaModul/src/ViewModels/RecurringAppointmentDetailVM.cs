@@ -359,6 +359,10 @@ namespace Belvinix.Client.Modules.AgendaModule.ViewModels
         public override async Task LoadData()
         {
             AllStaffMembers = _cacheRepository.AllUsers.OfType<IStaff>().Where(x => !x.IsInactive).ToList();
+            // The cached staff objects carry the week view's selection too; the series starts
+            // with none of it, so only its own staff are marked below.
+            foreach (var staff in AllStaffMembers)
+                staff.IsSelected = false;
             _formMode = (FormModeType)NavigationContext.Parameters[NavigationParameterNames.Mode];
             // The Id parameter is read only in Edit mode. An Edit request without an Id takes
             // neither branch and leaves RecurringAppointment null.
