@@ -1,0 +1,19 @@
+using System.Windows.Controls;
+using Belvinix.Client.Modules.AgendaModule.ViewModels;
+using Ninject;
+
+namespace Belvinix.Client.Modules.AgendaModule.Views
+{
+    public partial class AskForTimes : UserControl
+    {
+        /// <summary>
+        /// Ninject injects the view model that serves as the binding source.
+        /// </summary>
+        [Inject]
+        public AskForTimes(AskForTimesVM viewModel)
+        {
+            InitializeComponent();
+            DataContext = viewModel;
+        }
+    }
+}

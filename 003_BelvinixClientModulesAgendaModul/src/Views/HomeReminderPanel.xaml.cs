@@ -1,0 +1,19 @@
+using System.Windows.Controls;
+using Belvinix.Client.Modules.AgendaModule.ViewModels;
+using Ninject;
+
+namespace Belvinix.Client.Modules.AgendaModule.Views
+{
+    public partial class HomeReminderPanel : UserControl
+    {
+        /// <summary>
+        /// Ninject injects the view model that serves as the binding source.
+        /// </summary>
+        [Inject]
+        public HomeReminderPanel(HomeReminderPanelVM viewModel)
+        {
+            InitializeComponent();
+            DataContext = viewModel;
+        }
+    }
+}
