@@ -1,7 +1,5 @@
 using Belvinix.Client.Modules.AgendaModule.ChildWindowService;
 using Belvinix.Client.Modules.AgendaModule.Views;
-using Belvinix.Common.Data.BusinessEngines;
-using Belvinix.Common.Interfaces.BusinessEngines;
 using Belvinix.Common.Interfaces.Services;
 using Belvinix.Common.Ninject;
 using Belvinix.Common.Tools;
@@ -53,15 +51,14 @@ namespace Belvinix.Client.Modules.AgendaModule
     }
 
     /// <summary>
-    /// Binds the agenda's dialogs, its business engine and the date source for whichever kernel
-    /// loads this module.
+    /// Binds the agenda's dialogs and the date source for whichever kernel loads this module; the
+    /// agenda business engine comes with the data access module.
     /// </summary>
     public class AgendaNinjectModule : NinjectModule
     {
         public override void Load()
         {
             Kernel.Bind<IAgendaChildWindowService>().To<AgendaChildWindowService>();
-            Kernel.Bind<IAgendaBusinessEngine>().To<AgendaBusinessEngine>();
             Kernel.Bind<IDateProvider>().To<DateProvider>();
         }
     }

@@ -6,7 +6,7 @@ using Belvinix.Client.Modules.AgendaModule.ViewData.OperationPlanning;
 using Belvinix.Client.Modules.AgendaModule.ViewModels;
 using Belvinix.Common.Data.BusinessEngines;
 using Belvinix.Common.Data.Entities;
-using Belvinix.Common.Enumerations;
+using Belvinix.Common.Interfaces.BusinessEngines;
 using Belvinix.Common.Interfaces.Entities;
 using Belvinix.Common.Interfaces.Entities.AgendaModule;
 using Belvinix.Common.Interfaces.Repositories;
@@ -43,6 +43,7 @@ namespace Belvinix.Tests.Agenda
                 scope.Kernel.Bind<IPatientChildWindowService>().ToConstant(Mock.Of<IPatientChildWindowService>());
                 scope.Kernel.Bind<ILanguageService>().ToConstant(Mock.Of<ILanguageService>());
                 scope.Kernel.Bind<IAuthService>().ToConstant(Mock.Of<IAuthService>(a => a.AuthenticatedUser == doctor));
+                scope.Kernel.Bind<IAgendaBusinessEngine>().To<AgendaBusinessEngine>();
                 scope.Kernel.Load(new AgendaNinjectModule());
                 var vm = scope.Kernel.Get<OperationPlanningVM>();
 
