@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Belvinix.Client.Modules.AgendaModule;
 using Belvinix.Client.Modules.UserModule.ChildWindowService;
 using Belvinix.Common.Enumerations;
 using Belvinix.Common.Enums;
@@ -27,12 +28,13 @@ namespace Belvinix.Common.Services
         public const string Settings = "Settings";
 
         /// <summary>
-        /// The settings views each settings region shows.
+        /// The settings views each settings region shows. The agenda settings have no view name:
+        /// their view is registered with the region and found there by its type name.
         /// </summary>
         private static readonly Dictionary<string, string[]> SettingsViews = new Dictionary<string, string[]>
         {
             { RegionNames.Settings_Common, new[] { ViewNames.InsuranceSettings, ViewNames.UserAdmin } },
-            { RegionNames.Settings_Agenda, new[] { ViewNames.AgendaTextFavouriteSettings, ViewNames.AgendaOperationSchemaSettings } },
+            { RegionNames.Settings_Agenda, new[] { "AgendaSettings", ViewNames.AgendaTextFavouriteSettings, ViewNames.AgendaOperationSchemaSettings } },
             { RegionNames.Settings_Accounting, new[] { ViewNames.AccountingBlockSettings, ViewNames.AccountingFavouriteSettings, ViewNames.AccountingServerSettings, ViewNames.AccountingServiceSettings, ViewNames.AccountingTpvSettings, ViewNames.AccountingUserSettings } },
             { RegionNames.Settings_Consultation, new[] { ViewNames.ConsultationAutoCompleteSettings, ViewNames.ConsultationDeviceSettings } },
             { RegionNames.Settings_Reporting, new[] { ViewNames.ReportingCategorySettings, ViewNames.ReportingTemplateSettings } }
@@ -100,12 +102,11 @@ namespace Belvinix.Common.Services
         }
 
         /// <summary>
-        /// The reminder dialog belongs to the agenda module's dialog service, which is not part of
-        /// this build yet; until then the reminders are reached through their overview.
+        /// A new reminder is a dialog of the agenda module, not a screen.
         /// </summary>
         public void ToNewReminder()
         {
-            ToAppointmentReminderOverview();
+            BelvinixInject.Get<IAgendaChildWindowService>().OpenAppointmentReminderDetail(FormModeType.New, null);
         }
 
         public void ToAgendaWithAppointment(int id)
