@@ -6,6 +6,7 @@ using Belvinix.Client.Libs.OfficeIntegration;
 using Belvinix.Client.Modules.Reporting;
 using Belvinix.Client.Modules.PatientModule;
 using Belvinix.Client.Modules.AccountingModule;
+using Belvinix.Client.Modules.AgendaModule;
 using Belvinix.Client.Modules.UserModule;
 using Belvinix.Client.Modules.UserModule.Views;
 using Belvinix.Client.Views;
@@ -45,18 +46,23 @@ namespace Belvinix.Client
         /// </summary>
         private static INinjectModule[] NinjectModules()
         {
-            return new INinjectModule[] { new DataAccessModule(), new OfficeIntegrationModule() };
             // The accounting module's Ninject module keeps the name it came with.
-            return new INinjectModule[] { new DataAccessModule(), new Modules.AccountingModule.ConsultationOphtNinjectModule() };
+            return new INinjectModule[]
+            {
+                new DataAccessModule(), new OfficeIntegrationModule(),
+                new Modules.AccountingModule.ConsultationOphtNinjectModule(), new AgendaNinjectModule()
+            };
         }
 
         /// <summary>
         /// The Prism modules, made by the kernel and initialized in this order. A module adds its
         /// definition here.
         /// </summary>
-        private static readonly Type[] PrismModules = { typeof(UserModuleDefinition), typeof(ReportingModuleDefinition) };
-        private static readonly Type[] PrismModules = { typeof(UserModuleDefinition), typeof(PatientModuleDefinition) };
-        private static readonly Type[] PrismModules = { typeof(UserModuleDefinition), typeof(AccountingModuleDefinition) };
+        private static readonly Type[] PrismModules =
+        {
+            typeof(UserModuleDefinition), typeof(ReportingModuleDefinition), typeof(PatientModuleDefinition),
+            typeof(AccountingModuleDefinition), typeof(AgendaModuleDefinition)
+        };
 
         /// <summary>
         /// Started with arguments ("BelvinixClient.exe token [user id]"), another program has
