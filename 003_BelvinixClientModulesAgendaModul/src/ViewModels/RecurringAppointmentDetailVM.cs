@@ -557,8 +557,7 @@ namespace Belvinix.Client.Modules.AgendaModule.ViewModels
                 if (result)
                 {
                     IsBusy = true;
-                    _agendaRepository.Remove(RecurringAppointment);
-                    await _agendaRepository.Save();
+                    await _agendaRepository.DeleteRecurringAppointmentWithChildren(RecurringAppointment.Id);
                     // There is no longer an appointment date to show, so the agenda opens at the
                     // current date.
                     NavigationService.ToAgenda(DateTime.Now);
