@@ -112,7 +112,8 @@ namespace Belvinix.Client.Modules.AccountingModule.ChildWindowService
 			vm.CloseRequested += (s, e) =>
 			{
 				window.Close();
-				tcs.TrySetResult(vm.Result);
+				// Cancel answers null, which leaves the statistic's password loop.
+				tcs.TrySetResult(vm.DoCancel ? (bool?)null : vm.Result);
 			};
 
 			window.Show();

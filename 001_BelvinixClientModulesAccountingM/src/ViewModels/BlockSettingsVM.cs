@@ -214,6 +214,8 @@ namespace Belvinix.Client.Modules.AccountingModule.ViewModels
                     else
                         CreatePosition(item, sides.Side);
                 }
+                else
+                    CreatePosition(item, SideType.None);
                 // Re-sorting overwrites the SortIndex values given by CreatePosition.
                 Sort();
             }
