@@ -17,6 +17,8 @@ namespace Belvinix.Client.Modules.AccountingModule.Views
         {
             InitializeComponent();
             DataContext = viewModel;
+            // The DataGrid's rows are coloured as they load.
+            Grid.LoadingRow += (s, e) => RadGridView_RowLoaded(s, new Telerik.Windows.Controls.GridView.RowLoadedEventArgs(e.Row, e.Row.Item));
             
         }
 

@@ -1,4 +1,6 @@
+using System.Windows;
 using System.Windows.Controls;
+using Belvinix.Client.Modules.AccountingModule.ViewModels;
 
 namespace Belvinix.Client.Modules.AccountingModule.Views
 {
@@ -10,6 +12,14 @@ namespace Belvinix.Client.Modules.AccountingModule.Views
         public StatisticsPassword()
         {
             InitializeComponent();
+        }
+
+        /// <summary>
+        /// A PasswordBox does not bind its password, so it is handed to the view model as typed.
+        /// </summary>
+        private void PasswordBox_PasswordChanged(object sender, RoutedEventArgs e)
+        {
+            ((StatisticsPasswordVM)DataContext).Password = PasswordBox.Password;
         }
     }
 }
