@@ -81,9 +81,10 @@ namespace Belvinix.Common.Data.BusinessEngines
                 return null;
             var glasses = CreateGlasses(consultation);
             // InjectFrom copies same-named, same-typed properties, so only fields shared with the
-            // refraction values carry over.
+            // refraction values carry over; the Id too, which must stay 0 for new values.
             glasses.OD.InjectFrom(subjectiveRefraction.OD);
             glasses.OS.InjectFrom(subjectiveRefraction.OS);
+            glasses.OD.Id = glasses.OS.Id = 0;
             return glasses;
         }
 

@@ -71,13 +71,14 @@ namespace Belvinix.Tests.Data
         public void GlassesFromASubjectiveRefractionTakeEachEyesValues()
         {
             var consultation = new OphtConsultationBuilder().Get();
-            var subjective = new OphtSubjectiveRefractionBuilder().Get();
+            var subjective = new OphtSubjectiveRefractionBuilder().With(s => s.OD.Id = s.OS.Id = 4).Get();
 
             var glasses = _engine.GlassesFromSubjective(consultation, subjective);
 
             Assert.Equal((-2m, -0.75m, 10m, 2m), (glasses.OD.Sphere, glasses.OD.Cylinder, glasses.OD.Axis, glasses.OD.Addition));
             Assert.Equal((-1.5m, -1m, 85m, 1.75m), (glasses.OS.Sphere, glasses.OS.Cylinder, glasses.OS.Axis, glasses.OS.Addition));
             Assert.Same(consultation, glasses.Consultation);
+            Assert.Equal((0, 0), (glasses.OD.Id, glasses.OS.Id));
             Assert.Null(_engine.GlassesFromSubjective(consultation, null));
         }
 
