@@ -9,7 +9,8 @@ namespace Belvinix.Client.Modules.UserModule
 {
     /// <summary>
     /// Prism module that puts the login form, the footer and the todo panel into their regions,
-    /// binds the user administration under its view name and the user dialogs in the shared kernel.
+    /// binds the user administration and the todos under their view names and the user dialogs in
+    /// the shared kernel.
     /// </summary>
     public class UserModuleDefinition : IModule
     {
@@ -28,6 +29,8 @@ namespace Belvinix.Client.Modules.UserModule
 
             var kernel = BelvinixInject.Kernel;
             kernel.Bind<object>().To<UserAdmin>().Named(ViewNames.UserAdmin);
+            // The todo screen is the home panel's list of the user's open todos.
+            kernel.Bind<object>().To<HomeTodoPanel>().Named(ViewNames.UserTodos);
             kernel.Bind<IUserChildWindowService>().To<UserChildWindowService>();
         }
     }
