@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using System.Windows;
 using Belvinix.Client.Modules.AgendaModule.Tools;
 using Belvinix.Client.Modules.AgendaModule.ViewModels;
 using Belvinix.Client.Modules.AgendaModule.Views;
@@ -10,7 +9,6 @@ using Belvinix.Common.Interfaces.Repositories;
 using Belvinix.Common.Interfaces.Services;
 using Belvinix.Common.Ninject;
 using Belvinix.Common.Services;
-using Belvinix.Common.ViewModel;
 using Microsoft.Practices.Prism.PubSubEvents;
 
 namespace Belvinix.Client.Modules.AgendaModule.ChildWindowService
@@ -28,7 +26,7 @@ namespace Belvinix.Client.Modules.AgendaModule.ChildWindowService
                 BelvinixInject.Get<IEntityFactory>(), BelvinixInject.Get<IAuthService>(),
                 BelvinixInject.Get<ISettingsRepository>(), BelvinixInject.Get<IPatientChildWindowService>(),
                 BelvinixInject.Get<IEventAggregator>());
-            return Open(new AppointmentDetail(vm), vm, result => (object)null);
+            return BelvinixWindow.Open(new AppointmentDetail(vm), vm, result => (object)null);
         }
 
         public Task OpenAppointmentReminderDetail(FormModeType mode, int? id)
@@ -36,7 +34,7 @@ namespace Belvinix.Client.Modules.AgendaModule.ChildWindowService
             var vm = new AppointmentReminderDetailVM(mode, id, BelvinixInject.Get<IAgendaRepository>(),
                 BelvinixInject.Get<IEntityFactory>(), BelvinixInject.Get<ICacheRepository>(),
                 BelvinixInject.Get<IPatientRepository>(), BelvinixInject.Get<IAuthService>());
-            return Open(new AppointmentReminderDetail(vm), vm, result => (object)null);
+            return BelvinixWindow.Open(new AppointmentReminderDetail(vm), vm, result => (object)null);
         }
 
         public Task EditAppointment(int id)
@@ -46,7 +44,7 @@ namespace Belvinix.Client.Modules.AgendaModule.ChildWindowService
                 BelvinixInject.Get<IEntityFactory>(), BelvinixInject.Get<IAuthService>(),
                 BelvinixInject.Get<ISettingsRepository>(), BelvinixInject.Get<IPatientChildWindowService>(),
                 BelvinixInject.Get<IEventAggregator>());
-            return Open(new AppointmentDetail(vm), vm, result => (object)null);
+            return BelvinixWindow.Open(new AppointmentDetail(vm), vm, result => (object)null);
         }
 
         /// <summary>
@@ -55,33 +53,13 @@ namespace Belvinix.Client.Modules.AgendaModule.ChildWindowService
         public Task<StartAndEndTime> GetTimeSpan()
         {
             var vm = BelvinixInject.Get<AskForTimesVM>();
-            return Open(new AskForTimes(vm), vm, result => result == true ? vm.Result : null);
+            return BelvinixWindow.Open(new AskForTimes(vm), vm, result => result == true ? vm.Result : null);
         }
 
         public Task EditOperation(IOperation operation, IPatientRepository patientRepository, IAgendaRepository agendaRepository, int interval)
         {
             var vm = new EditOperationVM(operation, patientRepository, agendaRepository, interval);
-            return Open(new EditOperation(vm), vm, result => (object)null);
-        }
-
-        /// <summary>
-        /// Shows the view in a window over the main window and loads the view model once the close
-        /// handler is attached, so a close during loading still completes the task.
-        /// </summary>
-        private static Task<TResult> Open<TResult>(FrameworkElement view, ViewModelBase vm, Func<bool?, TResult> result)
-        {
-            var tcs = new TaskCompletionSource<TResult>();
-            var window = new BelvinixWindow(BelvinixInject.Get<IChildWindowService>().MainWindow, view, vm);
-            window.Show();
-
-            vm.CloseRequested += (s, e) =>
-            {
-                window.Close();
-                tcs.SetResult(result(e.DialogResult));
-            };
-
-            vm.OnNavigatedTo(null);
-            return tcs.Task;
+            return BelvinixWindow.Open(new EditOperation(vm), vm, result => (object)null);
         }
     }
 }

@@ -1,6 +1,9 @@
 using System;
+using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Input;
+using Belvinix.Common.Interfaces.Services;
+using Belvinix.Common.Ninject;
 using Belvinix.Common.ViewModel;
 
 namespace Belvinix.Common.Services
@@ -23,6 +26,27 @@ namespace Belvinix.Common.Services
             WindowContent.Content = view;
             DataContext = viewModel;
             Title = title;
+        }
+
+        /// <summary>
+        /// Shows the view in a window over the main window, then loads its view model; the task
+        /// completes with the answer to the dialog result once the window closes, also through its
+        /// close icon (the result is null then).
+        /// </summary>
+        public static Task<TResult> Open<TResult>(FrameworkElement view, ViewModelBase viewModel, Func<bool?, TResult> answer)
+        {
+            var tcs = new TaskCompletionSource<TResult>();
+            bool? dialogResult = null;
+            var window = new BelvinixWindow(BelvinixInject.Get<IChildWindowService>().MainWindow, view, viewModel);
+            viewModel.CloseRequested += (s, e) =>
+            {
+                dialogResult = e.DialogResult;
+                window.Close();
+            };
+            window.Closed += (s, e) => tcs.TrySetResult(answer(dialogResult));
+            window.Show();
+            viewModel.OnNavigatedTo(null);
+            return tcs.Task;
         }
 
         #endregion

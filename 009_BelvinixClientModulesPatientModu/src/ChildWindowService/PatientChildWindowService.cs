@@ -1,7 +1,5 @@
-using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using System.Windows;
 using Belvinix.Client.Modules.PatientModule.ViewModels;
 using Belvinix.Client.Modules.PatientModule.Views;
 using Belvinix.Common.Classes;
@@ -11,7 +9,6 @@ using Belvinix.Common.Interfaces.Repositories;
 using Belvinix.Common.Interfaces.Services;
 using Belvinix.Common.Ninject;
 using Belvinix.Common.Services;
-using Belvinix.Common.ViewModel;
 
 namespace Belvinix.Client.Modules.PatientModule.ChildWindowService
 {
@@ -27,7 +24,7 @@ namespace Belvinix.Client.Modules.PatientModule.ChildWindowService
         public Task<IPatientInsurance> NewPatientInsurance(IPatientCh patient, IPatientRepository repository)
         {
             var patientInsurance = BelvinixInject.Get<IEntityFactory>().Create<IPatientInsurance>();
-            return Show(new PatientInsuranceDetail(), new PatientInsuranceDetailVM(patientInsurance, repository),
+            return BelvinixWindow.Open(new PatientInsuranceDetail(), new PatientInsuranceDetailVM(patientInsurance, repository),
                 result => result == true ? patientInsurance : null);
         }
 
@@ -36,7 +33,7 @@ namespace Belvinix.Client.Modules.PatientModule.ChildWindowService
         /// </summary>
         public Task EditPatientInsurance(IPatientInsurance patientInsurance, IPatientRepository repository)
         {
-            return Show(new PatientInsuranceDetail(), new PatientInsuranceDetailVM(patientInsurance, repository), result =>
+            return BelvinixWindow.Open(new PatientInsuranceDetail(), new PatientInsuranceDetailVM(patientInsurance, repository), result =>
             {
                 if (result != true)
                     repository.Revert(patientInsurance);
@@ -47,7 +44,7 @@ namespace Belvinix.Client.Modules.PatientModule.ChildWindowService
         public Task<int?> ShowPatientSearch()
         {
             var vm = new PatientSearchVM(BelvinixInject.Get<IPatientRepository>());
-            return Show(new PatientSearch(), vm, result => vm.SelectedPatientId);
+            return BelvinixWindow.Open(new PatientSearch(), vm, result => vm.SelectedPatientId);
         }
 
         /// <summary>
@@ -57,7 +54,7 @@ namespace Belvinix.Client.Modules.PatientModule.ChildWindowService
         public Task<ICardInformation> ShowCardWindow()
         {
             var vm = new PatientCardDetailVM(BelvinixInject.Get<IInsuranceCardRepository>());
-            return Show(new PatientCardDetail(), vm, result => vm.SelectedCardInformation);
+            return BelvinixWindow.Open(new PatientCardDetail(), vm, result => vm.SelectedCardInformation);
         }
 
         /// <summary>
@@ -66,23 +63,7 @@ namespace Belvinix.Client.Modules.PatientModule.ChildWindowService
         public Task<SimilarPatientResult> ShowSimilarPatients(IEnumerable<IPatient> patients)
         {
             var vm = new SimilarPatientsVM(patients);
-            return Show(new SimilarPatients(), vm, result => vm.Result);
-        }
-
-        private static Task<TResult> Show<TResult>(FrameworkElement view, ViewModelBase viewModel, Func<bool?, TResult> answer)
-        {
-            var tcs = new TaskCompletionSource<TResult>();
-            bool? dialogResult = null;
-            var window = new BelvinixWindow(BelvinixInject.Get<IChildWindowService>().MainWindow, view, viewModel);
-            viewModel.CloseRequested += (s, e) =>
-            {
-                dialogResult = e.DialogResult;
-                window.Close();
-            };
-            window.Closed += (s, e) => tcs.TrySetResult(answer(dialogResult));
-            window.Show();
-            viewModel.OnNavigatedTo(null);
-            return tcs.Task;
+            return BelvinixWindow.Open(new SimilarPatients(), vm, result => vm.Result);
         }
     }
 }
