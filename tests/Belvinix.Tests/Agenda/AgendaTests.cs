@@ -15,7 +15,6 @@ using Belvinix.Common.Interfaces.Entities;
 using Belvinix.Common.Interfaces.Repositories;
 using Belvinix.Common.Interfaces.Services;
 using Belvinix.Common.Ninject;
-using Belvinix.Common.Services;
 using Belvinix.Common.Tools;
 using Belvinix.Tests.Common;
 using Microsoft.Practices.Prism.PubSubEvents;
@@ -224,25 +223,6 @@ namespace Belvinix.Tests.Agenda
                 Assert.Equal(appointmentDay, cache.Object.AgendaLastSelectedDate);
                 Assert.Same(summary, vm.Summary);
                 agenda.Verify(a => a.GetAgendaSummary(appointmentDay, new[] { 1, 2 }, "de"), Times.Exactly(2));
-            }
-        }
-        [Fact]
-        public void TheProgramOpensTheReminderDialogAndLoadsTheAgendaSettingsThroughItsNavigation()
-        {
-            using (var scope = new KernelScope())
-            {
-                var dialogs = new Mock<IAgendaChildWindowService>();
-                scope.Kernel.Bind<IAgendaChildWindowService>().ToConstant(dialogs.Object);
-                var regions = new Mock<IRegionManager>();
-                regions.Setup(r => r.RequestNavigate(RegionNames.Main, NavigationService.Settings, It.IsAny<Action<NavigationResult>>(), null))
-                       .Callback<string, string, Action<NavigationResult>, NavigationParameters>((r, v, callback, p) => callback(new NavigationResult(true)));
-                var navigation = new NavigationService(regions.Object, scope.Kernel.Get<IEventAggregator>(), scope.Logging.Object);
-
-                navigation.ToNewReminder();
-                navigation.ShowSettings();
-
-                dialogs.Verify(d => d.OpenAppointmentReminderDetail(FormModeType.New, null), Times.Once);
-                regions.Verify(r => r.RequestNavigate(RegionNames.Settings_Agenda, "AgendaSettings", It.IsAny<Action<NavigationResult>>(), null), Times.Once);
             }
         }
     }

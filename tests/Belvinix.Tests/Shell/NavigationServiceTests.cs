@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Belvinix.Client.Modules.AgendaModule;
 using Belvinix.Client.Modules.UserModule.ChildWindowService;
 using Belvinix.Common.Enumerations;
 using Belvinix.Common.Enums;
@@ -85,14 +86,19 @@ namespace Belvinix.Tests.Shell
                 var navigation = Make(scope);
                 var todoDialogs = new Mock<IUserChildWindowService>();
                 scope.Kernel.Bind<IUserChildWindowService>().ToConstant(todoDialogs.Object);
+                var agendaDialogs = new Mock<IAgendaChildWindowService>();
+                scope.Kernel.Bind<IAgendaChildWindowService>().ToConstant(agendaDialogs.Object);
 
                 navigation.ToConsultationMain(9);
                 navigation.ShowSettings();
                 navigation.ToNewTodo();
+                navigation.ToNewReminder();
 
                 Assert.Equal(new[] { "select 9", "announce", "MainRegion/Consultation.Opht.Main", "MainRegion/Settings", "Settings.Common/Common.InsuranceSettings", "Settings.Common/Common.UserAdmin" }, _log.Take(6));
                 Assert.Equal("Settings.Reporting/Reporting.TemplateSettings", _log.Last());
+                Assert.Contains("Settings.Agenda/AgendaSettings", _log);
                 todoDialogs.Verify(d => d.NewTodo(), Times.Once);
+                agendaDialogs.Verify(d => d.OpenAppointmentReminderDetail(FormModeType.New, null), Times.Once);
             }
         }
 
