@@ -158,7 +158,6 @@ namespace Belvinix.Tests.Devices
         [Fact]
         public void AnObjectiveRefractionIsFormattedForExportInEachProtocolsLayout()
         {
-            Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
             var message = new ObjectiveMessage { OD = new ObjectiveValue(-1.25m, -0.5m, 90), OS = new ObjectiveValue(0.75m, -1m, 10), PupillaryDistance = 64m };
 
             Assert.Equal(AsciiChar.Parse("@SETRM[CR]*[CR]RM[CR]FR- 1.25- 0.50 90[CR]FL+ 0.75- 1.00 10[CR]G  [CR]PD64.0    [CR]*[CR][EOT]"), new Std1Protocol().Format(message));

@@ -113,10 +113,10 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.MoellerWedel
                 if (hasSign)
                 {
                     var sign = number >= 0 ? "+" : "-";
-                    return "{0} {1:0.00}".F(sign, Math.Abs(number));
+                    return string.Format(CultureInfo.InvariantCulture, "{0} {1:0.00}", sign, Math.Abs(number));
                 }
 
-                return "{0:0.00}".F(number);
+                return string.Format(CultureInfo.InvariantCulture, "{0:0.00}", number);
             }
 
             if (hasSign)
@@ -124,10 +124,10 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.MoellerWedel
                 var sign = number >= 0 ? "+" : "-";
                 // The signed value is formatted here rather than its absolute value, so a negative
                 // number shows its minus twice.
-                return "{0} {1:0}".F(sign, number);
+                return string.Format(CultureInfo.InvariantCulture, "{0} {1:0}", sign, number);
             }
 
-            return "{0:0}".F(number);
+            return string.Format(CultureInfo.InvariantCulture, "{0:0}", number);
         }
 
         private static string Left(string str)

@@ -296,7 +296,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Nidek
             // The sign is stripped and added back, and the magnitude is padded to five characters,
             // so in-range values always fill six columns: 1.25 becomes "+ 1.25" and -12.5 becomes
             // "-12.50". Magnitudes of 100 or more make the field longer.
-            return (value < 0 ? "-{0}" : "+{0}").F("{0:0.00}".F(value).Replace("-", "").PadLeft(5));
+            return (value < 0 ? "-{0}" : "+{0}").F(string.Format(CultureInfo.InvariantCulture, "{0:0.00}", value).Replace("-", "").PadLeft(5));
         }
 
         /// <summary>Sphere parser for the Nidek protocols.</summary>
@@ -318,7 +318,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Nidek
             }
 
             // Left-padded to three columns: 5 becomes "  5". Values above 999 overflow the field.
-            return "{0:0}".F(value).PadLeft(3);
+            return string.Format(CultureInfo.InvariantCulture, "{0:0}", value).PadLeft(3);
         }
 
         public static int? Axs3(string data)
@@ -348,7 +348,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Nidek
 
             // PadLeft(4) only pads short strings. A PD such as 64.00 is already five characters
             // and stays five.
-            return "{0:0.00}".F(value).PadLeft(4);
+            return string.Format(CultureInfo.InvariantCulture, "{0:0.00}", value).PadLeft(4);
         }
 
         public static decimal? Pd4(string data)
@@ -376,7 +376,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Nidek
 
             // Rounds to a whole number, e.g. 63.5 becomes "64". Values of 100 or more produce
             // three characters.
-            return "{0:0}".F(value).PadLeft(2);
+            return string.Format(CultureInfo.InvariantCulture, "{0:0}", value).PadLeft(2);
         }
 
         public static decimal? Pd2(string data)
@@ -443,7 +443,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Nidek
                 return "     ";
             }
             // Two decimals padded to five columns: 7.8 becomes " 7.80".
-            return "{0:0.00}".F(value).PadLeft(5);
+            return string.Format(CultureInfo.InvariantCulture, "{0:0.00}", value).PadLeft(5);
         }
 
         public static decimal? Rad5(string data)

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
@@ -395,7 +396,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Nidek
 
             // The ID is built from the local time to the minute, so two calls within the same
             // minute produce the same ID.
-            var id = "ID{0:yyyyMMddHHmm}".F(DateTime.Now);
+            var id = string.Format(CultureInfo.InvariantCulture, "ID{0:yyyyMMddHHmm}", DateTime.Now);
             // Bracketed names such as [STX] are text placeholders; AsciiChar.Parse later turns
             // them into control characters.
             var drstx = "DRL[STX]{0}[ETB]".F(id);
@@ -431,7 +432,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Nidek
                 throw new InvalidOperationException("message.OS is null");
             }
 
-            var id = "ID{0:yyyyMMddHHmm}".F(DateTime.Now);
+            var id = string.Format(CultureInfo.InvariantCulture, "ID{0:yyyyMMddHHmm}", DateTime.Now);
             // Here each block is converted on its own as well as in the outer frame, whereas
             // glasses formatting converts only once at the end.
             var drlstx = AsciiChar.Parse("DRL[STX]{0}[ETB]".F(id));

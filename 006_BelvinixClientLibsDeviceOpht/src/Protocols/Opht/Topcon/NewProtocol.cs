@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
@@ -170,7 +171,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Topcon
             // then EOT, all joined by CR.
             response.Add(AsciiChar.Soh);
             // Add other device label, model, date and message count.
-            response.Add("*TOPCON {0} {1:MMM_dd_yyyy} {2} {3}".F(" BELVINIX-1000", DateTime.Now, 22, 1337));
+            response.Add(string.Format(CultureInfo.InvariantCulture, "*TOPCON {0} {1:MMM_dd_yyyy} {2} {3}", " BELVINIX-1000", DateTime.Now, 22, 1337));
             response.Add("LM");
 
             // Each line is written with a literal "<STX>" placeholder that is swapped for the
@@ -295,7 +296,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Topcon
 
             response.Add(AsciiChar.Soh);
             // Add other device label, model, date and message count.
-            response.Add("*TOPCON {0} {1:MMM_dd_yyyy} {2} {3}".F(" BELVINIX-1000", DateTime.Now, 22, 1337));
+            response.Add(string.Format(CultureInfo.InvariantCulture, "*TOPCON {0} {1:MMM_dd_yyyy} {2} {3}", " BELVINIX-1000", DateTime.Now, 22, 1337));
             response.Add("RM");
 
             response.Add(@"<STX>OR{0}{1}{2}".F(TopconHelper.Sph6(message.OD.Sphere), TopconHelper.Sph6(message.OD.Cylinder), TopconHelper.Axs3((int?)message.OD.Axis)));
@@ -375,7 +376,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Topcon
 
             response.Add(AsciiChar.Soh);
             // Add other device label, model, date and message count.
-            response.Add("*TOPCON {0} {1:MMM_dd_yyyy} {2} {3}".F(" BELVINIX-1000", DateTime.Now, 22, 1337));
+            response.Add(string.Format(CultureInfo.InvariantCulture, "*TOPCON {0} {1:MMM_dd_yyyy} {2} {3}", " BELVINIX-1000", DateTime.Now, 22, 1337));
             response.Add("RT");
 
             response.Add(@"<STX>FR{0}{1}{2}".F(TopconHelper.Sph6(message.OD.Sphere), TopconHelper.Sph6(message.OD.Cylinder), TopconHelper.Axs3((int?)message.OD.Axis)));
@@ -476,7 +477,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Topcon
 
             response.Add(AsciiChar.Soh);
             // Add other device label, model, date and message count.
-            response.Add("*TOPCON {0} {1:MMM_dd_yyyy} {2} {3}".F(" BELVINIX-1000", DateTime.Now, 22, 1337));
+            response.Add(string.Format(CultureInfo.InvariantCulture, "*TOPCON {0} {1:MMM_dd_yyyy} {2} {3}", " BELVINIX-1000", DateTime.Now, 22, 1337));
             response.Add("KM");
 
             // Only six placeholders are in the template, so the averaged radius, averaged dioptre

@@ -15,7 +15,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Topcon
 
             // The sign is written first and the number without its minus sign is padded to 5, so
             // the sign always leads: -1.25 gives "- 1.25", 12.5 gives "+12.50". Zero gets "+".
-            return (value < 0 ? "-{0}" : "+{0}").F("{0:0.00}".F(value).Replace("-", "").PadLeft(5));
+            return (value < 0 ? "-{0}" : "+{0}").F(string.Format(CultureInfo.InvariantCulture, "{0:0.00}", value).Replace("-", "").PadLeft(5));
         }
 
         public static decimal? Sph6(this string data)
@@ -36,7 +36,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Topcon
                 return "   ";
 
             // Right-aligned in 3 characters, e.g. 5 gives "  5".
-            return "{0:0}".F(value).PadLeft(3);
+            return string.Format(CultureInfo.InvariantCulture, "{0:0}", value).PadLeft(3);
         }
 
         public static int? Axs3(this string data)
@@ -56,7 +56,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Topcon
 
             // One decimal, right-aligned in 4, e.g. 63 gives "63.0". Values of 100 or more
             // overflow the width.
-            return "{0:0.0}".F(value).PadLeft(4);
+            return string.Format(CultureInfo.InvariantCulture, "{0:0.0}", value).PadLeft(4);
         }
 
         public static decimal? Pd4(this string data)
@@ -82,7 +82,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Topcon
             if (value == 0)
                 return "0.05 >";
 
-            var v = value.ToString();
+            var v = value.Value.ToString(CultureInfo.InvariantCulture);
             // A whole number still gets ".0", e.g. 1 gives "1.0   ", left-aligned and padded to 6.
             if (!v.Contains('.'))
                 v += ".0";
@@ -109,7 +109,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Topcon
             if (value == null)
                 return "    ";
 
-            return "{0:0.00}".F(value);
+            return string.Format(CultureInfo.InvariantCulture, "{0:0.00}", value);
         }
 
         public static decimal? Add4(this string data)
@@ -128,7 +128,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Topcon
                 return "     ";
 
             // Two integer digits are always written, e.g. 7.8 gives "07.80".
-            return "{0:00.00}".F(value);
+            return string.Format(CultureInfo.InvariantCulture, "{0:00.00}", value);
         }
 
         public static decimal? Rad5(this string data)
