@@ -86,23 +86,5 @@ namespace Belvinix.Tests.Accounting
             if (_context.Errors.Any())
                 throw new AggregateException(_context.Errors);
         }
-
-        private sealed class RecordingContext : SynchronizationContext
-        {
-            public List<Exception> Errors { get; } = new List<Exception>();
-
-            public override void Post(SendOrPostCallback d, object state)
-            {
-                try
-                {
-                    d(state);
-                }
-                catch (Exception e)
-                {
-                    lock (Errors)
-                        Errors.Add(e);
-                }
-            }
-        }
     }
 }

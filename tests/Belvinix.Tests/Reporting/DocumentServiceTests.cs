@@ -36,14 +36,16 @@ namespace Belvinix.Tests.Reporting
             public void OpenFile(FileInfo file) { Opened.Add(file); Tracked = true; }
             public void OpenFileFaF(FileInfo file) => Opened.Add(file);
 
+            private readonly RecordingContext _escapes = new RecordingContext();
+
             /// <summary>What escapes the async void handlers; in the program it would end the process.</summary>
-            public List<Exception> Escaped { get; } = new List<Exception>();
+            public List<Exception> Escaped => _escapes.Errors;
 
             public void Save(byte[] bytes)
             {
                 File.WriteAllBytes(Opened[0].FullName, bytes);
                 var context = SynchronizationContext.Current;
-                SynchronizationContext.SetSynchronizationContext(new Escapes(Escaped));
+                SynchronizationContext.SetSynchronizationContext(_escapes);
                 try
                 {
                     FileChanged?.Invoke(this, new OfficeSuiteHandlerChangedEventArgs(Opened[0]));
@@ -56,18 +58,6 @@ namespace Belvinix.Tests.Reporting
 
             public void Close() => SuiteClosed?.Invoke(this, EventArgs.Empty);
             public void Dispose() { Disposed = true; Opened[0].Delete(); }
-        }
-
-        private class Escapes : SynchronizationContext
-        {
-            private readonly List<Exception> _caught;
-            public Escapes(List<Exception> caught) { _caught = caught; }
-
-            public override void Post(SendOrPostCallback callback, object state)
-            {
-                try { callback(state); }
-                catch (Exception ex) { _caught.Add(ex); }
-            }
         }
 
         private readonly Mock<IFileTransferService> _transfer = new Mock<IFileTransferService>();
