@@ -33,11 +33,11 @@ namespace Belvinix.Common.Services
         /// completes with the answer to the dialog result once the window closes, also through its
         /// close icon (the result is null then).
         /// </summary>
-        public static Task<TResult> Open<TResult>(FrameworkElement view, ViewModelBase viewModel, Func<bool?, TResult> answer)
+        public static Task<TResult> Open<TResult>(FrameworkElement view, ViewModelBase viewModel, Func<bool?, TResult> answer, String title = null)
         {
             var tcs = new TaskCompletionSource<TResult>();
             bool? dialogResult = null;
-            var window = new BelvinixWindow(BelvinixInject.Get<IChildWindowService>().MainWindow, view, viewModel);
+            var window = new BelvinixWindow(BelvinixInject.Get<IChildWindowService>().MainWindow, view, viewModel, title);
             viewModel.CloseRequested += (s, e) =>
             {
                 dialogResult = e.DialogResult;

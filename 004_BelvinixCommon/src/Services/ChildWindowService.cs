@@ -128,15 +128,9 @@ namespace Belvinix.Common.Services
         /// </summary>
         public Task<TResult> MakeChildWindow<TResult, TView, TViewModel>(string title = null)
         {
-            var tcs = new TaskCompletionSource<TResult>();
             var view = (FrameworkElement)(object)BelvinixInject.Get<TView>();
             var viewModel = (ViewModelBase)(object)BelvinixInject.Get<TViewModel>();
-            var window = new BelvinixWindow(MainWindow, view, viewModel, title);
-            viewModel.CloseRequested += (s, e) => window.Close();
-            window.Closed += (s, e) => tcs.TrySetResult((TResult)viewModel.GetType().GetProperty("Result").GetValue(viewModel));
-            window.Show();
-            viewModel.OnNavigatedTo(null);
-            return tcs.Task;
+            return BelvinixWindow.Open(view, viewModel, result => (TResult)viewModel.GetType().GetProperty("Result").GetValue(viewModel), title);
         }
 
         public async Task<DateTime?> GetDateTime()
