@@ -222,16 +222,14 @@ namespace Belvinix.DataAccess
             await Save();
         }
 
-        public async Task UnpinService(int pinnedServiceId)
+        public Task UnpinService(int pinnedServiceId)
         {
-            Remove(await LoadOne(c => c.Set<PinnedService>().First(p => p.Id == pinnedServiceId)));
-            await Save();
+            return Change<PinnedService>(pinnedServiceId, p => Remove(p));
         }
 
-        public async Task SetProcessedFlag(int statusId, bool value)
+        public Task SetProcessedFlag(int statusId, bool value)
         {
-            (await LoadOne(c => c.Set<InvoiceStatusRejected>().First(s => s.Id == statusId))).IsProcessed = value;
-            await Save();
+            return Change<InvoiceStatusRejected>(statusId, s => s.IsProcessed = value);
         }
 
         /// <summary>

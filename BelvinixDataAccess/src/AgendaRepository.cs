@@ -202,12 +202,6 @@ namespace Belvinix.DataAccess
             return Change<AppointmentReminder>(appointmentReminderId, r => r.IsDone = true);
         }
 
-        private async Task Change<T>(int id, Action<T> change) where T : Entity
-        {
-            change(await LoadOne(c => c.Set<T>().First(e => e.Id == id)));
-            await Save();
-        }
-
         #endregion Command
 
         #region Query

@@ -96,6 +96,15 @@ namespace Belvinix.DataAccess
 
         #region Command
 
+        /// <summary>
+        /// Loads the entity of the id, changes it and stores it at once.
+        /// </summary>
+        protected async Task Change<T>(int id, Action<T> change) where T : Entity
+        {
+            change(await LoadOne(c => c.Set<T>().First(e => e.Id == id)));
+            await Save();
+        }
+
         public void Add<TResult>(TResult entity) where TResult : IEntity
         {
             var added = (Entity)(object)entity;

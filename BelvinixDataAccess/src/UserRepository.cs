@@ -80,12 +80,12 @@ namespace Belvinix.DataAccess
 
         public Task TickTodo(int todoId)
         {
-            return SetDone(todoId, true);
+            return Change<Todo>(todoId, t => t.IsDone = true);
         }
 
         public Task UntickTodo(int todoId)
         {
-            return SetDone(todoId, false);
+            return Change<Todo>(todoId, t => t.IsDone = false);
         }
 
         public Task<IEnumerable<ITodo>> AllTodosForUser(int userId)
@@ -116,13 +116,6 @@ namespace Belvinix.DataAccess
         private static IQueryable<Todo> WithLinks(BelvinixContext context)
         {
             return context.Set<Todo>().Include(t => t.Creator).Include(t => t.User).Include(t => t.Patient);
-        }
-
-        private async Task SetDone(int todoId, bool isDone)
-        {
-            var todo = await LoadOne(c => c.Set<Todo>().First(t => t.Id == todoId));
-            todo.IsDone = isDone;
-            await Save();
         }
 
         #endregion Todos
