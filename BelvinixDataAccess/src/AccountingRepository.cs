@@ -323,8 +323,7 @@ namespace Belvinix.DataAccess
             var prices = await UnitPrices(invoice);
             foreach (var position in invoice.InvoicePositions.Where(p => p.Service.IsDeactivated || prices[p] == null))
                 warn(WarningType.Severe, position.Service.Code, "ServiceNotAvailable");
-            var insurance = invoice.Patient.PatientInsurances?
-                .Where(pi => pi.ValidFrom <= invoice.Created && (pi.ValidTo == null || pi.ValidTo >= invoice.Created)).Select(pi => pi.Insurance).FirstOrDefault();
+            var insurance = InsuranceAt(invoice)?.Insurance;
             var tiersPayant = invoice.BillingModeType == BillingModeType.TiersPayant || invoice.BillingModeType == BillingModeType.TiersPayantPlusCopy;
             var law = invoice.BillingLawType;
             if (insurance == null)
@@ -430,7 +429,7 @@ namespace Belvinix.DataAccess
             return (await InvoicesOf(patientId)).Select(i => new InvoiceSummary
             {
                 Id = i.Id, BillingTypeValue = i.BillingMode, BillingLawValue = i.BillingLaw, InvoiceStatusValue = i.State.Value,
-                StatusDate = i.CurrentState?.Date ?? i.Created, Amount = Due(i), InsuranceName = Insurance(i), BillerToken = i.Biller?.Token,
+                StatusDate = i.CurrentState?.Date ?? i.Created, Amount = Due(i), InsuranceName = InsuranceAt(i)?.Insurance?.Name, BillerToken = i.Biller?.Token,
                 Start = i.Created, Length = i.Length, AdditionalText = i.RemarksExternal, Reason = i.CurrentState?.Reason
             }).ToList();
         }
@@ -738,7 +737,7 @@ namespace Belvinix.DataAccess
             {
                 ["InvoiceId"] = invoice.Id, ["PatientId"] = invoice.PatientId, ["Start"] = invoice.Created, ["End"] = invoice.End,
                 ["Length"] = invoice.Length, ["PatientName"] = invoice.Patient?.FullName, ["Biller"] = invoice.Biller?.Token,
-                ["Insurance"] = Insurance(invoice), ["BillingType"] = invoice.BillingMode, ["BillingLaw"] = invoice.BillingLaw,
+                ["Insurance"] = InsuranceAt(invoice)?.Insurance?.Name, ["BillingType"] = invoice.BillingMode, ["BillingLaw"] = invoice.BillingLaw,
                 ["PrivateRemarks"] = invoice.RemarksInternal, ["PublicRemarks"] = invoice.RemarksExternal
             })
                 typeof(T).GetProperty(value.Key)?.SetValue(summary, value.Value);
@@ -748,12 +747,12 @@ namespace Belvinix.DataAccess
         }
 
         /// <summary>
-        /// The name of the patient's insurance valid at the invoice's start.
+        /// The patient's insurance valid at the invoice's start.
         /// </summary>
-        private static string Insurance(Invoice invoice)
+        private static PatientInsurance InsuranceAt(Invoice invoice)
         {
             return invoice.Patient?.PatientInsurances?
-                .FirstOrDefault(pi => pi.ValidFrom <= invoice.Created && (pi.ValidTo == null || pi.ValidTo >= invoice.Created))?.Insurance?.Name;
+                .FirstOrDefault(pi => pi.ValidFrom <= invoice.Created && (pi.ValidTo == null || pi.ValidTo >= invoice.Created));
         }
 
         /// <summary>
@@ -787,8 +786,7 @@ namespace Belvinix.DataAccess
             {
                 Url = url, Amount = invoice.Price, BillingMode = invoice.BillingMode, BillingLaw = invoice.BillingLaw, SendType = sendType.Value,
                 UserId = _authService.AuthenticatedUser.Id,
-                InsuranceId = invoice.Patient?.PatientInsurances?
-                    .FirstOrDefault(pi => pi.ValidFrom <= invoice.Created && (pi.ValidTo == null || pi.ValidTo >= invoice.Created))?.InsuranceId
+                InsuranceId = InsuranceAt(invoice)?.InsuranceId
             };
             AddStatus(invoice, sent);
             return sent;
