@@ -440,18 +440,18 @@ namespace Belvinix.DataAccess
         public async Task<IEnumerable<IOpenInvoiceSummary>> GetOpenInvoices()
         {
             return (await InState<InvoiceStatusOpen>()).Where(i => i.InvoicePositions.Any())
-                .Select(i => Summary<OpenInvoiceSummary>(i, i.CurrentState)).ToList();
+                .Select(i => Summary<OpenInvoiceSummary>(i)).ToList();
         }
 
         public async Task<IEnumerable<IInvalidInvoiceSummary>> GetInvalidInvoices()
         {
-            return (await InState<InvoiceStatusError>()).Select(i => Summary<InvalidInvoiceSummary>(i, i.CurrentState,
+            return (await InState<InvoiceStatusError>()).Select(i => Summary<InvalidInvoiceSummary>(i,
                 s => s.AttemptDate = i.CurrentState.Date, s => s.Error = i.CurrentState.Reason)).ToList();
         }
 
         public async Task<IEnumerable<ISentInvoiceSummary>> GetSentInvoices()
         {
-            return (await InState<InvoiceStatusSent>()).Select(i => Summary<SentInvoiceSummary>(i, i.CurrentState, s => s.Id = i.CurrentState.Id,
+            return (await InState<InvoiceStatusSent>()).Select(i => Summary<SentInvoiceSummary>(i, s => s.Id = i.CurrentState.Id,
                 s => s.Amount = ((InvoiceStatusSent)i.CurrentState).Amount, s => s.SendDate = i.CurrentState.Date)).ToList();
         }
 
@@ -460,14 +460,14 @@ namespace Belvinix.DataAccess
             return (await InState<InvoiceStatusRejected>()).Select(i =>
             {
                 var rejected = (InvoiceStatusRejected)i.CurrentState;
-                return Summary<RejectedInvoiceSummary>(i, rejected, s => s.StatusId = rejected.Id, s => s.Reason = rejected.Reason,
+                return Summary<RejectedInvoiceSummary>(i, s => s.StatusId = rejected.Id, s => s.Reason = rejected.Reason,
                     s => s.Contact = rejected.Contact, s => s.RejectiontDate = rejected.Date, s => s.IsProcessed = rejected.IsProcessed);
             }).ToList();
         }
 
         public async Task<IEnumerable<IRemindedInvoiceSummary>> GetRemindedInvoices()
         {
-            return (await InState<InvoiceStatusReminded>()).Select(i => Summary<RemindedInvoiceSummary>(i, i.CurrentState,
+            return (await InState<InvoiceStatusReminded>()).Select(i => Summary<RemindedInvoiceSummary>(i,
                 s => s.LastReminderDate = i.CurrentState.Date, s => s.ReminderLevel = ((InvoiceStatusReminded)i.CurrentState).ReminderLevel)).ToList();
         }
 
@@ -476,7 +476,7 @@ namespace Belvinix.DataAccess
             return (await InState<InvoiceStatusPaid>()).Select(i =>
             {
                 var paid = (InvoiceStatusPaid)i.CurrentState;
-                return Summary<PaidInvoiceSummary>(i, paid, s => s.PaymentDate = paid.Date, s => s.ProcessDate = paid.ProcessDate,
+                return Summary<PaidInvoiceSummary>(i, s => s.PaymentDate = paid.Date, s => s.ProcessDate = paid.ProcessDate,
                     s => s.AmountPaid = paid.Amount, s => s.AmountDue = Due(i));
             }).ToList();
         }
@@ -730,7 +730,7 @@ namespace Belvinix.DataAccess
         /// <summary>
         /// A list summary with the invoice's common values, then the given ones.
         /// </summary>
-        private T Summary<T>(Invoice invoice, IInvoiceStatus state, params Action<T>[] values) where T : new()
+        private T Summary<T>(Invoice invoice, params Action<T>[] values) where T : new()
         {
             var summary = new T();
             foreach (var value in new Dictionary<string, object>
