@@ -83,9 +83,13 @@ namespace Belvinix.DataAccess
             return Path.Combine(config.FullPatientFilesPath, file.Id + Path.GetExtension(file.FileName));
         }
 
-        public static string TemplatePath(BelvinixServerConfig config, int id)
+        /// <summary>
+        /// A template of the templates folder by its name: a stored template's id, or the file name
+        /// of a special document's template.
+        /// </summary>
+        public static string TemplatePath(BelvinixServerConfig config, object name)
         {
-            return Path.Combine(config.FullTemplatesPath, $"{id}.{config.DocumentConfig.DocumentFormat}");
+            return Path.Combine(config.FullTemplatesPath, $"{name}.{config.DocumentConfig.DocumentFormat}");
         }
     }
 }

@@ -164,7 +164,7 @@ namespace Belvinix.DataAccess
                 var type = typeof(Entity).Assembly.GetType($"{typeof(Entity).Namespace}.{name[0]}", true);
                 records[name[1]] = await Record(Tuple.Create(type, new string[0]), variable.Value);
             }
-            var document = await Fill(File.ReadAllBytes(Path.Combine(config.FullTemplatesPath, $"{filename}.{config.DocumentConfig.DocumentFormat}")), records, language);
+            var document = await Fill(File.ReadAllBytes(FileTransferService.TemplatePath(config, filename)), records, language);
             var path = Path.Combine(config.FullTemporaryPath, $"{filename} {Guid.NewGuid()}.{DocumentFiller.FormatOf(document)}");
             Directory.CreateDirectory(config.FullTemporaryPath);
             File.WriteAllBytes(path, document);
