@@ -11,8 +11,8 @@ namespace Belvinix.DataAccess
     /// <summary>
     /// The files in the folders of the server configuration: a patient document as
     /// FullPatientFilesPath\{id}{extension of its file name}, a template as
-    /// FullTemplatesPath\{id}.{document format}, the PDFs of an invoice in
-    /// FullTemporaryPath\Invoices\{invoice id}\ (where printing the invoice puts them).
+    /// FullTemplatesPath\{id}.{document format}, the PDFs of an invoice in its folder
+    /// (AccountingRepository.InvoiceFolder, where printing the invoice puts them).
     /// </summary>
     public class FileTransferService : IFileTransferService
     {
