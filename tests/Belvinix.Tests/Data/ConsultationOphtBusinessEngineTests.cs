@@ -94,15 +94,10 @@ namespace Belvinix.Tests.Data
         [Fact]
         public void GlassesAreShownWithSignedTwoDecimalValues()
         {
-            var culture = Thread.CurrentThread.CurrentCulture;
-            Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
-            try
+            using (new KernelScope())
             {
+                Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
                 Assert.Equal("-2.00 -0.75 @ 10° add 2.00 / Δ Δ", new OpthGlassesBuilder().Get().OD.Text);
-            }
-            finally
-            {
-                Thread.CurrentThread.CurrentCulture = culture;
             }
         }
     }
