@@ -173,15 +173,7 @@ namespace Belvinix.DataAccess
 
         private async Task<object> Record(Tuple<Type, string[]> dataType, int id)
         {
-            return id == 0 ? null : await LoadOne(c => ForEntity(typeof(ReportingRepository), nameof(Find), dataType.Item1, c, id, dataType.Item2));
-        }
-
-        private static Entity Find<TEntity>(BelvinixContext context, int id, string[] includes) where TEntity : Entity
-        {
-            IQueryable<TEntity> query = context.Set<TEntity>();
-            foreach (var include in includes)
-                query = query.Include(include);
-            return query.FirstOrDefault(e => e.Id == id);
+            return id == 0 ? null : await LoadOne(c => ForEntity(typeof(Repository), nameof(Find), dataType.Item1, c, id, dataType.Item2));
         }
 
         /// <summary>

@@ -43,7 +43,7 @@ namespace Belvinix.DataAccess
 
         public async Task<TResult> Get<TResult>(int id) where TResult : IEntity
         {
-            return (TResult)(object)await LoadOne(c => (Entity)ForEntity(typeof(Repository), nameof(Find), typeof(TResult), c, id));
+            return (TResult)(object)await LoadOne(c => (Entity)ForEntity(typeof(Repository), nameof(Find), typeof(TResult), c, id, new string[0]));
         }
 
         public async Task<IEnumerable<TResult>> GetAll<TResult>() where TResult : IEntity
@@ -52,9 +52,15 @@ namespace Belvinix.DataAccess
             return all.Cast<TResult>().ToList();
         }
 
-        private static Entity Find<TEntity>(BelvinixContext context, int id) where TEntity : Entity
+        /// <summary>
+        /// The entity of the id, with what the include paths name.
+        /// </summary>
+        protected static Entity Find<TEntity>(BelvinixContext context, int id, string[] includes) where TEntity : Entity
         {
-            return context.Set<TEntity>().FirstOrDefault(e => e.Id == id);
+            IQueryable<TEntity> query = context.Set<TEntity>();
+            foreach (var include in includes)
+                query = query.Include(include);
+            return query.FirstOrDefault(e => e.Id == id);
         }
 
         private static IEnumerable<Entity> All<TEntity>(BelvinixContext context) where TEntity : Entity
