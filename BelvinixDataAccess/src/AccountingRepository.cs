@@ -222,16 +222,14 @@ namespace Belvinix.DataAccess
             await Save();
         }
 
-        public async Task UnpinService(int pinnedServiceId)
+        public Task UnpinService(int pinnedServiceId)
         {
-            Remove(await LoadOne(c => c.Set<PinnedService>().First(p => p.Id == pinnedServiceId)));
-            await Save();
+            return Change<PinnedService>(pinnedServiceId, p => Remove(p));
         }
 
-        public async Task SetProcessedFlag(int statusId, bool value)
+        public Task SetProcessedFlag(int statusId, bool value)
         {
-            (await LoadOne(c => c.Set<InvoiceStatusRejected>().First(s => s.Id == statusId))).IsProcessed = value;
-            await Save();
+            return Change<InvoiceStatusRejected>(statusId, s => s.IsProcessed = value);
         }
 
         /// <summary>
@@ -325,8 +323,7 @@ namespace Belvinix.DataAccess
             var prices = await UnitPrices(invoice);
             foreach (var position in invoice.InvoicePositions.Where(p => p.Service.IsDeactivated || prices[p] == null))
                 warn(WarningType.Severe, position.Service.Code, "ServiceNotAvailable");
-            var insurance = invoice.Patient.PatientInsurances?
-                .Where(pi => pi.ValidFrom <= invoice.Created && (pi.ValidTo == null || pi.ValidTo >= invoice.Created)).Select(pi => pi.Insurance).FirstOrDefault();
+            var insurance = InsuranceAt(invoice)?.Insurance;
             var tiersPayant = invoice.BillingModeType == BillingModeType.TiersPayant || invoice.BillingModeType == BillingModeType.TiersPayantPlusCopy;
             var law = invoice.BillingLawType;
             if (insurance == null)
@@ -432,7 +429,7 @@ namespace Belvinix.DataAccess
             return (await InvoicesOf(patientId)).Select(i => new InvoiceSummary
             {
                 Id = i.Id, BillingTypeValue = i.BillingMode, BillingLawValue = i.BillingLaw, InvoiceStatusValue = i.State.Value,
-                StatusDate = i.CurrentState?.Date ?? i.Created, Amount = Due(i), InsuranceName = Insurance(i), BillerToken = i.Biller?.Token,
+                StatusDate = i.CurrentState?.Date ?? i.Created, Amount = Due(i), InsuranceName = InsuranceAt(i)?.Insurance?.Name, BillerToken = i.Biller?.Token,
                 Start = i.Created, Length = i.Length, AdditionalText = i.RemarksExternal, Reason = i.CurrentState?.Reason
             }).ToList();
         }
@@ -443,18 +440,18 @@ namespace Belvinix.DataAccess
         public async Task<IEnumerable<IOpenInvoiceSummary>> GetOpenInvoices()
         {
             return (await InState<InvoiceStatusOpen>()).Where(i => i.InvoicePositions.Any())
-                .Select(i => Summary<OpenInvoiceSummary>(i, i.CurrentState)).ToList();
+                .Select(i => Summary<OpenInvoiceSummary>(i)).ToList();
         }
 
         public async Task<IEnumerable<IInvalidInvoiceSummary>> GetInvalidInvoices()
         {
-            return (await InState<InvoiceStatusError>()).Select(i => Summary<InvalidInvoiceSummary>(i, i.CurrentState,
+            return (await InState<InvoiceStatusError>()).Select(i => Summary<InvalidInvoiceSummary>(i,
                 s => s.AttemptDate = i.CurrentState.Date, s => s.Error = i.CurrentState.Reason)).ToList();
         }
 
         public async Task<IEnumerable<ISentInvoiceSummary>> GetSentInvoices()
         {
-            return (await InState<InvoiceStatusSent>()).Select(i => Summary<SentInvoiceSummary>(i, i.CurrentState, s => s.Id = i.CurrentState.Id,
+            return (await InState<InvoiceStatusSent>()).Select(i => Summary<SentInvoiceSummary>(i, s => s.Id = i.CurrentState.Id,
                 s => s.Amount = ((InvoiceStatusSent)i.CurrentState).Amount, s => s.SendDate = i.CurrentState.Date)).ToList();
         }
 
@@ -463,14 +460,14 @@ namespace Belvinix.DataAccess
             return (await InState<InvoiceStatusRejected>()).Select(i =>
             {
                 var rejected = (InvoiceStatusRejected)i.CurrentState;
-                return Summary<RejectedInvoiceSummary>(i, rejected, s => s.StatusId = rejected.Id, s => s.Reason = rejected.Reason,
+                return Summary<RejectedInvoiceSummary>(i, s => s.StatusId = rejected.Id, s => s.Reason = rejected.Reason,
                     s => s.Contact = rejected.Contact, s => s.RejectiontDate = rejected.Date, s => s.IsProcessed = rejected.IsProcessed);
             }).ToList();
         }
 
         public async Task<IEnumerable<IRemindedInvoiceSummary>> GetRemindedInvoices()
         {
-            return (await InState<InvoiceStatusReminded>()).Select(i => Summary<RemindedInvoiceSummary>(i, i.CurrentState,
+            return (await InState<InvoiceStatusReminded>()).Select(i => Summary<RemindedInvoiceSummary>(i,
                 s => s.LastReminderDate = i.CurrentState.Date, s => s.ReminderLevel = ((InvoiceStatusReminded)i.CurrentState).ReminderLevel)).ToList();
         }
 
@@ -479,7 +476,7 @@ namespace Belvinix.DataAccess
             return (await InState<InvoiceStatusPaid>()).Select(i =>
             {
                 var paid = (InvoiceStatusPaid)i.CurrentState;
-                return Summary<PaidInvoiceSummary>(i, paid, s => s.PaymentDate = paid.Date, s => s.ProcessDate = paid.ProcessDate,
+                return Summary<PaidInvoiceSummary>(i, s => s.PaymentDate = paid.Date, s => s.ProcessDate = paid.ProcessDate,
                     s => s.AmountPaid = paid.Amount, s => s.AmountDue = Due(i));
             }).ToList();
         }
@@ -733,14 +730,14 @@ namespace Belvinix.DataAccess
         /// <summary>
         /// A list summary with the invoice's common values, then the given ones.
         /// </summary>
-        private T Summary<T>(Invoice invoice, IInvoiceStatus state, params Action<T>[] values) where T : new()
+        private T Summary<T>(Invoice invoice, params Action<T>[] values) where T : new()
         {
             var summary = new T();
             foreach (var value in new Dictionary<string, object>
             {
                 ["InvoiceId"] = invoice.Id, ["PatientId"] = invoice.PatientId, ["Start"] = invoice.Created, ["End"] = invoice.End,
                 ["Length"] = invoice.Length, ["PatientName"] = invoice.Patient?.FullName, ["Biller"] = invoice.Biller?.Token,
-                ["Insurance"] = Insurance(invoice), ["BillingType"] = invoice.BillingMode, ["BillingLaw"] = invoice.BillingLaw,
+                ["Insurance"] = InsuranceAt(invoice)?.Insurance?.Name, ["BillingType"] = invoice.BillingMode, ["BillingLaw"] = invoice.BillingLaw,
                 ["PrivateRemarks"] = invoice.RemarksInternal, ["PublicRemarks"] = invoice.RemarksExternal
             })
                 typeof(T).GetProperty(value.Key)?.SetValue(summary, value.Value);
@@ -750,12 +747,12 @@ namespace Belvinix.DataAccess
         }
 
         /// <summary>
-        /// The name of the patient's insurance valid at the invoice's start.
+        /// The patient's insurance valid at the invoice's start.
         /// </summary>
-        private static string Insurance(Invoice invoice)
+        private static PatientInsurance InsuranceAt(Invoice invoice)
         {
             return invoice.Patient?.PatientInsurances?
-                .FirstOrDefault(pi => pi.ValidFrom <= invoice.Created && (pi.ValidTo == null || pi.ValidTo >= invoice.Created))?.Insurance?.Name;
+                .FirstOrDefault(pi => pi.ValidFrom <= invoice.Created && (pi.ValidTo == null || pi.ValidTo >= invoice.Created));
         }
 
         /// <summary>
@@ -789,8 +786,7 @@ namespace Belvinix.DataAccess
             {
                 Url = url, Amount = invoice.Price, BillingMode = invoice.BillingMode, BillingLaw = invoice.BillingLaw, SendType = sendType.Value,
                 UserId = _authService.AuthenticatedUser.Id,
-                InsuranceId = invoice.Patient?.PatientInsurances?
-                    .FirstOrDefault(pi => pi.ValidFrom <= invoice.Created && (pi.ValidTo == null || pi.ValidTo >= invoice.Created))?.InsuranceId
+                InsuranceId = InsuranceAt(invoice)?.InsuranceId
             };
             AddStatus(invoice, sent);
             return sent;

@@ -164,7 +164,7 @@ namespace Belvinix.DataAccess
                 var type = typeof(Entity).Assembly.GetType($"{typeof(Entity).Namespace}.{name[0]}", true);
                 records[name[1]] = await Record(Tuple.Create(type, new string[0]), variable.Value);
             }
-            var document = await Fill(File.ReadAllBytes(Path.Combine(config.FullTemplatesPath, $"{filename}.{config.DocumentConfig.DocumentFormat}")), records, language);
+            var document = await Fill(File.ReadAllBytes(FileTransferService.TemplatePath(config, filename)), records, language);
             var path = Path.Combine(config.FullTemporaryPath, $"{filename} {Guid.NewGuid()}.{DocumentFiller.FormatOf(document)}");
             Directory.CreateDirectory(config.FullTemporaryPath);
             File.WriteAllBytes(path, document);
@@ -173,15 +173,7 @@ namespace Belvinix.DataAccess
 
         private async Task<object> Record(Tuple<Type, string[]> dataType, int id)
         {
-            return id == 0 ? null : await LoadOne(c => ForEntity(typeof(ReportingRepository), nameof(Find), dataType.Item1, c, id, dataType.Item2));
-        }
-
-        private static Entity Find<TEntity>(BelvinixContext context, int id, string[] includes) where TEntity : Entity
-        {
-            IQueryable<TEntity> query = context.Set<TEntity>();
-            foreach (var include in includes)
-                query = query.Include(include);
-            return query.FirstOrDefault(e => e.Id == id);
+            return id == 0 ? null : await LoadOne(c => ForEntity(typeof(Repository), nameof(Find), dataType.Item1, c, id, dataType.Item2));
         }
 
         /// <summary>
