@@ -26,7 +26,7 @@ namespace Belvinix.Client.Modules.AgendaModule.ChildWindowService
                 BelvinixInject.Get<IEntityFactory>(), BelvinixInject.Get<IAuthService>(),
                 BelvinixInject.Get<ISettingsRepository>(), BelvinixInject.Get<IPatientChildWindowService>(),
                 BelvinixInject.Get<IEventAggregator>());
-            return BelvinixWindow.Open(new AppointmentDetail(vm), vm, result => (object)null);
+            return BelvinixWindow.Open(new AppointmentDetail(), vm, result => (object)null);
         }
 
         public Task OpenAppointmentReminderDetail(FormModeType mode, int? id)
@@ -34,7 +34,7 @@ namespace Belvinix.Client.Modules.AgendaModule.ChildWindowService
             var vm = new AppointmentReminderDetailVM(mode, id, BelvinixInject.Get<IAgendaRepository>(),
                 BelvinixInject.Get<IEntityFactory>(), BelvinixInject.Get<ICacheRepository>(),
                 BelvinixInject.Get<IPatientRepository>(), BelvinixInject.Get<IAuthService>());
-            return BelvinixWindow.Open(new AppointmentReminderDetail(vm), vm, result => (object)null);
+            return BelvinixWindow.Open(new AppointmentReminderDetail(), vm, result => (object)null);
         }
 
         public Task EditAppointment(int id)
@@ -44,7 +44,7 @@ namespace Belvinix.Client.Modules.AgendaModule.ChildWindowService
                 BelvinixInject.Get<IEntityFactory>(), BelvinixInject.Get<IAuthService>(),
                 BelvinixInject.Get<ISettingsRepository>(), BelvinixInject.Get<IPatientChildWindowService>(),
                 BelvinixInject.Get<IEventAggregator>());
-            return BelvinixWindow.Open(new AppointmentDetail(vm), vm, result => (object)null);
+            return BelvinixWindow.Open(new AppointmentDetail(), vm, result => (object)null);
         }
 
         /// <summary>
@@ -53,13 +53,13 @@ namespace Belvinix.Client.Modules.AgendaModule.ChildWindowService
         public Task<StartAndEndTime> GetTimeSpan()
         {
             var vm = BelvinixInject.Get<AskForTimesVM>();
-            return BelvinixWindow.Open(new AskForTimes(vm), vm, result => result == true ? vm.Result : null);
+            return BelvinixWindow.Open(new AskForTimes(), vm, result => result == true ? vm.Result : null);
         }
 
         public Task EditOperation(IOperation operation, IPatientRepository patientRepository, IAgendaRepository agendaRepository, int interval)
         {
             var vm = new EditOperationVM(operation, patientRepository, agendaRepository, interval);
-            return BelvinixWindow.Open(new EditOperation(vm), vm, result => (object)null);
+            return BelvinixWindow.Open(new EditOperation(), vm, result => (object)null);
         }
     }
 }

@@ -1,19 +1,15 @@
 using System.Windows.Controls;
-using Belvinix.Client.Modules.AgendaModule.ViewModels;
-using Ninject;
 
 namespace Belvinix.Client.Modules.AgendaModule.Views
 {
+    /// <summary>
+    /// Dialog content; the hosting window's DataContext is the view model.
+    /// </summary>
     public partial class EditOperation : UserControl
     {
-        /// <summary>
-        /// Ninject injects the view model that serves as the binding source.
-        /// </summary>
-        [Inject]
-        public EditOperation(EditOperationVM viewModel)
+        public EditOperation()
         {
             InitializeComponent();
-            DataContext = viewModel;
         }
     }
 }
