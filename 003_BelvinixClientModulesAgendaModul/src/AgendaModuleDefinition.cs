@@ -1,6 +1,5 @@
 using Belvinix.Client.Modules.AgendaModule.ChildWindowService;
 using Belvinix.Client.Modules.AgendaModule.Views;
-using Belvinix.Common.Interfaces.Services;
 using Belvinix.Common.Ninject;
 using Belvinix.Common.Tools;
 using Common.Interfaces;
@@ -17,11 +16,9 @@ namespace Belvinix.Client.Modules.AgendaModule
     public class AgendaModuleDefinition : IModule
     {
         public IRegionManager RegionManager { get; private set; }
-        public ILanguageService LanguageService { get; private set; }
 
-        public AgendaModuleDefinition(ILanguageService languageService, IRegionManager regionManager)
+        public AgendaModuleDefinition(IRegionManager regionManager)
         {
-            LanguageService = languageService;
             RegionManager = regionManager;
         }
 
