@@ -147,9 +147,7 @@ namespace Belvinix.DataAccess
         public async Task<int> CreateNewInvoice(int patientId)
         {
             var patient = await LoadOne(c => c.Set<Patient>().First(p => p.Id == patientId));
-            var accounting = (await _settingsRepository.GetServerConfig()).AccountingConfig;
-            var setting = accounting.BillerSpecificSettings.FirstOrDefault(s => s.BillerId == _authService.AuthenticatedUser.Id)
-                          ?? accounting.DefaultAccountingSetting;
+            var setting = (await _settingsRepository.GetServerConfig()).AccountingConfig.SettingFor(_authService.AuthenticatedUser.Id);
             var previous = await Task.Run(() => Context.Set<Invoice>().Where(i => i.PatientId == patientId).OrderByDescending(i => i.Id)
                 .Select(i => (int?)i.Length).FirstOrDefault());
             var invoice = new Invoice

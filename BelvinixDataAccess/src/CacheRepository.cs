@@ -147,9 +147,7 @@ namespace Belvinix.DataAccess
         {
             _userId = userId;
             ServerConfig = await _settingsRepository.GetServerConfig();
-            var accounting = ServerConfig.AccountingConfig;
-            AccountingSetting = accounting.BillerSpecificSettings.FirstOrDefault(s => s.BillerId == userId)
-                                ?? accounting.DefaultAccountingSetting;
+            AccountingSetting = ServerConfig.AccountingConfig.SettingFor(userId);
             AllUsers = await _userRepository.GetAllUsers();
             UserInvoiceBlocks = await _accountingRepository.GetInvoiceBlocksForUser(userId);
             UserFavourites = await _accountingRepository.GetFavouritesForUser(userId);

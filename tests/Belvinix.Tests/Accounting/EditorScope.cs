@@ -60,7 +60,7 @@ namespace Belvinix.Tests.Accounting
         public Mock<IPatientRepository> Patients { get; } = new Mock<IPatientRepository>();
         public Mock<ICacheRepository> Cache { get; } = new Mock<ICacheRepository>();
         public Mock<IAccountingChildWindowService> Dialogs { get; } = new Mock<IAccountingChildWindowService>();
-        public Mock<INavigationService> Navigation => Mock.Get(BelvinixInject.Get<INavigationService>());
+        public Mock<INavigationService> Navigation => _kernel.Navigation;
 
         public Doctor User { get; } = new DoctorBuilder().With(d => d.Id = 3).Get();
         public Invoice Invoice { get; } = new InvoiceBuilder().With(i => i.Id = 5).With(i => i.PatientId = 8)

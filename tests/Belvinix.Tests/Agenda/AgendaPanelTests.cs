@@ -45,7 +45,7 @@ namespace Belvinix.Tests.Agenda
                 Assert.Equal(new[] { 3, 4 }, present.PatientAppointments.Select(a => a.Id));
                 Assert.Equal(5, ((IAppointment)today.AllItems.Single()).Id);
                 patients.VerifySet(p => p.SelectedPatientId = 4);
-                AgendaTests.Navigation().Verify(n => n.ToConsultationMain(4), Times.Once);
+                scope.Navigation.Verify(n => n.ToConsultationMain(4), Times.Once);
             }
         }
 
@@ -130,7 +130,7 @@ namespace Belvinix.Tests.Agenda
         [Fact]
         public async Task AFoundAppointmentOpensTheAgendaAtIt()
         {
-            using (new KernelScope())
+            using (var scope = new KernelScope())
             {
                 var staff = AgendaTests.Doctor(1, "AB");
                 var agenda = new Mock<IAgendaRepository>();
@@ -144,7 +144,7 @@ namespace Belvinix.Tests.Agenda
                 vm.SearchCommand.Execute(null);
                 vm.GotoCommand.Execute(vm.Appointments.Single());
 
-                AgendaTests.Navigation().Verify(n => n.ToAgendaWithAppointment(8), Times.Once);
+                scope.Navigation.Verify(n => n.ToAgendaWithAppointment(8), Times.Once);
             }
         }
 

@@ -45,7 +45,6 @@ namespace Belvinix.Tests.Agenda
             return settings;
         }
 
-        internal static Mock<INavigationService> Navigation() => Mock.Get(BelvinixInject.Get<INavigationService>());
 
         private static NavigationContext Parameters(params object[] pairs)
         {

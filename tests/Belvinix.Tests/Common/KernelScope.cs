@@ -34,7 +34,7 @@ namespace Belvinix.Tests.Common
             BelvinixInject.Initialize(new StandardKernel());
             Kernel.Bind<IChildWindowService>().ToConstant(null);
             Kernel.Bind<IPsmProxy>().ToConstant(new Mock<IPsmProxy>().Object);
-            Kernel.Bind<INavigationService>().ToConstant(new Mock<INavigationService>().Object);
+            Kernel.Bind<INavigationService>().ToConstant(Navigation.Object);
             Kernel.Bind<ILoggingService>().ToConstant(Logging.Object);
             Kernel.Bind<IEventAggregator>().To<EventAggregator>().InSingletonScope();
         }
@@ -42,6 +42,8 @@ namespace Belvinix.Tests.Common
         public IKernel Kernel => BelvinixInject.Kernel;
 
         public Mock<ILoggingService> Logging { get; } = new Mock<ILoggingService>();
+
+        public Mock<INavigationService> Navigation { get; } = new Mock<INavigationService>();
 
         public void Dispose()
         {

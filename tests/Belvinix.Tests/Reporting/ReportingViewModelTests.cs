@@ -53,7 +53,7 @@ namespace Belvinix.Tests.Reporting
 
                 Assert.Equal(new[] { "Letters: Referral, Zeta", "Findings: Alpha" },
                     vm.Entries.Select(e => e.Category + ": " + string.Join(", ", e.Templates.Select(t => t.Title))));
-                Mock.Get(BelvinixInject.Get<INavigationService>()).Verify(n => n.ToCreateReport(3));
+                scope.Navigation.Verify(n => n.ToCreateReport(3));
             }
         }
 
@@ -98,7 +98,7 @@ namespace Belvinix.Tests.Reporting
                 Assert.Equal(new object[] { patient, doctors[1], null, newer }, vm.Sources.Select(s => s.Value));
                 reporting.Verify(r => r.CreateDocument(4, 9, new int?[] { 0, 5, 1, 3 }, new[] { 9, 2, 0, 21 }, "de"));
                 documents.Verify(d => d.EditDocument(77));
-                Mock.Get(BelvinixInject.Get<INavigationService>()).Verify(n => n.ToConsultationMain(null));
+                scope.Navigation.Verify(n => n.ToConsultationMain(null));
             }
         }
 

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Belvinix.Common.Config.Accounting
 {
@@ -12,5 +13,13 @@ namespace Belvinix.Common.Config.Accounting
 		public List<AccountingSetting> BillerSpecificSettings { get; set; } = new List<AccountingSetting>();
 
 		public AccountingServerConfig ServerConfig { get; set; } = new AccountingServerConfig();
+
+		/// <summary>
+		/// The biller's own setting, else the default one.
+		/// </summary>
+		public AccountingSetting SettingFor(int? billerId)
+		{
+			return BillerSpecificSettings.FirstOrDefault(s => s.BillerId == billerId) ?? DefaultAccountingSetting;
+		}
 	}
 }
