@@ -353,8 +353,8 @@ namespace Belvinix.Client.Modules.AgendaModule.ViewModels
 
         /// <summary>
         /// The order matters. Staff are loaded before EditRecurringAppointment, because it marks
-        /// selected staff inside AllStaffMembers. Periodicity starts as Weekly, so a load that
-        /// fails or skips both branches still shows a valid option.
+        /// selected staff inside AllStaffMembers. Periodicity starts as Weekly, with its weekdays
+        /// shown, so a load that fails or skips both branches still shows a valid option.
         /// </summary>
         public override async Task LoadData()
         {
@@ -369,7 +369,7 @@ namespace Belvinix.Client.Modules.AgendaModule.ViewModels
             if (_formMode == FormModeType.Edit)
                 _id = (int?)NavigationContext.Parameters[NavigationParameterNames.Id];
 
-            Periodicity = PeriodicityType.Weekly;
+            IsWeekly = true;
 
             if (_formMode == FormModeType.Edit && _id.HasValue)
             {

@@ -194,6 +194,27 @@ namespace Belvinix.Tests.Agenda
         }
 
         [Fact]
+        public async Task AWeeklySeriesShowsItsWeekdaysNewOrEdited()
+        {
+            using (new KernelScope())
+            {
+                var agenda = new Mock<IAgendaRepository>();
+                agenda.Setup(a => a.GetRecurringAppointmentForEdit(5)).ReturnsAsync(new RecurringAppointment { Id = 5, Periodicity = PeriodicityType.Weekly.Value });
+                agenda.Setup(a => a.GetStaffMembersForRecurringAppointment(5)).ReturnsAsync(new int[0]);
+                var factory = Mock.Of<IEntityFactory>(f => f.Create<IRecurringAppointment>() == new RecurringAppointment());
+                var cache = Mock.Of<ICacheRepository>(c => c.AllUsers == new IUser[0]);
+                var created = new RecurringAppointmentDetailVM(factory, agenda.Object, Mock.Of<INavigationService>(), Settings().Object, cache);
+                var edited = new RecurringAppointmentDetailVM(factory, agenda.Object, Mock.Of<INavigationService>(), Settings().Object, cache);
+
+                await created.OnNavigatedToAsync(Parameters(NavigationParameterNames.Mode, FormModeType.New));
+                await edited.OnNavigatedToAsync(Parameters(NavigationParameterNames.Mode, FormModeType.Edit, NavigationParameterNames.Id, (int?)5));
+
+                Assert.True(created.IsWeekly && created.ShowWeekdays);
+                Assert.True(edited.IsWeekly && edited.ShowWeekdays);
+            }
+        }
+
+        [Fact]
         public async Task TheAgendaOpensOnTheDateItIsNavigatedToAndRemembersIt()
         {
             using (new KernelScope())
