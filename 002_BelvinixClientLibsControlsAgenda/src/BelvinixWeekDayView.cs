@@ -152,14 +152,8 @@ namespace Belvinix.Client.Libs.Controls.AgendaControl
             _mainGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Auto });
             _mainGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(3) }); 
 
-            // Each entry gives a begin and an end point. At equal times, points are ordered by
-            // Type descending, which decides whether an entry ending as another begins counts as
-            // overlapping.
-            var points = Entries.SelectMany(e => new[] { 
-                new ScanlinePoint { Entry = e, Time = e.Start, Type = ScanlinePointType.Begin }, 
-                new ScanlinePoint { Entry = e, Time = e.End, Type = ScanlinePointType.End } })
-            .OrderBy(p => p.Time).ThenByDescending(p => p.Type)
-            .ToList();
+            // Each entry gives a begin and an end point, the begin point with the entry's column.
+            var points = ScanlinePoint.ForEntries(Entries);
 
             // maxCount ends as the largest number of entries open at once, which is the number of
             // entry columns needed.
@@ -197,10 +191,6 @@ namespace Belvinix.Client.Libs.Controls.AgendaControl
                 }
             }
 
-            count = 0;
-
-            int width = 0;
-
             foreach (var point in points) {
                 if (point.Type == ScanlinePointType.Begin) {
                     var rect = CreateRectangle(point.Entry);
@@ -218,17 +208,8 @@ namespace Belvinix.Client.Libs.Controls.AgendaControl
                     }
 
                     // Column 0 holds the hour labels and column 1 is the 3 pixel spacer.
-                    rect.SetValue(Grid.ColumnProperty, width + 2); // 2 because of the timescale and margin
+                    rect.SetValue(Grid.ColumnProperty, point.Index + 2); // 2 because of the timescale and margin
                     _mainGrid.Children.Add(rect);
-
-                    // Index keeps the open-entry count at this entry's start. When the entry ends,
-                    // width resets to it so the next entry reuses that column.
-                    point.Index = count;
-                    count++;
-                    width++;
-                } else {
-                    count--;
-                    width = point.Index;
                 }
             }
         }
