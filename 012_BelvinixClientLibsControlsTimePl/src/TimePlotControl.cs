@@ -232,8 +232,8 @@ namespace Belvinix.Client.Libs.Controls.TimePlot
             List<IConsultation> consultations = Consultations.OrderBy(x => x.Date).ToList();
             foreach (ITreatmentEntry treatment in Treatments)
             {
-                DateTime cStart = this.FindApplyingConsultationDate(treatment.Start);
-                DateTime cEnd = this.FindApplyingConsultationDate(treatment.End);
+                DateTime cStart = ConsultationDates.FindApplyingConsultationDate(Consultations, treatment.Start);
+                DateTime cEnd = ConsultationDates.FindApplyingConsultationDate(Consultations, treatment.End);
 
                 int start;
                 if (cStart == DateTime.MinValue)
@@ -303,69 +303,6 @@ namespace Belvinix.Client.Libs.Controls.TimePlot
             }
         }
         
-        /// <summary>
-        /// Finds the consultation controlling a time-date.
-        /// </summary>
-        /// <param name="date">
-        /// The time-date.
-        /// </param>
-        /// <returns>
-        /// The date of the consultation.
-        /// </returns>
-        private DateTime FindApplyingConsultationDate(DateTime date)
-        {
-            // Find consultation that was on the same day as the day of the measurment.
-            var consultation = Consultations.FirstOrDefault(x => x.Date.Date == date.Date);
-            
-            // If the consultation exists, parse it.
-            if (consultation != null)
-            {
-                // Only the day part is returned, because callers match it against consultation
-                // days, not full timestamps.
-                return consultation.Date.Date;
-            }
-            
-            // If it doesn't exists, then find the consultation that is before the date.
-            var preConsultation = Consultations.LastOrDefault(x => x.Date < date);
-
-            // If it doesn't exists, then return the minimum date.
-            if (preConsultation == null)
-            {
-                // MinValue tells the caller that no consultation precedes the date, and the bar
-                // then starts in the left margin.
-                return DateTime.MinValue;
-            }
-
-            // The preceding consultation and its successor are found by position in Consultations
-            // as given, not in the date-sorted list.
-            int indexOfPreConsultation = Consultations.ToList().IndexOf(preConsultation);
-
-            // If the PreConsultation is the last consultation, then return the maximum date.
-            if (indexOfPreConsultation == Consultations.Count() - 1)
-            {
-                // MaxValue tells the caller the date falls after the last consultation, and the
-                // bar then reaches the right margin.
-                return DateTime.MaxValue;
-            }
-
-            // If there is only one consultation, return the maximum date.
-            if (Consultations.Count() == 1)
-            {
-                return DateTime.MaxValue;
-            }
-
-            // Othewise, find the next consultation.
-            var postConsultation = Consultations.ElementAt(indexOfPreConsultation + 1);
-
-            // Return the closest one in time.
-            if ((postConsultation.Date.Date - date).TotalMinutes < (date - preConsultation.Date.Date).TotalMinutes)
-            {
-                return postConsultation.Date.Date;
-            }
-            
-            return preConsultation.Date.Date;
-        }
-
         /// <summary>
         /// Returns the color for a specific Item color.
         /// </summary>
