@@ -187,11 +187,10 @@ namespace Belvinix.Client.Modules.AgendaModule.ViewModels
 
             if (result)
             {
-                // Only the agenda repository is cancelled; Settings is not reloaded from the
-                // server configuration here, so the bound values stay as they are until LoadData
-                // runs again.
                 _agendaRepository.Cancel();
-
+                // The edits live in the shown AgendaConfig, so it is read again from the server
+                // configuration.
+                await LoadData();
             }
         }
 
