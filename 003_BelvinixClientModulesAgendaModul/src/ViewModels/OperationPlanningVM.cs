@@ -1,11 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Common.Enums;
 using Common.Interfaces;
 using GalaSoft.MvvmLight.Command;
+using Belvinix.Client.Modules.AgendaModule.Tools;
 using Belvinix.Client.Modules.AgendaModule.ViewData;
 using Belvinix.Client.Modules.AgendaModule.ViewData.OperationPlanning;
 using Belvinix.Common.Interfaces.BusinessEngines;
@@ -13,6 +15,7 @@ using Belvinix.Common.Interfaces.Entities;
 using Belvinix.Common.Interfaces.Entities.AgendaModule;
 using Belvinix.Common.Interfaces.Repositories;
 using Belvinix.Common.Interfaces.Services;
+using Belvinix.Common.Ninject;
 using Belvinix.Common.ViewModel;
 using Ninject;
 using TestData.Builders;
@@ -34,6 +37,7 @@ namespace Belvinix.Client.Modules.AgendaModule.ViewModels
         private readonly IPatientRepository _patientRepository;
         private readonly IPatientChildWindowService _patientChildWindowService;
         private readonly IUserRepository _userRepository;
+        private readonly IReportingRepository _reportingRepository;
         private readonly IDateProvider _dateProvider;
         private readonly IAuthService _authService;
         private ILanguageService languageService;
@@ -46,6 +50,7 @@ namespace Belvinix.Client.Modules.AgendaModule.ViewModels
         private RelayCommand addIrregularCommand;
         private RelayCommand<FreeDaySlot> createOperationDayCommand;
         private RelayCommand<IOperationDay> deleteOperationDayCommand;
+        private RelayCommand<IOperationDay> printOperationDayCommand;
         private RelayCommand makeSlotsCommand;
         private RelayCommand<OperationSlot> changeSlotTypeCommand;
         private RelayCommand<OperationSlot> editOperationCommand;
@@ -271,6 +276,18 @@ namespace Belvinix.Client.Modules.AgendaModule.ViewModels
             }
         }
 
+        public RelayCommand<IOperationDay> PrintOperationDayCommand
+        {
+            get { return printOperationDayCommand; }
+            set
+            {
+                if (printOperationDayCommand == value)
+                    return;
+                printOperationDayCommand = value;
+                OnPropertyChanged("PrintOperationDayCommand");
+            }
+        }
+
         public RelayCommand<OperationSlot> ChangeSlotTypeCommand
         {
             get { return changeSlotTypeCommand; }
@@ -326,12 +343,14 @@ namespace Belvinix.Client.Modules.AgendaModule.ViewModels
                                    IAgendaBusinessEngine agendaBusinessEngine, IPatientRepository patientRepository,
                                    IPatientChildWindowService patientChildWindowService,
                                    IUserRepository userRepository,
+                                   IReportingRepository reportingRepository,
                                    ILanguageService languageService,
                                    IDateProvider dateProvider, IAuthService authService)
         {
             _agendaRepository = agendaRepository;
             _agendaChildWindowService = agendaChildWindowService;
             _userRepository = userRepository;
+            _reportingRepository = reportingRepository;
             _agendaBusinessEngine = agendaBusinessEngine;
             _patientRepository = patientRepository;
             _patientChildWindowService = patientChildWindowService;
@@ -345,6 +364,7 @@ namespace Belvinix.Client.Modules.AgendaModule.ViewModels
             AddIrregularCommand = new RelayCommand(AddIrregular);
             CreateOperationDayCommand = new RelayCommand<FreeDaySlot>(CreateOperationDay);
             DeleteOperationDayCommand = new RelayCommand<IOperationDay>(DeleteOperationDay);
+            PrintOperationDayCommand = new RelayCommand<IOperationDay>(PrintOperationDay);
             MakeSlotsCommand = new RelayCommand(MakeSlots);
             ChangeSlotTypeCommand = new RelayCommand<OperationSlot>(ChangeSlotType);
             EditOperationCommand = new RelayCommand<OperationSlot>(EditOperation);
@@ -677,6 +697,30 @@ namespace Belvinix.Client.Modules.AgendaModule.ViewModels
             OperationDates.Insert(index, new FreeDaySlot() { Date = day.Date });
 
             SelectedOperationDay = null;
+        }
+
+        /// <summary>
+        /// The day's operation agenda is written from its template and opened as the other
+        /// generated documents are.
+        /// </summary>
+        private async void PrintOperationDay(IOperationDay day)
+        {
+            try
+            {
+                IsBusy = true;
+
+                string path = await new OpAgendaDocument(day).CreateSpecialDocument(_reportingRepository, LanguageService);
+
+                BelvinixInject.Get<IOfficeSuiteHandler>().OpenFileFaF(new FileInfo(path));
+            }
+            catch (Exception e)
+            {
+                ChildWindowService.ShowLoadingErrorWindow(e, LogLevel.Warn);
+            }
+            finally
+            {
+                IsBusy = false;
+            }
         }
 
         /// <summary>

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Belvinix.Client.Modules.AgendaModule;
@@ -12,6 +14,7 @@ using Belvinix.Common.Interfaces.Entities.AgendaModule;
 using Belvinix.Common.Interfaces.Repositories;
 using Belvinix.Common.Interfaces.Services;
 using Belvinix.Tests.Common;
+using Common.Interfaces;
 using Moq;
 using Xunit;
 
@@ -39,6 +42,7 @@ namespace Belvinix.Tests.Agenda
                 users.Setup(u => u.GetAllActive<IDoctor>()).ReturnsAsync(new IDoctor[] { AgendaTests.Doctor(2, "CD"), doctor });
                 scope.Kernel.Bind<IAgendaRepository>().ToConstant(agenda.Object);
                 scope.Kernel.Bind<IUserRepository>().ToConstant(users.Object);
+                scope.Kernel.Bind<IReportingRepository>().ToConstant(Mock.Of<IReportingRepository>());
                 scope.Kernel.Bind<IPatientRepository>().ToConstant(Mock.Of<IPatientRepository>(p => p.SelectedPatientId == 9));
                 scope.Kernel.Bind<IPatientChildWindowService>().ToConstant(Mock.Of<IPatientChildWindowService>());
                 scope.Kernel.Bind<ILanguageService>().ToConstant(Mock.Of<ILanguageService>());
@@ -61,6 +65,26 @@ namespace Belvinix.Tests.Agenda
                 Assert.Equal(2, day.Operations.Count());
                 Assert.Equal(1, vm.OperationDates.OfType<OperationDaySlot>().Single().NoFree);
                 agenda.Verify(a => a.Add(It.IsAny<IOperation>()), Times.Never);
+            }
+        }
+
+        [Fact]
+        public void AnOperationDaysAgendaIsWrittenForItAndOpened()
+        {
+            using (var scope = new KernelScope())
+            {
+                var reporting = new Mock<IReportingRepository>();
+                reporting.Setup(r => r.CreateSpecialDocument("OpAgenda", It.Is<Dictionary<string, int>>(v => v.Single().Key == "OperationDay:Day" && v.Single().Value == 4), "de"))
+                         .ReturnsAsync("OpAgenda 1.docx");
+                var suite = new Mock<IOfficeSuiteHandler>();
+                scope.Kernel.Bind<IOfficeSuiteHandler>().ToConstant(suite.Object);
+                var vm = new OperationPlanningVM(Mock.Of<IAgendaRepository>(), Mock.Of<IAgendaChildWindowService>(), Mock.Of<IAgendaBusinessEngine>(),
+                    Mock.Of<IPatientRepository>(), Mock.Of<IPatientChildWindowService>(), Mock.Of<IUserRepository>(), reporting.Object,
+                    Mock.Of<ILanguageService>(l => l.CurrentLanguageStringIso == "de"), Mock.Of<IDateProvider>(), Mock.Of<IAuthService>());
+
+                vm.PrintOperationDayCommand.Execute(new OperationDay { Id = 4 });
+
+                suite.Verify(s => s.OpenFileFaF(It.Is<FileInfo>(f => f.Name == "OpAgenda 1.docx")), Times.Once);
             }
         }
 
