@@ -186,6 +186,28 @@ namespace Belvinix.Tests.PatientModule
         }
 
         [Fact]
+        public void APatientWithABillingAddressAndAnAssociateIsSavedOnceTheFormFillsTheirAddresses()
+        {
+            var patient = Edited(5);
+            _navigation.ToEditPatient(5);
+
+            _vm.ToggleBillingAddressCommand.Execute(null);
+            _vm.ToggleAssociateCommand.Execute(null);
+            patient.Associate.Name = "Muster";
+            patient.Associate.Role = "Mutter";
+            foreach (var address in new[] { patient.BillingAddress, patient.Associate.Address })
+            {
+                address.Street1 = "Gasse 1";
+                address.Zip = "9100";
+                address.City = "Herisau";
+                address.Country = "CH";
+            }
+            _vm.SaveCommand.Execute(null);
+
+            _repo.Verify(r => r.Save());
+        }
+
+        [Fact]
         public void TheFormHelpersFillGenderAndCityAndToggleTheOptionalParts()
         {
             var patient = Edited(5);
