@@ -281,7 +281,11 @@ namespace Belvinix.Client.Modules.PatientModule.ViewModels
                 // Only new records are added; edited ones are already tracked by the repository,
                 // so Save alone persists them.
                 if (_formMode == FormModeType.New) // new record
+                {
                     _patientRepository.Add<IInsurance>(Insurance);
+                    // Once added, the insurer is tracked like the others and is not added again.
+                    _formMode = FormModeType.Edit;
+                }
                 await _patientRepository.Save();
                 // Refreshes the list with the last filter so a renamed or new record appears in
                 // its sorted place.

@@ -18,7 +18,7 @@ namespace Belvinix.Tests.PatientModule
     public class InsuranceSettingsVMTests
     {
         [Fact]
-        public async Task InsurersAreSearchedFromThreeLettersAndANewOneIsSavedOnceNamed()
+        public async Task InsurersAreSearchedFromThreeLettersAndANewOneIsSavedOnceNamedAndAddedOnlyOnce()
         {
             using (new KernelScope())
             {
@@ -40,6 +40,7 @@ namespace Belvinix.Tests.PatientModule
                 var refused = vm.Insurance.Validate(null);
                 created.Name = "Sanitas";
                 vm.SaveCommand.Execute(null);
+                vm.SaveCommand.Execute(null);
                 vm.SelectCommand.Execute(known);
                 vm.SaveCommand.Execute(null);
 
@@ -47,8 +48,8 @@ namespace Belvinix.Tests.PatientModule
                 Assert.False(refused);
                 Assert.Same(known, vm.Insurance);
                 repo.Verify(r => r.Add<IInsurance>(created), Times.Once);
-                repo.Verify(r => r.Save(), Times.Exactly(2));
-                repo.Verify(r => r.SearchInsuranceByName("Hel"), Times.Exactly(3));
+                repo.Verify(r => r.Save(), Times.Exactly(3));
+                repo.Verify(r => r.SearchInsuranceByName("Hel"), Times.Exactly(4));
             }
         }
     }
