@@ -7,8 +7,8 @@ using Belvinix.Common.Enumerations;
 namespace TestData.Builders
 {
     /// <summary>
-    /// Builds a patient with id 1, address, billing mode and target pressure; collections stay
-    /// unset until a With... method fills them.
+    /// Builds a patient with id 1, address, billing mode and target pressure; its covers start
+    /// empty and the other collections stay unset until a With... method fills them.
     /// </summary>
     public class PatientBuilder : BuilderBase<Patient, PatientBuilder>
     {

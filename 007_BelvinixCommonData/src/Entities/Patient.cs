@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using System.Linq;
@@ -57,7 +58,9 @@ namespace Belvinix.Common.Data.Entities
 		private int? mReferringDoctorId;
 		private TargetPressure mTargetPressure;
 		private int mTargetPressureId;
-		private ICollection<PatientInsurance> mPatientInsurances;
+		// Observable, as a new patient's covers are, so that covers added or removed show at once;
+		// EF fills a loaded patient's covers into it instead of into a HashSet of its own.
+		private ICollection<PatientInsurance> mPatientInsurances = new ObservableCollection<PatientInsurance>();
 		private ICollection<Appointment> mPatientAppointments;
 		private ICollection<Invoice> mInvoices;
 		private ICollection<InterventionEntry> mInterventionEntries;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Linq;
 using Belvinix.Common.Data.Entities;
@@ -51,12 +52,28 @@ namespace Belvinix.Tests.Data
         public void ACardIsRefusedForAnUnknownInsurerOrUnloadedCovers()
         {
             var patient = new PatientBuilder().WithInsuranceId(1).Get();
-            var unloaded = new PatientBuilder().Get();
+            var unloaded = new PatientBuilder().With(p => p.PatientInsurances = null).Get();
 
             Assert.Throws<InvalidOperationException>(() => patient.ApplyCardInformation(
                 new CardInformationBuilder().With(c => c.InsuranceBagNumber = "0002").Get(), _insurances, _repo.Object));
             Assert.Throws<InvalidOperationException>(() => unloaded.ApplyCardInformation(_card, _insurances, _repo.Object));
             Assert.Equal("Fritz", unloaded.FirstName1);
+        }
+
+        [Fact]
+        public void CoversAddedToOrRemovedFromALoadedPatientAreAnnounced()
+        {
+            // EF makes a loaded patient with its parameterless constructor, then adds its covers.
+            var patient = new Patient();
+            var stored = new PatientInsuranceBuilder().Get();
+            patient.PatientInsurances.Add(stored);
+            var changes = new List<NotifyCollectionChangedAction>();
+            ((INotifyCollectionChanged)patient.PatientInsurances).CollectionChanged += (s, e) => changes.Add(e.Action);
+
+            patient.AddPatientInsurance(new PatientInsurance(), _repo.Object);
+            patient.RemovePatientInsurance(stored, _repo.Object);
+
+            Assert.Equal(new List<NotifyCollectionChangedAction> { NotifyCollectionChangedAction.Add, NotifyCollectionChangedAction.Remove }, changes);
         }
 
         [Fact]
