@@ -20,7 +20,9 @@ using Belvinix.Common.Language;
 using Belvinix.Common.Ninject;
 using Belvinix.Common.Services;
 using Belvinix.Common.Tools;
+using Belvinix.DataAccess;
 using Belvinix.DataAccess.Ninject;
+using CardReader;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.PubSubEvents;
 using Microsoft.Practices.Prism.Regions;
@@ -93,6 +95,7 @@ namespace Belvinix.Client
             _kernel.Bind<IAuthService>().To<AuthService>().InSingletonScope();
             _kernel.Bind<IBootstrapper>().ToConstant(this);
             _kernel.Bind<IRuntimeService>().To<DeviceRuntimeService>().InSingletonScope();
+            _kernel.Bind<IRuntimeService>().To<InsuranceCardReader>().InSingletonScope();
 
             _kernel.Bind<object>().To<Home>().Named(ViewNames.Home);
             _kernel.Bind<object>().To<Settings>().Named(NavigationService.Settings);
@@ -140,6 +143,9 @@ namespace Belvinix.Client
             if (_runtimeServices == null)
             {
                 _runtimeServices = _kernel.GetAll(typeof(IRuntimeService)).Cast<IRuntimeService>().ToList();
+                // The cards read go to the cache that the new patient's card window lists.
+                _runtimeServices.OfType<InsuranceCardReader>().Single().CardRead +=
+                    ((InsuranceCardRepository)_kernel.Get<IInsuranceCardRepository>()).OnCardRead;
                 _runtimeServices.ForEach(service => service.Start());
             }
 

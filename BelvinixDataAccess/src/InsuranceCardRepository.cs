@@ -9,8 +9,8 @@ namespace Belvinix.DataAccess
 {
     /// <summary>
     /// The insurance cards read at this workstation, in memory and in reading order, with
-    /// their guids. A card reader hands each read to OnCardRead; no reader is part of this program
-    /// yet, so the list stays empty until one is.
+    /// their guids. The card reader hands each read to OnCardRead (the program subscribes it to the
+    /// reader's CardRead).
     /// </summary>
     public class InsuranceCardRepository : IInsuranceCardRepository
     {

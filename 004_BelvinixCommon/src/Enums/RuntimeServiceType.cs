@@ -5,6 +5,7 @@ namespace Belvinix.Common.Enums
 	/// </summary>
 	public enum RuntimeServiceType
 	{
-		Device
+		Device,
+		CardReader
 	}
 }

@@ -1,13 +1,20 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
+using System.Xml.Serialization;
 using Belvinix.Client.Modules.PatientModule.ViewModels;
 using Belvinix.Common.Classes;
+using Belvinix.Common.Config.Client;
+using Belvinix.Common.Data.ComplexTypes;
 using Belvinix.Common.Interfaces.ComplexTypes;
 using Belvinix.Common.Interfaces.Entities;
 using Belvinix.Common.Interfaces.Repositories;
+using Belvinix.Common.Interfaces.Services;
+using Belvinix.DataAccess;
 using Belvinix.Tests.Common;
+using CardReader;
 using Moq;
 using TestData.Builders;
 using Xunit;
@@ -43,6 +50,45 @@ namespace Belvinix.Tests.PatientModule
                 Assert.Equal(2, vm.CardInformations.Count);
                 cards.Verify(c => c.RemoveInformation(second.Guid));
                 Assert.Equal(new bool?[] { true }, closes);
+            }
+        }
+
+        [Fact]
+        public async Task ACardFileWrittenIntoTheReadersFolderReachesTheCacheAndTheCardWindow()
+        {
+            using (var scope = new KernelScope())
+            {
+                var folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+                Directory.CreateDirectory(folder);
+                var config = new Mock<IConfigService<BelvinixConfig>>();
+                config.Setup(c => c.GetConfig()).Returns(new BelvinixConfig
+                    { InsuranceCardConfig = new InsuranceCardConfig { Reader = folder, MaxRetries = 100, RetryInterval = 50 } });
+                var reader = new InsuranceCardReader(config.Object, scope.Logging.Object);
+                var cards = new InsuranceCardRepository();
+                reader.CardRead += cards.OnCardRead;
+                var vm = new PatientCardDetailVM(cards);
+                await vm.LoadData();
+                var xml = new MemoryStream();
+                new XmlSerializer(typeof(CardInformation)).Serialize(xml, new CardInformationBuilder().Get());
+
+                reader.Start();
+                // Written in two steps: the half-written file is read again until it is whole.
+                using (var file = File.Create(Path.Combine(folder, "card.xml")))
+                {
+                    file.Write(xml.ToArray(), 0, 100);
+                    file.Flush();
+                    await Task.Delay(300);
+                    file.Write(xml.ToArray(), 100, (int)xml.Length - 100);
+                }
+                for (var wait = 0; vm.CardInformations.Count == 0 && wait < 100; wait++)
+                    await Task.Delay(100);
+                reader.Stop();
+
+                var card = Assert.Single(cards.GetCachedCards());
+                Assert.Equal(("Oscar", "der Wilde"), (card.FirstName, card.LastName));
+                Assert.Same(card, vm.CardInformations.Single());
+                Assert.Empty(Directory.GetFiles(folder));
+                Directory.Delete(folder);
             }
         }
 

@@ -11,5 +11,10 @@ namespace Belvinix.Common.Config.Client
 		public string ServerAddress { get; set; }
 
 		public OphtDeviceConfig OphtDeviceConfig { get; set; } = new OphtDeviceConfig();
+
+		/// <summary>
+		/// The insurance card reader of this workstation.
+		/// </summary>
+		public InsuranceCardConfig InsuranceCardConfig { get; set; } = new InsuranceCardConfig();
 	}
 }
