@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Threading;
 using System.Threading.Tasks;
 using Belvinix.Common.Classes;
 using Belvinix.Common.Events;
@@ -117,6 +118,30 @@ namespace Belvinix.Tests.Common
                 homeScreenLoaded.Publish(null);
 
                 Assert.Equal(1, vm.Loads);
+            }
+        }
+
+        [Fact]
+        public void AHomePanelThatNothingElseHoldsIsCollectedAndNoLongerReloaded()
+        {
+            using (new KernelScope())
+            {
+                // made on a thread of its own, so no stack of this one still points at it
+                WeakReference panel = null;
+                var thread = new Thread(() =>
+                {
+                    var vm = new SampleVM();
+                    vm.WatchHomeScreen();
+                    panel = new WeakReference(vm);
+                });
+                thread.Start();
+                thread.Join();
+
+                GC.Collect();
+                GC.WaitForPendingFinalizers();
+                BelvinixInject.Get<IEventAggregator>().GetEvent<HomeScreenLoadedEvent>().Publish(null);
+
+                Assert.False(panel.IsAlive);
             }
         }
 

@@ -135,7 +135,7 @@ namespace Belvinix.Tests.Consultation
                 .ReturnsAsync(new IOphtPatientClassification[] { new OphtPatientClassification { InternalName = "GLA" } });
             var classifications = _scope.Kernel.Get<OphtPatientClassificationsVM>();
             var changes = 0;
-            Events.GetEvent<ClassificationsChanged>().Subscribe(o => changes++);
+            Events.GetEvent<ClassificationsChanged>().Subscribe(o => changes++, keepSubscriberReferenceAlive: true);
 
             Events.GetEvent<SelectedPatientChangedEvent>().Publish(3);
             classifications.SelectCommand.Execute(PatientClassificationType.Cornea);

@@ -109,7 +109,7 @@ namespace Belvinix.Tests.Shell
             {
                 var navigation = Make(scope);
                 var loads = 0;
-                scope.Kernel.Get<IEventAggregator>().GetEvent<HomeScreenLoadedEvent>().Subscribe(o => loads++);
+                scope.Kernel.Get<IEventAggregator>().GetEvent<HomeScreenLoadedEvent>().Subscribe(o => loads++, keepSubscriberReferenceAlive: true);
 
                 navigation.ToHome();
                 _answer = new NavigationResult(false);
