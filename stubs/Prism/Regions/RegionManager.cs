@@ -2,7 +2,7 @@
 // ContentControl (one view shown at a time) or an ItemsControl (all its views shown) named through
 // the RegionName attached property. Views registered with a region are made, through the service
 // locator, when the region appears; RequestNavigate shows a view by name, asking the view that is
-// left (through its DataContext) to confirm first. The other classes are only named as bindings
+// left, and then its DataContext, to confirm first. The other classes are only named as bindings
 // or constructor arguments.
 using System;
 using System.Collections.Generic;
@@ -90,11 +90,23 @@ namespace Microsoft.Practices.Prism.Regions
                 navigationCallback(new NavigationResult(true));
             };
 
-            var confirm = left != null && left != target ? DataContextOf(left) as IConfirmNavigationRequest : null;
-            if (confirm != null)
-                confirm.ConfirmNavigationRequest(context, proceed);
-            else
-                proceed(true);
+            // As in Prism, the view that is left is asked first and then its DataContext.
+            var leaving = left != null && left != target;
+            Action<object, Action<bool>> confirm = (candidate, next) =>
+            {
+                var request = leaving ? candidate as IConfirmNavigationRequest : null;
+                if (request != null)
+                    request.ConfirmNavigationRequest(context, next);
+                else
+                    next(true);
+            };
+            confirm(left, canLeave =>
+            {
+                if (canLeave)
+                    confirm(DataContextOf(left), proceed);
+                else
+                    proceed(false);
+            });
         }
 
         private static object DataContextOf(object view)
