@@ -154,12 +154,13 @@ namespace Belvinix.DataAccess
         }
 
         /// <summary>
-        /// Whether the password gives the stored hash, with the stored iterations and salt.
+        /// Whether the password gives the stored hash, with the stored iterations and salt. An empty
+        /// password gives none.
         /// </summary>
         private static Task<bool> Matches(string stored, string password)
         {
             var parts = stored?.Split('.');
-            if (parts?.Length != 5 || parts[0] != "pbkdf2" || parts[1] != "sha1")
+            if (string.IsNullOrEmpty(password) || parts?.Length != 5 || parts[0] != "pbkdf2" || parts[1] != "sha1")
                 return Task.FromResult(false);
             return Task.Run(() =>
             {

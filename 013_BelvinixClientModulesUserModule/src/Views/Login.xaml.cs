@@ -12,6 +12,12 @@ namespace Belvinix.Client.Modules.UserModule.Views
         {
             InitializeComponent();
             DataContext = viewModel;
+            // The view model clears the password after each attempt; the box shows that.
+            viewModel.PropertyChanged += (s, e) =>
+            {
+                if (e.PropertyName == nameof(LoginVM.Password) && string.IsNullOrEmpty(viewModel.Password))
+                    PasswordBox.Clear();
+            };
         }
 
         /// <summary>

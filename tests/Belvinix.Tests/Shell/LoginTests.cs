@@ -6,9 +6,12 @@ using Belvinix.Common.Interfaces.Ninject;
 using Belvinix.Common.Interfaces.Repositories;
 using Belvinix.Common.Interfaces.Services;
 using Belvinix.Common.Services;
+using Belvinix.DataAccess;
 using Belvinix.Tests.Common;
+using Belvinix.Tests.DataAccess;
 using Moq;
 using Ninject;
+using TestData.Builders;
 using Xunit;
 
 namespace Belvinix.Tests.Shell
@@ -81,6 +84,18 @@ namespace Belvinix.Tests.Shell
                 auth.InjectToken("token", 8);
                 Assert.Equal(8, auth.AuthenticatedUser.Id);
                 Assert.Equal(3, changes);
+            }
+        }
+
+        [Fact]
+        public async Task AnEmptyPasswordFieldIsAFailedLogin()
+        {
+            using (var scope = new KernelScope())
+            {
+                var doctor = new DoctorBuilder().Get();
+                scope.Kernel.Bind<IUserRepository>().ToConstant(new UserRepository(new InMemoryContextFactory(doctor)));
+
+                Assert.False(await new AuthService().Login(doctor.Username, null));
             }
         }
     }
