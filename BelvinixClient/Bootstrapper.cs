@@ -165,18 +165,20 @@ namespace Belvinix.Client
         }
 
         /// <summary>
-        /// Builds the cache for the user as the login does; an unknown user or a failure leads to
-        /// the login window.
+        /// Applies the workstation's last language and builds the cache for the user as the login
+        /// does; an unknown user or a failure leads to the login window.
         /// </summary>
         private async void AutoLogin(string token, int userId)
         {
             try
             {
+                var cache = _kernel.Get<ICacheRepository>();
+                _kernel.Get<ILanguageService>().ChangeLanguage(cache.LastUsedCulture);
                 var authService = _kernel.Get<IAuthService>();
                 authService.InjectToken(token, userId);
                 if (authService.IsAuthenticated)
                 {
-                    await _kernel.Get<ICacheRepository>().BuildCache(authService.AuthenticatedUser.Id);
+                    await cache.BuildCache(authService.AuthenticatedUser.Id);
                     ShowMainWindow();
                     return;
                 }
