@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Threading.Tasks;
 using Belvinix.Client.Modules.AgendaModule;
 using Belvinix.Client.Modules.UserModule.ChildWindowService;
 using Belvinix.Common.Enumerations;
@@ -256,9 +257,9 @@ namespace Belvinix.Common.Services
         /// <summary>
         /// A new todo is a dialog, not a screen.
         /// </summary>
-        public void ToNewTodo()
+        public Task ToNewTodo()
         {
-            BelvinixInject.Get<IUserChildWindowService>().NewTodo();
+            return BelvinixInject.Get<IUserChildWindowService>().NewTodo();
         }
 
         public void ToCreateReport(int id)

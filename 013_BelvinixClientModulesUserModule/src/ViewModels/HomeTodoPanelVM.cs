@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using GalaSoft.MvvmLight.Command;
+using Belvinix.Client.Modules.UserModule.ChildWindowService;
 using Belvinix.Common.Interfaces.Entities;
 using Belvinix.Common.Interfaces.Ninject;
 using Belvinix.Common.Interfaces.Repositories;
@@ -12,18 +13,20 @@ using TestData.Builders;
 namespace Belvinix.Client.Modules.UserModule.ViewModels
 {
     /// <summary>
-    /// Lists the signed-in user's open to-dos, ordered by date, with shortcuts to tick one, add one
-    /// or open its patient.
+    /// Lists the signed-in user's open to-dos, ordered by date, with shortcuts to tick one, add one,
+    /// edit one or open its patient.
     /// </summary>
     public class HomeTodoPanelVM : ViewModelBase
     {
         private readonly IUserRepository _userRepository;
         private readonly IAuthService _authService;
         private readonly IPatientRepository _patientRepository;
+        private readonly IUserChildWindowService _userChildWindowService;
         private IEnumerable<ITodo> allItems;
         private RelayCommand<ITodo> tickTodoCommand;
         private RelayCommand newTodoCommand;
         private RelayCommand<ITodo> clickCommand;
+        private RelayCommand<ITodo> editTodoCommand;
 
         public IEnumerable<ITodo> AllItems
         {
@@ -87,14 +90,31 @@ namespace Belvinix.Client.Modules.UserModule.ViewModels
             }
         }
 
-        public HomeTodoPanelVM(IUserRepository userRepository, IAuthService authService, IPatientRepository patientRepository)
+        public RelayCommand<ITodo> EditTodoCommand
+        {
+            get { return editTodoCommand; }
+            set
+            {
+                if (Equals(editTodoCommand, value))
+                {
+                    return;
+                }
+
+                editTodoCommand = value;
+                OnPropertyChanged(nameof(EditTodoCommand));
+            }
+        }
+
+        public HomeTodoPanelVM(IUserRepository userRepository, IAuthService authService, IPatientRepository patientRepository, IUserChildWindowService userChildWindowService)
         {
             _userRepository = userRepository;
             _authService = authService;
             _patientRepository = patientRepository;
+            _userChildWindowService = userChildWindowService;
             NewTodoCommand = new RelayCommand(NewTodo);
             TickTodoCommand = new RelayCommand<ITodo>(TickTodo);
             ClickCommand = new RelayCommand<ITodo>(SelectPatient);
+            EditTodoCommand = new RelayCommand<ITodo>(EditTodo);
             RegisterHomePanelEvents();
         }
 
@@ -168,9 +188,19 @@ namespace Belvinix.Client.Modules.UserModule.ViewModels
                     .ToList();
         }
 
-        private void NewTodo()
+        /// <summary>
+        /// The list is reloaded once the dialog has closed, whether the todo was saved or not.
+        /// </summary>
+        private async void NewTodo()
         {
-            NavigationService.ToNewTodo();
+            await NavigationService.ToNewTodo();
+            Refresh();
+        }
+
+        private async void EditTodo(ITodo todo)
+        {
+            await _userChildWindowService.EditTodo(todo.Id);
+            Refresh();
         }
 
         /// <summary>

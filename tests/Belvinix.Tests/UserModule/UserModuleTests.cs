@@ -63,7 +63,7 @@ namespace Belvinix.Tests.UserModule
                 var earlier = new Todo { Id = 2, Date = new DateTime(2024, 5, 1) };
                 _users.Setup(u => u.GetUndoneTodosForUser(3)).ReturnsAsync(new ITodo[] { later, earlier });
                 var patients = new Mock<IPatientRepository>();
-                var vm = new HomeTodoPanelVM(_users.Object, _auth.Object, patients.Object);
+                var vm = new HomeTodoPanelVM(_users.Object, _auth.Object, patients.Object, null);
 
                 scope.Kernel.Get<IEventAggregator>().GetEvent<HomeScreenLoadedEvent>().Publish(null);
                 vm.ClickCommand.Execute(earlier);
@@ -72,6 +72,29 @@ namespace Belvinix.Tests.UserModule
                 Assert.Equal(new ITodo[] { earlier, later }, vm.AllItems);
                 patients.VerifySet(p => p.SelectedPatientId = 8, Times.Once);
                 navigation.Verify(n => n.ToEditPatient(null), Times.Once);
+            }
+        }
+
+        [Fact]
+        public void TheTodoListReloadsOnceTheDialogOfANewOrAnEditedTodoHasClosed()
+        {
+            using (var scope = new KernelScope())
+            {
+                var newTodo = new TaskCompletionSource<object>();
+                var editedTodo = new TaskCompletionSource<object>();
+                scope.Navigation.Setup(n => n.ToNewTodo()).Returns(newTodo.Task);
+                var dialogs = new Mock<IUserChildWindowService>();
+                dialogs.Setup(d => d.EditTodo(2)).Returns(editedTodo.Task);
+                _users.Setup(u => u.GetUndoneTodosForUser(3)).ReturnsAsync(new ITodo[0]);
+                var vm = new HomeTodoPanelVM(_users.Object, _auth.Object, null, dialogs.Object);
+
+                vm.NewTodoCommand.Execute(null);
+                vm.EditTodoCommand.Execute(new Todo { Id = 2 });
+                _users.Verify(u => u.GetUndoneTodosForUser(3), Times.Never);
+                newTodo.SetResult(null);
+                editedTodo.SetResult(null);
+
+                _users.Verify(u => u.GetUndoneTodosForUser(3), Times.Exactly(2));
             }
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Threading.Tasks;
 
 namespace Belvinix.Common.Interfaces.Services
 {
@@ -82,7 +83,10 @@ namespace Belvinix.Common.Interfaces.Services
 
         void ToPaidInvoices();
 
-        void ToNewTodo();
+        /// <summary>
+        /// Completes when the new todo's dialog closes.
+        /// </summary>
+        Task ToNewTodo();
 
         void ToCreateReport(int id);
 
