@@ -22,7 +22,6 @@ namespace Belvinix.Client.Modules.ConsultationOphtModule.ViewModels
 	public class ConsultationSearchVM : ViewModelBase
 	{
 		private readonly IConsultationRepository _consultationRepository;
-		private readonly IPatientRepository _patientRepository;
 
 		/// <summary>
 		/// Raw result of the last full-text search, kept so the distinct-patient view can be
@@ -226,10 +225,9 @@ namespace Belvinix.Client.Modules.ConsultationOphtModule.ViewModels
 			}
 		}
 
-		public ConsultationSearchVM(IConsultationRepository consultationRepository, IPatientRepository patientRepository)
+		public ConsultationSearchVM(IConsultationRepository consultationRepository)
 		{
 			_consultationRepository = consultationRepository;
-			_patientRepository = patientRepository;
 
 			Filters = Enumeration.GetAll<OphtConsultationSearchFilterType>();
 			// Starts with the first filter the enumeration returns, so a search can run before the
@@ -306,9 +304,8 @@ namespace Belvinix.Client.Modules.ConsultationOphtModule.ViewModels
 				return;
 			}
 
-			// The chosen patient is set on the shared repository before the dialog closes, so
-			// whoever reacts to the close reads the new id.
-			_patientRepository.SelectedPatientId = consultation.PatientId;
+			// Selects and announces the patient, then shows their consultations.
+			NavigationService.ToConsultationMain(consultation.PatientId);
 			OnCloseRequested(true);
 		}
 
