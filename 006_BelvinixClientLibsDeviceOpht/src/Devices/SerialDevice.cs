@@ -74,8 +74,8 @@ namespace Belvinix.Client.Libs.DeviceOpht.Devices
             var protocolType = string.IsNullOrEmpty(setting.ProtocolType) ? null : typeof(SerialDevice).Assembly.GetType(setting.ProtocolType);
             Protocol = protocolType == null ? DefaultProtocol : (IProtocol) Activator.CreateInstance(protocolType);
 
-            // The setting wins; a field it leaves unset (0, no stop bits, no encoding) comes from
-            // the protocol. A copy, so a send behavior that changes it leaves the config alone.
+            // The setting wins; a field it leaves unset (0, None, no encoding) comes from the
+            // protocol. A copy, so a send behavior that changes it leaves the config alone.
             var defaults = Protocol.GetDefaultProtocolSettings();
             SerialSetting = new SerialSetting
             {
@@ -84,9 +84,9 @@ namespace Belvinix.Client.Libs.DeviceOpht.Devices
                 PortNumber = setting.PortNumber,
                 BaudRate = setting.BaudRate != 0 ? setting.BaudRate : defaults.BaudRate,
                 DataBits = setting.DataBits != 0 ? setting.DataBits : defaults.DataBits,
-                Parity = setting.Parity,
+                Parity = setting.Parity != Parity.None ? setting.Parity : defaults.Parity,
                 StopBits = setting.StopBits != StopBits.None ? setting.StopBits : defaults.StopBits,
-                Handshake = setting.Handshake,
+                Handshake = setting.Handshake != Handshake.None ? setting.Handshake : defaults.Handshake,
                 Encoding = setting.Encoding ?? defaults.Encoding,
                 AppendCr = setting.AppendCr
             };

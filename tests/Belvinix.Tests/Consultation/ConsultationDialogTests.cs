@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.IO.Ports;
 using System.Linq;
 using System.Threading.Tasks;
 using Belvinix.Client.Libs.DeviceOpht;
@@ -126,6 +128,21 @@ namespace Belvinix.Tests.Consultation
             Assert.Equal(new[] { typeof(Kr8100P).FullName + " NEW 3 9600 True", typeof(Rt2100).FullName + "  5 0 False" },
                 stored.OphtDeviceConfig.SerialSettings.Select(s => $"{s.TypeName} {(s.ProtocolType == null ? "" : "NEW")} {s.PortNumber} {s.BaudRate} {s.AppendCr}"));
             runtime.Verify(r => r.Restart());
+        }
+
+        [Fact]
+        public async Task ANewNidekRowConnectsWithItsProtocolsParityAndHandshake()
+        {
+            var settings = _scope.Kernel.Get<OphtDeviceSettingsVM>();
+            await settings.OnNavigatedToAsync(null);
+            settings.AddCommand.Execute(null);
+            settings.SerialSettingModel.Device = settings.Devices.Single(d => d.Type == typeof(Rt2100));
+            settings.SerialSettingModel.ComPort = "COM99";
+            var device = new Rt2100();
+
+            Assert.ThrowsAny<IOException>(() => device.Connect(settings.SerialSettingModel.ToEntity()));
+
+            Assert.Equal((Parity.Odd, Handshake.RequestToSendXOnXOff), (device.SerialSetting.Parity, device.SerialSetting.Handshake));
         }
 
         [Fact]
