@@ -402,11 +402,9 @@ namespace Belvinix.Client.Modules.ConsultationOphtModule.ViewModels
                 IsBusy = true;
 				await _consultationRepository.Save();
 
-                // Only shortcuts assigned to the signed-in user become active entries, so unsaved
-                // removals or additions for other staff never affect this user's expansion set.
-                // The list is taken from the current, possibly filtered Autocompletes view, not
-                // from every loaded shortcut.
-                AutocompleteHelper.Entries = Autocompletes.Where(x => x.Associations.Any(a => a.UserId == _authService.AuthenticatedUser.Id)).ToList();
+                // The signed-in user's own shortcuts, as stored, become the active entries, also
+                // those the filter hides.
+                AutocompleteHelper.Entries = (await _consultationRepository.GetAutocompletesForUser(_authService.AuthenticatedUser.Id)).ToList();
             }
 			catch (Exception ex)
 			{

@@ -178,6 +178,10 @@ namespace Belvinix.Tests.Consultation
             });
             _factory.Setup(f => f.Create<ITextAutocomplete>()).Returns(() => new TextAutocomplete());
             _factory.Setup(f => f.Create<ITextAutocompleteAssociation>()).Returns(() => new TextAutocompleteAssociation());
+            _repository.Setup(r => r.GetAutocompletesForUser(7)).ReturnsAsync(new[]
+            {
+                Shortcut("cat", "cataract", 7), Shortcut("nv", "no view", 7), Shortcut("od", "oculus dexter", 7)
+            });
             var settings = _scope.Kernel.Get<AutocompleteSettingsVM>();
             await settings.OnNavigatedToAsync(null);
             Assert.Equal(new[] { "cat", "od" }, settings.Autocompletes.Select(a => a.Shortcut));
@@ -195,7 +199,7 @@ namespace Belvinix.Tests.Consultation
 
             _repository.Verify(r => r.Add(settings.CurrentAutocomplete));
             _repository.Verify(r => r.Save());
-            Assert.Equal(new[] { "od", "nv" }, AutocompleteHelper.Entries.Select(e => e.Shortcut));
+            Assert.Equal(new[] { "cat", "nv", "od" }, AutocompleteHelper.Entries.Select(e => e.Shortcut));
         }
 
         private static ITextAutocomplete Shortcut(string shortcut, string text, int userId)
