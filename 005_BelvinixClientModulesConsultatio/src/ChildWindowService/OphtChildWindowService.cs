@@ -18,55 +18,21 @@ namespace Belvinix.Client.Modules.ConsultationOphtModule.ChildWindowService
     /// </summary>
     public class OphtChildWindowService : IOphtChildWindowService
     {
+        /// <summary>
+        /// Only an explicit true result returns the edited measurement; false or no result (the
+        /// window closed by its icon) returns null.
+        /// </summary>
         public Task<IOphtKeratometry> DisplayKeratometryDetail(FormModeType formMode, IOphtKeratometry edit,
             IConsultationRepository repository)
         {
-            var childWindowService = BelvinixInject.Get<IChildWindowService>();
-            // The task completes only from the CloseRequested handler, so a window closed any
-            // other way leaves it pending.
-            var tcs = new TaskCompletionSource<IOphtKeratometry>();
-            var view = new KeratometryDetail();
             var viewModel = new KeratometryDetailVM(formMode, edit, repository);
-            var window = new BelvinixWindow(childWindowService.MainWindow, view, viewModel);
-            window.Show();
-            viewModel.CloseRequested += (s, e) =>
-            {
-                // Only an explicit true result returns the edited measurement; false or no result
-                // returns null.
-                if (e.DialogResult.HasValue && e.DialogResult.Value)
-                {
-                    tcs.TrySetResult(viewModel.Keratometry);
-                }
-                else
-                {
-                    tcs.TrySetResult(null);
-                }
-                // The result is set before Close, so awaiting code resumes with the value even if
-                // closing raises further events.
-                window.Close();
-            };
-            return tcs.Task;
+            return BelvinixWindow.Open(new KeratometryDetail(), viewModel, result => result == true ? viewModel.Keratometry : null);
         }
 
         public Task<bool> ImportData()
         {
-            var tcs = new TaskCompletionSource<bool>();
-            var view = new DataSelection();
             var viewModel = BelvinixInject.Get<DataSelectionVM>();
-            var childWindowService = BelvinixInject.Get<IChildWindowService>();
-            var window = new BelvinixWindow(childWindowService.MainWindow, view, viewModel);
-            window.Show();
-            viewModel.CloseRequested += (s, e) =>
-            {
-                // SetResult throws if CloseRequested fires a second time; the keratometry dialog
-                // uses TrySetResult and tolerates that.
-                tcs.SetResult(viewModel.WasActionTaken);
-                window.Close();
-            };
-            // Called after the handler is attached, so a close raised during navigation still
-            // completes the task.
-            viewModel.OnNavigatedTo(null);
-            return tcs.Task;
+            return BelvinixWindow.Open(new DataSelection(), viewModel, result => viewModel.WasActionTaken);
         }
 
         public Task<IDeviceInfo> ExportData()
@@ -96,17 +62,13 @@ namespace Belvinix.Client.Modules.ConsultationOphtModule.ChildWindowService
             return BelvinixInject.Get<IChildWindowService>().MakeChildWindow<IService, SelectDrug, SelectDropVM>();
         }
 
+        /// <summary>
+        /// Completes with null and carries no value; callers only learn that the dialog closed.
+        /// </summary>
         public Task EditConsultation(IOphtConsultation consultation, IAuthService authService)
         {
-            var tcs = new TaskCompletionSource<object>();
-            var view = new EditDetail();
-            var viewModel = new EditDetailVM(consultation, authService);
-            var window = new BelvinixWindow(BelvinixInject.Get<IChildWindowService>().MainWindow, view, viewModel,
+            return BelvinixWindow.Open(new EditDetail(), new EditDetailVM(consultation, authService), result => (object)null,
                 BelvinixInject.Get<Strings>().Addendum);
-            window.Show();
-            // Completes with null and carries no value; callers only learn that the dialog closed.
-            viewModel.CloseRequested += (s, e) => { tcs.SetResult(null); window.Close(); };
-            return tcs.Task;
         }
     }
 }
