@@ -1,13 +1,16 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Belvinix.Common.Interfaces.Entities;
 using Belvinix.Common.ViewModel;
+using GalaSoft.MvvmLight.Command;
 
 namespace Belvinix.Client.Modules.ConsultationOphtModule.ViewModels
 {
 	/// <summary>
-	/// Files panel of the consultation screen: the patient's files, newest first.
+	/// Files panel of the consultation screen: the patient's files, newest first, each opened in
+	/// the program its extension has.
 	/// </summary>
 	public class FilesVM : ViewModelBase
 	{
@@ -16,6 +19,7 @@ namespace Belvinix.Client.Modules.ConsultationOphtModule.ViewModels
 		public FilesVM(ConsultationMainVM main)
 		{
 			this.Main = main;
+			this.OpenCommand = new RelayCommand<IPatientFile>(this.Open);
 		}
 
 		/// <summary>
@@ -26,6 +30,8 @@ namespace Belvinix.Client.Modules.ConsultationOphtModule.ViewModels
 		}
 
 		public ConsultationMainVM Main { get; set; }
+
+		public RelayCommand<IPatientFile> OpenCommand { get; }
 
 		public IEnumerable<IPatientFile> Files
 		{
@@ -43,6 +49,25 @@ namespace Belvinix.Client.Modules.ConsultationOphtModule.ViewModels
 		{
 			var files = await this.Main.ConsultationRepository.GetFilesForPatient(this.Main.PatientRepository.SelectedPatientId);
 			this.Files = files.OrderByDescending(f => f.Date).ToList();
+		}
+
+		/// <summary>
+		/// An editable file (a report) is opened for editing and stored again when it is saved;
+		/// any other file is opened to be read.
+		/// </summary>
+		private async void Open(IPatientFile file)
+		{
+			try
+			{
+				if (file.IsEditable)
+					await this.Main.DocumentService.EditDocument(file);
+				else
+					await this.Main.DocumentService.OpenDocument(file);
+			}
+			catch (Exception ex)
+			{
+				ChildWindowService.ShowLoadingErrorWindow(ex);
+			}
 		}
 	}
 }

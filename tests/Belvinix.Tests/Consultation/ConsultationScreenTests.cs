@@ -35,6 +35,9 @@ namespace Belvinix.Tests.Consultation
         private readonly Mock<IConsultationRepository> _repository = new Mock<IConsultationRepository>();
         private readonly Mock<IOphtChildWindowService> _dialogs = new Mock<IOphtChildWindowService>();
         private readonly Mock<INavigationService> _navigation = new Mock<INavigationService>();
+        private readonly Mock<IAccountingRepository> _accounting = new Mock<IAccountingRepository>();
+        private readonly Mock<IDocumentService> _documents = new Mock<IDocumentService>();
+        private readonly Mock<IEntityFactory> _factory = new Mock<IEntityFactory>();
         private readonly Doctor _doctor = new Doctor { Id = 7, Token = "DR" };
         private readonly OphtConsultation _older = Consultation(1, Older, 18, 25);
         private readonly OphtConsultation _newer = Consultation(2, Newer, 24, 20);
@@ -55,9 +58,9 @@ namespace Belvinix.Tests.Consultation
             kernel.Bind<ICacheRepository>().ToConstant(cache.Object);
             kernel.Bind<IOphtChildWindowService>().ToConstant(_dialogs.Object);
             kernel.Bind<IConsultationOphtBusinessEngine>().To<ConsultationOphtBusinessEngine>();
-            kernel.Bind<IAccountingRepository>().ToConstant(new Mock<IAccountingRepository>().Object);
-            kernel.Bind<IDocumentService>().ToConstant(new Mock<IDocumentService>().Object);
-            kernel.Bind<IEntityFactory>().ToConstant(new Mock<IEntityFactory>().Object);
+            kernel.Bind<IAccountingRepository>().ToConstant(_accounting.Object);
+            kernel.Bind<IDocumentService>().ToConstant(_documents.Object);
+            kernel.Bind<IEntityFactory>().ToConstant(_factory.Object);
 
             _newer.Glasses.Add(new OphtGlasses { Id = 5, Consultation = _newer, OD = new OphtGlassesValue(), OS = new OphtGlassesValue() });
             _newer.SubjectiveRefractions.Add(new OphtSubjectiveRefraction
@@ -205,6 +208,22 @@ namespace Belvinix.Tests.Consultation
             refractions.ExportCommand.Execute(objective);
 
             manager.Verify(m => m.Send(device.Guid, objective), Times.Once);
+        }
+
+        [Fact]
+        public async Task AReportInTheFilesOpensForEditingAndAnyOtherFileToBeRead()
+        {
+            var report = new PatientFile { Id = 4, FileName = "report.docx", IsEditable = true, Date = Newer };
+            var scan = new PatientFile { Id = 5, FileName = "scan.pdf", Date = Older };
+            _repository.Setup(r => r.GetFilesForPatient(3)).ReturnsAsync(new IPatientFile[] { scan, report });
+            var files = (await LoadedScreen()).Files;
+
+            foreach (var file in files.Files)
+                files.OpenCommand.Execute(file);
+
+            _documents.Verify(d => d.EditDocument(report));
+            _documents.Verify(d => d.OpenDocument(scan));
+            _documents.VerifyNoOtherCalls();
         }
 
         [Fact]
