@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using Belvinix.Common.Interfaces.Entities;
@@ -8,7 +9,8 @@ namespace Belvinix.Common.Data.Entities
 {
 	/// <summary>
 	/// A report template of a category, with the data sources its document is filled from. The
-	/// constructor creates an empty source list, so AddDataSource works before anything is loaded.
+	/// constructor creates an empty, observable source list, so AddDataSource works before anything
+	/// is loaded and the view that lists the sources sees each one added or removed.
 	/// </summary>
 	public class DocumentTemplate : Entity, IDocumentTemplate
 	{
@@ -27,7 +29,7 @@ namespace Belvinix.Common.Data.Entities
 
 		public DocumentTemplate()
 		{
-			DataSources = new List<DocumentDataSource>();
+			DataSources = new ObservableCollection<DocumentDataSource>();
 		}
 
 		public override int Id

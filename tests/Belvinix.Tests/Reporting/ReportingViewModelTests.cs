@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.Globalization;
 using System.Linq;
 using System.Threading;
@@ -171,6 +172,8 @@ namespace Belvinix.Tests.Reporting
 
                 await vm.LoadData();
                 vm.SelectedTemplate = referral;
+                var shown = new List<NotifyCollectionChangedAction>();
+                ((INotifyCollectionChanged)referral.DataSources).CollectionChanged += (s, e) => shown.Add(e.Action);
                 vm.Name = "recipient";
                 vm.SelectedType = DocumentDataType.Contact;
                 vm.NewSourceCommand.Execute(null);
@@ -180,6 +183,7 @@ namespace Belvinix.Tests.Reporting
                 vm.SaveCommand.Execute(null);
 
                 var kept = Assert.Single(referral.DataSources);
+                Assert.Equal("Add Add Remove", string.Join(" ", shown));
                 Assert.Equal(("recipient", 3, DocumentDataType.Contact.Value), (kept.Name, kept.TemplateId, kept.Type));
                 reporting.Verify(r => r.Add<IDocumentDataSource>(It.IsAny<IDocumentDataSource>()), Times.Exactly(2));
                 reporting.Verify(r => r.Remove<IDocumentDataSource>(added[0]));
