@@ -211,6 +211,24 @@ namespace Belvinix.Tests.Consultation
         }
 
         [Fact]
+        public async Task AnInjectionPickedFromTheInjectableDrugsIsAddedToTheChosenEye()
+        {
+            _accounting.Setup(a => a.GetInjectableDrugs()).ReturnsAsync(new[] { Mock.Of<IService>(s => s.Text == "Lucentis"), Mock.Of<IService>(s => s.Text == "Eylea") });
+            _factory.Setup(f => f.Create<IInterventionEntry>()).Returns(() => new InterventionEntry());
+            var picker = _scope.Kernel.Get<SelectInjectionVM>();
+            await picker.OnNavigatedToAsync(null);
+            _dialogs.Setup(d => d.SelectInjection()).ReturnsAsync(() => picker.Result);
+            var consultation = (await LoadedScreen()).RightConsultation;
+
+            picker.SelectCommand.Execute(picker.Services.First());
+            consultation.AddInjectionCommand.Execute(consultation.InjectionDisplayOS);
+
+            var added = consultation.InjectionDisplayOS.Intervention;
+            Assert.Equal(("Eylea", SideType.Left, Newer, 3), (added.Name, added.SideType, added.Date, added.PatientId));
+            _repository.Verify(r => r.Add(added));
+        }
+
+        [Fact]
         public async Task AReportInTheFilesOpensForEditingAndAnyOtherFileToBeRead()
         {
             var report = new PatientFile { Id = 4, FileName = "report.docx", IsEditable = true, Date = Newer };
