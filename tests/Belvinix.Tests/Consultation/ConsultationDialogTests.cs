@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.IO.Ports;
 using System.Linq;
 using System.Threading.Tasks;
 using Belvinix.Client.Libs.DeviceOpht;
@@ -129,6 +131,21 @@ namespace Belvinix.Tests.Consultation
         }
 
         [Fact]
+        public async Task ANewNidekRowConnectsWithItsProtocolsParityAndHandshake()
+        {
+            var settings = _scope.Kernel.Get<OphtDeviceSettingsVM>();
+            await settings.OnNavigatedToAsync(null);
+            settings.AddCommand.Execute(null);
+            settings.SerialSettingModel.Device = settings.Devices.Single(d => d.Type == typeof(Rt2100));
+            settings.SerialSettingModel.ComPort = "COM99";
+            var device = new Rt2100();
+
+            Assert.ThrowsAny<IOException>(() => device.Connect(settings.SerialSettingModel.ToEntity()));
+
+            Assert.Equal((Parity.Odd, Handshake.RequestToSendXOnXOff), (device.SerialSetting.Parity, device.SerialSetting.Handshake));
+        }
+
+        [Fact]
         public void AClassificationIsAddedToAndRemovedFromTheSelectedPatient()
         {
             _repository.Setup(r => r.GetClassificationsForPatient(3))
@@ -161,6 +178,10 @@ namespace Belvinix.Tests.Consultation
             });
             _factory.Setup(f => f.Create<ITextAutocomplete>()).Returns(() => new TextAutocomplete());
             _factory.Setup(f => f.Create<ITextAutocompleteAssociation>()).Returns(() => new TextAutocompleteAssociation());
+            _repository.Setup(r => r.GetAutocompletesForUser(7)).ReturnsAsync(new[]
+            {
+                Shortcut("cat", "cataract", 7), Shortcut("nv", "no view", 7), Shortcut("od", "oculus dexter", 7)
+            });
             var settings = _scope.Kernel.Get<AutocompleteSettingsVM>();
             await settings.OnNavigatedToAsync(null);
             Assert.Equal(new[] { "cat", "od" }, settings.Autocompletes.Select(a => a.Shortcut));
@@ -178,7 +199,7 @@ namespace Belvinix.Tests.Consultation
 
             _repository.Verify(r => r.Add(settings.CurrentAutocomplete));
             _repository.Verify(r => r.Save());
-            Assert.Equal(new[] { "od", "nv" }, AutocompleteHelper.Entries.Select(e => e.Shortcut));
+            Assert.Equal(new[] { "cat", "nv", "od" }, AutocompleteHelper.Entries.Select(e => e.Shortcut));
         }
 
         private static ITextAutocomplete Shortcut(string shortcut, string text, int userId)
