@@ -77,6 +77,11 @@ namespace Telerik.Windows.DragDrop
             get { return _inner.Handled; }
             set { _inner.Handled = value; }
         }
+
+        public Point GetPosition(IInputElement relativeTo)
+        {
+            return _inner.GetPosition(relativeTo);
+        }
     }
 
     public class GiveFeedbackEventArgs : RoutedEventArgs
@@ -134,6 +139,11 @@ namespace Telerik.Windows.DragDrop
         public static void AddDragEnterHandler(DependencyObject element, DragEventHandler handler)
         {
             ((UIElement)element).DragEnter += (s, e) => handler(s, new DragEventArgs(e, element));
+        }
+
+        public static void AddDragOverHandler(DependencyObject element, DragEventHandler handler)
+        {
+            ((UIElement)element).DragOver += (s, e) => handler(s, new DragEventArgs(e, element));
         }
 
         public static void AddDragLeaveHandler(DependencyObject element, DragEventHandler handler)

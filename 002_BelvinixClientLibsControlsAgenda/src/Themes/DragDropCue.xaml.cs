@@ -9,7 +9,7 @@ namespace Belvinix.Client.Libs.Controls.AgendaControl.Themes
     {
         public DragDropCue()
         {
-            // Loads the XAML, which holds only the empty LayoutRoot border.
+            // Loads the XAML: the LayoutRoot border that marks a row under a dragged appointment.
             InitializeComponent();
         }
     }
