@@ -23,7 +23,8 @@ namespace Belvinix.Tests.Accounting
     /// <summary>
     /// The accounting settings, each saved through its repository and the cache refreshed. Deleting
     /// a block, a service (refused while it is used) or a tax point value, and every reset, asks
-    /// first through IChildWindowService, so those paths are read, not run (see PLAN.md).
+    /// first through IChildWindowService, which has a WPF type that Mono cannot load, so those paths
+    /// are read, not run.
     /// </summary>
     [Collection(KernelCollection.Name)]
     public class AccountingSettingsTests

@@ -18,8 +18,8 @@ namespace Belvinix.Tests.Accounting
 {
     /// <summary>
     /// The payment files as BookingsVM.Book reads and books them: EsrReader's result handed to the
-    /// repository's BookInvoices. Book itself ends in a message through IChildWindowService, so it
-    /// is read, not run (see PLAN.md).
+    /// repository's BookInvoices. Book itself ends in a message through IChildWindowService, which
+    /// has a WPF type that Mono cannot load, so it is read, not run.
     /// </summary>
     public class EsrImportTests
     {

@@ -25,7 +25,7 @@ namespace Belvinix.Tests.Accounting
     /// <summary>
     /// The invoice editor (AccountingMainVM and its panels). Opening a patient's first invoice asks
     /// yes/no first, and deleting asks to confirm: both go through IChildWindowService, which cannot
-    /// be mocked here, so those paths are read, not run (see PLAN.md).
+    /// be mocked here (it has a WPF type, which Mono cannot load), so those paths are read, not run.
     /// </summary>
     [Collection(KernelCollection.Name)]
     public class InvoiceEditorTests

@@ -21,7 +21,7 @@ namespace Belvinix.Tests.Accounting
 {
     /// <summary>
     /// The invoice lists, the invoice overview and the home statistic. Reminding asks yes/no through
-    /// IChildWindowService first, so it is read, not run (see PLAN.md).
+    /// IChildWindowService first, which has a WPF type that Mono cannot load, so it is read, not run.
     /// </summary>
     [Collection(KernelCollection.Name)]
     public class InvoiceListTests

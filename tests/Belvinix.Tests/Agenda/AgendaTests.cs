@@ -26,8 +26,8 @@ namespace Belvinix.Tests.Agenda
 {
     /// <summary>
     /// The agenda's view models with mocked repositories. Paths that open a dialog before their
-    /// work (deleting, ticking a reminder) reach the window service, which is null here, and are
-    /// left to reading (see PLAN.md).
+    /// work (deleting, ticking a reminder) reach the window service, which is null here (it has a WPF type, which Mono cannot load),
+    /// and are left to reading.
     /// </summary>
     [Collection(KernelCollection.Name)]
     public class AgendaTests

@@ -21,8 +21,8 @@ namespace Belvinix.Tests.Common
 
     /// <summary>
     /// A fresh kernel as the program sets it up for a view model, with the services mocked. The
-    /// window service has a WPF type and is bound as null (see PLAN.md). Disposing restores the
-    /// cultures.
+    /// window service has a WPF type, which Mono cannot load, and is bound as null. Disposing
+    /// restores the cultures.
     /// </summary>
     public sealed class KernelScope : IDisposable
     {

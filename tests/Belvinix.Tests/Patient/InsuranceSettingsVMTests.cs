@@ -12,7 +12,8 @@ using Xunit;
 namespace Belvinix.Tests.PatientModule
 {
     /// <summary>
-    /// A refused save, deleting and resetting open the window service first (PLAN.md): read.
+    /// A refused save, deleting and resetting open the window service first, which has a WPF type
+    /// that Mono cannot load: read.
     /// </summary>
     [Collection(KernelCollection.Name)]
     public class InsuranceSettingsVMTests

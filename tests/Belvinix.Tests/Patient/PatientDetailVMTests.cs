@@ -26,7 +26,7 @@ namespace Belvinix.Tests.PatientModule
     /// <summary>
     /// The patient screen as the program's navigation service reaches it, with its parameters.
     /// Reset, deactivating and removing an insurance ask the window service first, which cannot
-    /// exist here (PLAN.md): those paths are read.
+    /// exist here (it has a WPF type, which Mono cannot load): those paths are read.
     /// </summary>
     [Collection(KernelCollection.Name)]
     public class PatientDetailVMTests : IDisposable

@@ -22,7 +22,7 @@ namespace Belvinix.Tests.Reporting
     /// <summary>
     /// The reporting screens' view models, resolved through the kernel with mocked repositories and
     /// services. Paths that ask through a dialog first (removing a category or template, cancel,
-    /// a failed validation or load) reach the window service, which cannot exist here (PLAN.md).
+    /// a failed validation or load) reach the window service, which cannot exist here (it has a WPF type, which Mono cannot load).
     /// </summary>
     [Collection(KernelCollection.Name)]
     public class ReportingViewModelTests

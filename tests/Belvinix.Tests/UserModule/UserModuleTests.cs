@@ -19,7 +19,7 @@ namespace Belvinix.Tests.UserModule
     /// <summary>
     /// The paths that ask a question or show an error first (ticking a todo, a new user's save, the
     /// password dialog's empty and mismatch checks) open a dialog before their work: they are read,
-    /// not tested (see PLAN.md).
+    /// not tested, since the window service has a WPF type, which Mono cannot load.
     /// </summary>
     [Collection(KernelCollection.Name)]
     public class UserModuleTests
