@@ -615,8 +615,12 @@ namespace Belvinix.DataAccess
         public async Task<IEnumerable<IDrugStatistic>> GetDrugStatistic(int[] doctorIds, DateTime start, DateTime end, string lang)
         {
             var drug = ServiceType.Drug.Value;
-            var positions = await Positions(c => c.Set<InvoicePosition>().Include(p => p.Service.ServiceTexts)
-                .Where(p => p.Service.Type == drug && (doctorIds == null || doctorIds.Contains(p.Invoice.BillerId))), start, end);
+            // Tested outside the query: EF cannot compare an array with null in SQL.
+            var positions = await Positions(c =>
+            {
+                var drugs = c.Set<InvoicePosition>().Include(p => p.Service.ServiceTexts).Where(p => p.Service.Type == drug);
+                return doctorIds == null ? drugs : drugs.Where(p => doctorIds.Contains(p.Invoice.BillerId));
+            }, start, end);
             return positions.GroupBy(p => p.Service).Select(g => new DrugStatistic
             {
                 DrugName = g.Key.ServiceTexts.FirstOrDefault(t => t.Language == lang)?.Text ?? g.Key.Text,

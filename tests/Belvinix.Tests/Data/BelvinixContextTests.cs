@@ -8,36 +8,19 @@ using System.Linq;
 using System.Reflection;
 using Belvinix.Common.Data;
 using Belvinix.Common.Data.Migrations;
+using Belvinix.Tests.DataAccess;
 using Xunit;
 
 namespace Belvinix.Tests.Data
 {
     public class BelvinixContextTests
     {
-        /// <summary>
-        /// Builds the SQL Server model as DbContext does (a set per DbSet property, then
-        /// OnModelCreating), but with no database: none is reached when the context is made.
-        /// </summary>
         private const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-
-        private class ModelContext : BelvinixContext
-        {
-            public DbModel Build()
-            {
-                var builder = new DbModelBuilder();
-                // EF's own set discovery, which DbContext runs before OnModelCreating.
-                var discovery = typeof(DbContext).Assembly.GetType("System.Data.Entity.Internal.DbSetDiscoveryService");
-                discovery.GetMethod("RegisterSets").Invoke(Activator.CreateInstance(discovery, All, null, new object[] { this }, null),
-                    new object[] { builder });
-                OnModelCreating(builder);
-                return builder.Build(new DbProviderInfo("System.Data.SqlClient", "2008"));
-            }
-        }
 
         [Fact]
         public void TheModelHasTheTablesAndForeignKeysThatTheMigrationDrops()
         {
-            var container = new ModelContext().Build().StoreModel.Container;
+            var container = new InMemoryBelvinixContext(null).Model().StoreModel.Container;
             var tables = container.EntitySets.ToDictionary(s => s.ElementType, s => "dbo." + s.Table);
             var keys = container.AssociationSets.Select(a => a.ElementType.Constraint).Select(c =>
                 $"{tables[c.ToRole.GetEntityType()]}.{c.ToProperties.Single().Name} -> {tables[c.FromRole.GetEntityType()]}");
