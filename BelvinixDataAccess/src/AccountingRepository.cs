@@ -354,6 +354,9 @@ namespace Belvinix.DataAccess
         {
             var invoice = await Printable(id);
             var status = InvoiceStatus.FromType(toStatus);
+            // Processed now, as the status dialog stamps it (SQL Server's datetime holds no year 1).
+            if (status is InvoiceStatusPaid paid)
+                paid.ProcessDate = DateTime.Now;
             if (status is InvoiceStatusSent)
                 status = AddSent(invoice, null, InvoiceSendType.Manual);
             else

@@ -353,6 +353,16 @@ namespace Belvinix.Tests.DataAccess
         }
 
         [Fact]
+        public async Task AnInvoiceDroppedOnPaidIsProcessedNow()
+        {
+            var invoice = Invoice(1, new InvoiceStatusSent());
+
+            await Repository(Database(invoice)).UpdateInvoiceStatus(1, InvoiceStatusType.Paid, null);
+
+            Assert.Equal(DateTime.Today, ((InvoiceStatusPaid)invoice.CurrentState).ProcessDate.Date);
+        }
+
+        [Fact]
         public async Task StatisticsCountTheBillersPositionsByProviderTheDrugsAndThisMonthsStates()
         {
             var billed = Invoice(1, new InvoiceStatusSent());
