@@ -148,7 +148,7 @@ namespace Belvinix.DataAccess
         {
             var patient = await LoadOne(c => c.Set<Patient>().First(p => p.Id == patientId));
             var setting = (await _settingsRepository.GetServerConfig()).AccountingConfig.SettingFor(_authService.AuthenticatedUser.Id);
-            var previous = await Task.Run(() => Context.Set<Invoice>().Where(i => i.PatientId == patientId).OrderByDescending(i => i.Id)
+            var previous = await LoadOne(c => c.Set<Invoice>().Where(i => i.PatientId == patientId).OrderByDescending(i => i.Id)
                 .Select(i => (int?)i.Length).FirstOrDefault());
             var invoice = new Invoice
             {
@@ -264,10 +264,10 @@ namespace Belvinix.DataAccess
         /// </summary>
         public Task<bool> CanDeleteService(int serviceId)
         {
-            return Task.Run(() => !Context.Set<InvoicePosition>().Any(p => p.ServiceId == serviceId) &&
-                                  !Context.Set<InvoiceBlockPosition>().Any(p => p.ServiceId == serviceId) &&
-                                  !Context.Set<InvoiceFavourite>().Any(f => f.ServiceId == serviceId) &&
-                                  !Context.Set<PinnedService>().Any(p => p.ServiceId == serviceId));
+            return LoadOne(c => !c.Set<InvoicePosition>().Any(p => p.ServiceId == serviceId) &&
+                                !c.Set<InvoiceBlockPosition>().Any(p => p.ServiceId == serviceId) &&
+                                !c.Set<InvoiceFavourite>().Any(f => f.ServiceId == serviceId) &&
+                                !c.Set<PinnedService>().Any(p => p.ServiceId == serviceId));
         }
 
         /// <summary>
@@ -683,7 +683,7 @@ namespace Belvinix.DataAccess
         public async Task<IService> GetLastInjection(int patientId)
         {
             var injection = ServicePurpose.Injection.Value;
-            var id = await Task.Run(() => Context.Set<InvoicePosition>().Where(p => p.Invoice.PatientId == patientId && p.Service.Purpose == injection)
+            var id = await LoadOne(c => c.Set<InvoicePosition>().Where(p => p.Invoice.PatientId == patientId && p.Service.Purpose == injection)
                 .OrderByDescending(p => p.Date).Select(p => (int?)p.ServiceId).FirstOrDefault());
             return id == null ? null : await GetServiceWithPrices(id.Value);
         }
@@ -837,7 +837,7 @@ namespace Belvinix.DataAccess
         private async Task<Dictionary<InvoicePosition, decimal?>> UnitPrices(Invoice invoice)
         {
             var law = invoice.BillingLaw;
-            var values = (await Task.Run(() => Context.Set<TaxPointValue>().Where(v => v.BillingLaw == law).ToList()))
+            var values = (await LoadOne(c => c.Set<TaxPointValue>().Where(v => v.BillingLaw == law).ToList()))
                 .Where(v => v.Canton == null || v.Canton == invoice.Biller?.Canton).OrderByDescending(v => v.Canton != null).ToList();
             return invoice.InvoicePositions.ToDictionary(p => p, p =>
             {
@@ -865,7 +865,7 @@ namespace Belvinix.DataAccess
 
         private async Task<IEnumerable<IService>> Frequent(Expression<Func<InvoicePosition, bool>> filter)
         {
-            var ids = await Task.Run(() => Context.Set<InvoicePosition>().Where(filter).GroupBy(p => p.ServiceId)
+            var ids = await LoadOne(c => c.Set<InvoicePosition>().Where(filter).GroupBy(p => p.ServiceId)
                 .OrderByDescending(g => g.Count()).Take(SuggestionCount).Select(g => g.Key).ToList());
             var services = await Services(s => ids.Contains(s.Id), true);
             return services.OrderBy(s => ids.IndexOf(s.Id)).ToList();

@@ -211,7 +211,7 @@ namespace Belvinix.DataAccess
         /// </summary>
         public Task<string> GetAnamnesisFromAppointment(int patientId, DateTime date)
         {
-            return Task.Run(() => Context.Set<PatientAppointment>()
+            return LoadOne(c => c.Set<PatientAppointment>()
                 .Where(a => a.PatientId == patientId && a.Date < date.Date && a.Anamnesis != null && a.Anamnesis != "")
                 .OrderByDescending(a => a.Date).ThenByDescending(a => a.StartTime).Select(a => a.Anamnesis).FirstOrDefault());
         }
@@ -258,10 +258,10 @@ namespace Belvinix.DataAccess
             var config = (await _settingsRepository.GetServerConfig()).AgendaConfig;
             var day = date.Date;
             var appointments = (await GetAppointmentsForStaffMembers(users, day)).Cast<Appointment>().ToList();
-            var billed = await Task.Run(() => (from p in Context.Set<InvoicePosition>()
-                                               join i in Context.Set<Invoice>() on p.InvoiceId equals i.Id
-                                               where p.Date == day
-                                               select i.PatientId).Distinct().ToList());
+            var billed = await LoadOne(c => (from p in c.Set<InvoicePosition>()
+                                             join i in c.Set<Invoice>() on p.InvoiceId equals i.Id
+                                             where p.Date == day
+                                             select i.PatientId).Distinct().ToList());
             var staff = await Load(c => c.Set<Staff>().Where(s => users.Contains(s.Id)));
             var summary = new AgendaSummary
             {

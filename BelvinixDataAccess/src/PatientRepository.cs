@@ -50,7 +50,7 @@ namespace Belvinix.DataAccess
         public async Task SelectDefaultPatient()
         {
             var id = SelectedPatientId;
-            if (!await Task.Run(() => Context.Set<Patient>().Any(p => p.Id == id)))
+            if (!await LoadOne(c => c.Set<Patient>().Any(p => p.Id == id)))
                 SelectedPatientId = 0;
             SelectedPatientChanged();
         }
@@ -172,7 +172,7 @@ namespace Belvinix.DataAccess
         /// </summary>
         public async Task AddTodoIfNotExists(int patientId, int userId)
         {
-            if (await Task.Run(() => Context.Set<Todo>().Any(t => t.PatientId == patientId && !t.IsDone)))
+            if (await LoadOne(c => c.Set<Todo>().Any(t => t.PatientId == patientId && !t.IsDone)))
                 return;
             var patient = await LoadOne(c => c.Set<Patient>().First(p => p.Id == patientId));
             Add(new Todo { PatientId = patientId, UserId = userId, CreatorId = userId, Date = DateTime.Now, Text = patient.FullName });

@@ -139,7 +139,7 @@ namespace Belvinix.DataAccess
             var file = new PatientFile
             {
                 PatientId = patientId,
-                CategoryId = await Task.Run(() => Context.Set<FileCategory>().OrderBy(f => f.Id).Select(f => f.Id).First()),
+                CategoryId = await LoadOne(c => c.Set<FileCategory>().OrderBy(f => f.Id).Select(f => f.Id).First()),
                 Date = DateTime.Now,
                 Comment = template.Title,
                 FileName = $"{string.Concat(template.Title.Select(ch => Path.GetInvalidFileNameChars().Contains(ch) ? '_' : ch))}.{DocumentFiller.FormatOf(document)}",

@@ -6,6 +6,7 @@ using System.Data.Entity;
 using System.Data.Entity.Infrastructure;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Threading.Tasks;
 using Belvinix.Common.Data;
 using Belvinix.Common.Data.Entities;
@@ -17,9 +18,11 @@ namespace Belvinix.DataAccess
     /// <summary>
     /// The unit of work behind every repository: one BelvinixContext, opened on first use, and the
     /// entities the repository has handed out or been given, with the values they were loaded or
-    /// saved with. Queries read through Set&lt;T&gt;() off the calling thread. An entity's setters
-    /// mark it changed while it is filled, so loading resets IsChanged: it then means edited since
-    /// loading or saving, and HasChanges counts those edits and the pending additions and removals.
+    /// saved with. Queries read through Set&lt;T&gt;() off the calling thread. Screens start loads
+    /// without awaiting each other, and a context takes one operation at a time, so opening the
+    /// context, loading and saving take turns. An entity's setters mark it changed while it is
+    /// filled, so loading resets IsChanged: it then means edited since loading or saving, and
+    /// HasChanges counts those edits and the pending additions and removals.
     /// </summary>
     public abstract class Repository : IRepository
     {
@@ -28,6 +31,7 @@ namespace Belvinix.DataAccess
 
         private readonly BelvinixContextFactory _contextFactory;
         private BelvinixContext _context;
+        private readonly SemaphoreSlim _turn = new SemaphoreSlim(1, 1);
         private readonly Dictionary<Entity, object[]> _tracked = new Dictionary<Entity, object[]>();
         private readonly HashSet<Entity> _added = new HashSet<Entity>();
         private readonly HashSet<Entity> _removed = new HashSet<Entity>();
@@ -37,7 +41,14 @@ namespace Belvinix.DataAccess
             _contextFactory = contextFactory;
         }
 
-        protected BelvinixContext Context => _context ?? (_context = _contextFactory.Create());
+        protected BelvinixContext Context
+        {
+            get
+            {
+                lock (_turn)
+                    return _context ?? (_context = _contextFactory.Create());
+            }
+        }
 
         #region Queries
 
@@ -69,23 +80,43 @@ namespace Belvinix.DataAccess
         }
 
         /// <summary>
-        /// Runs a query off the calling thread; its entities, and all they hold, join this unit
-        /// unchanged.
+        /// Runs a query off the calling thread, in its turn; its entities, and all they hold, join
+        /// this unit unchanged.
         /// </summary>
-        protected async Task<IEnumerable<T>> Load<T>(Func<BelvinixContext, IEnumerable<T>> query)
+        protected Task<IEnumerable<T>> Load<T>(Func<BelvinixContext, IEnumerable<T>> query)
         {
-            var context = Context;
-            var result = await Task.Run(() => query(context).ToList());
-            Track(result.OfType<Entity>());
-            return result;
+            return InTurn(async () =>
+            {
+                var result = await Task.Run(() => query(Context).ToList());
+                Track(result.OfType<Entity>());
+                return (IEnumerable<T>)result;
+            });
         }
 
-        protected async Task<T> LoadOne<T>(Func<BelvinixContext, T> query)
+        protected Task<T> LoadOne<T>(Func<BelvinixContext, T> query)
         {
-            var context = Context;
-            var result = await Task.Run(() => query(context));
-            Track(new[] { result }.OfType<Entity>());
-            return result;
+            return InTurn(async () =>
+            {
+                var result = await Task.Run(() => query(Context));
+                Track(new[] { result }.OfType<Entity>());
+                return result;
+            });
+        }
+
+        /// <summary>
+        /// Runs an operation once the one before it has ended.
+        /// </summary>
+        private async Task<T> InTurn<T>(Func<Task<T>> operation)
+        {
+            await _turn.WaitAsync();
+            try
+            {
+                return await operation();
+            }
+            finally
+            {
+                _turn.Release();
+            }
         }
 
         /// <summary>
@@ -168,19 +199,23 @@ namespace Belvinix.DataAccess
             Restore(reverted);
         }
 
-        public async Task Save()
+        public Task Save()
         {
-            Join(new HashSet<Entity>(_tracked.Keys));
-            await Context.SaveChangesAsync();
-            foreach (var removed in _removed)
-                _tracked.Remove(removed);
-            foreach (var entity in _tracked.Keys.ToList())
+            return InTurn(async () =>
             {
-                entity.IsChanged = false;
-                _tracked[entity] = Snapshot(entity);
-            }
-            _added.Clear();
-            _removed.Clear();
+                Join(new HashSet<Entity>(_tracked.Keys));
+                var saved = await Context.SaveChangesAsync();
+                foreach (var removed in _removed)
+                    _tracked.Remove(removed);
+                foreach (var entity in _tracked.Keys.ToList())
+                {
+                    entity.IsChanged = false;
+                    _tracked[entity] = Snapshot(entity);
+                }
+                _added.Clear();
+                _removed.Clear();
+                return saved;
+            });
         }
 
         /// <summary>

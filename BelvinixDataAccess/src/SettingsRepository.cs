@@ -28,7 +28,7 @@ namespace Belvinix.DataAccess
         /// </summary>
         public async Task<BelvinixServerConfig> GetServerConfig()
         {
-            var stored = await Task.Run(() => Context.Set<Setting>().AsNoTracking().FirstOrDefault(s => s.Name == nameof(BelvinixServerConfig)));
+            var stored = await LoadOne(c => c.Set<Setting>().AsNoTracking().FirstOrDefault(s => s.Name == nameof(BelvinixServerConfig)));
             if (stored == null)
                 return new BelvinixServerConfig
                 {
@@ -44,11 +44,11 @@ namespace Belvinix.DataAccess
         {
             var writer = new StringWriter();
             Serializer.Serialize(writer, config);
-            var stored = await Task.Run(() => Context.Set<Setting>().FirstOrDefault(s => s.Name == nameof(BelvinixServerConfig)));
+            var stored = await LoadOne(c => c.Set<Setting>().FirstOrDefault(s => s.Name == nameof(BelvinixServerConfig)));
             if (stored == null)
                 stored = Context.Set<Setting>().Add(new Setting { Name = nameof(BelvinixServerConfig) });
             stored.Value = writer.ToString();
-            await Context.SaveChangesAsync();
+            await Save();
         }
     }
 }

@@ -143,13 +143,13 @@ namespace Belvinix.DataAccess
 
         public async Task<bool> CheckStatisticsPassowrd(int doctorId, string password)
         {
-            var stored = await Task.Run(() => Context.Set<Doctor>().Where(d => d.Id == doctorId).Select(d => d.StatisticsPassword).FirstOrDefault());
+            var stored = await LoadOne(c => c.Set<Doctor>().Where(d => d.Id == doctorId).Select(d => d.StatisticsPassword).FirstOrDefault());
             return await Matches(stored, password);
         }
 
         public async Task<bool> CheckPassword(int id, string password)
         {
-            var stored = await Task.Run(() => Context.Set<User>().Where(u => u.Id == id).Select(u => u.Password).FirstOrDefault());
+            var stored = await LoadOne(c => c.Set<User>().Where(u => u.Id == id).Select(u => u.Password).FirstOrDefault());
             return await Matches(stored, password);
         }
 

@@ -544,7 +544,7 @@ namespace Belvinix.Client.Modules.AccountingModule.ViewModels
                 this.IsBusy = true;
                 // Block order and diagnoses are written back into the invoice before the
                 // repository saves, otherwise those edits would not reach the saved data.
-                this.BlocksVM.UpdateBlockOrder();
+                await this.BlocksVM.UpdateBlockOrder();
                 this.DiagnosisVM.ApplyDiagnoses();
 
                 await this.AccountingRepository.Save();
@@ -583,7 +583,7 @@ namespace Belvinix.Client.Modules.AccountingModule.ViewModels
             try
             {
                 this.IsBusy = true;
-                this.BlocksVM.UpdateBlockOrder();
+                await this.BlocksVM.UpdateBlockOrder();
                 this.DiagnosisVM.ApplyDiagnoses();
 
                 await this.AccountingRepository.Save();

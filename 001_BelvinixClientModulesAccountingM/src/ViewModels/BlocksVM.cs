@@ -110,7 +110,7 @@ namespace Belvinix.Client.Modules.AccountingModule.ViewModels
       return Task.CompletedTask;
     }
 
-    public async void UpdateBlockOrder()
+    public async Task UpdateBlockOrder()
     {
       var loggedInId = Main.AuthService.AuthenticatedUser.Id;
       // Sorts by the Position values the view assigned, then writes dense per-user positions back.

@@ -126,8 +126,9 @@ namespace Belvinix.Tests.Accounting
                     new List<InvoiceBlockUser> { new InvoiceBlockUser { Id = 10 + i, UserId = scope.User.Id, Position = 5 + i } }).Get()).ToList();
                 scope.Cache.Setup(c => c.UserInvoiceBlocks).Returns(blocks);
                 IEnumerable<IBlockPositionUpdate> saved = null;
+                var stored = new TaskCompletionSource<bool>();
                 scope.Repository.Setup(r => r.UpdateBlockOrder(It.IsAny<IEnumerable<IBlockPositionUpdate>>()))
-                    .Callback<IEnumerable<IBlockPositionUpdate>>(u => saved = u.ToList()).Returns(Task.CompletedTask);
+                    .Callback<IEnumerable<IBlockPositionUpdate>>(u => saved = u.ToList()).Returns(stored.Task);
                 var vm = await scope.OpenEditor();
 
                 var last = vm.BlocksVM.Blocks[2];
@@ -136,6 +137,10 @@ namespace Belvinix.Tests.Accounting
 
                 Assert.Equal(new[] { "B2", "B0", "B1" }, vm.BlocksVM.Blocks.Select(b => b.Name));
                 Assert.Equal(new[] { (12, 0), (10, 1), (11, 2) }, saved.Select(u => (u.BlockUserId, u.Position)));
+                // The invoice is saved once the block order is.
+                scope.Repository.Verify(r => r.Save(), Times.Never);
+                stored.SetResult(true);
+                scope.Repository.Verify(r => r.Save());
             }
         }
 

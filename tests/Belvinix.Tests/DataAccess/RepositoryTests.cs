@@ -1,3 +1,4 @@
+using System.Threading;
 using System.Threading.Tasks;
 using Belvinix.Common.Data.Entities;
 using Belvinix.Common.Interfaces.Entities;
@@ -58,6 +59,41 @@ namespace Belvinix.Tests.DataAccess
             repository.Remove(todo);
             await repository.Save();
             Assert.Empty(await repository.GetAll<ITodo>());
+        }
+
+        [Fact]
+        public async Task OperationsStartedTogetherTakeTurnsOnTheContext()
+        {
+            var user = new HeldUser { Id = 1 };
+            var repository = new UserRepository(new InMemoryContextFactory(user));
+            user.Gate.Reset();
+
+            var loading = repository.Get<IUser>(1);
+            var saving = repository.Save();
+
+            Assert.False(saving.IsCompleted);
+            user.Gate.Set();
+            await saving;
+            Assert.Same(user, await loading);
+        }
+
+        /// <summary>
+        /// A user whose id is read only while the gate is open, so a query that reads it runs on
+        /// until then.
+        /// </summary>
+        private class HeldUser : User
+        {
+            public ManualResetEventSlim Gate { get; } = new ManualResetEventSlim(true);
+
+            public override int Id
+            {
+                get
+                {
+                    Gate.Wait();
+                    return base.Id;
+                }
+                set { base.Id = value; }
+            }
         }
 
         [Fact]
