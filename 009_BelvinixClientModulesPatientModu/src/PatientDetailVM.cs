@@ -498,6 +498,9 @@ namespace Belvinix.Client.Modules.PatientModule.ViewModels
             if (await ChildWindowService.ShowResetYesNoWindowAsync())
             {
                 _patientRepository.Cancel();
+                // Cancel drops a patient that is not stored yet: the form starts a new one.
+                if (_formMode == FormModeType.New)
+                    Patient = (IPatientCh)_patientBusinessEngine.CreatePatient(_patientRepository, _authService);
             }
         }
 

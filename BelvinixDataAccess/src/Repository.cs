@@ -21,8 +21,8 @@ namespace Belvinix.DataAccess
     /// saved with. Queries read through Set&lt;T&gt;() off the calling thread. Screens start loads
     /// without awaiting each other, and a context takes one operation at a time, so opening the
     /// context, loading and saving take turns. An entity's setters mark it changed while it is
-    /// filled, so loading resets IsChanged: it then means edited since loading or saving, and
-    /// HasChanges counts those edits and the pending additions and removals.
+    /// filled, so loading resets IsChanged; HasChanges counts the entities whose stored values
+    /// differ from those loaded or saved, and the pending additions and removals.
     /// </summary>
     public abstract class Repository : IRepository
     {
@@ -219,18 +219,25 @@ namespace Belvinix.DataAccess
         }
 
         /// <summary>
-        /// The loaded entities get their loaded values back, then the unit is recycled.
+        /// Every entity is reverted: the new ones leave the unit, the loaded ones get their loaded
+        /// values back and stay, so that the screen that shows them can edit and save them again.
         /// </summary>
         public void Cancel()
         {
+            foreach (var entity in _added.ToList())
+                Revert(entity);
             foreach (var entity in _tracked.Keys.ToList())
-                Restore(entity);
-            Recycle();
+                Revert(entity);
         }
 
+        /// <summary>
+        /// Compares the stored values that are not links, which loading other entities can fill
+        /// in; an unstored property (such as a selection) is no change.
+        /// </summary>
         public bool HasChanges()
         {
-            return _added.Count > 0 || _removed.Count > 0 || _tracked.Keys.Any(e => e.IsChanged);
+            return _added.Count > 0 || _removed.Count > 0 || _tracked.Any(t => t.Value != null && StoredOf(t.Key.GetType())
+                       .Where((p, i) => !IsNavigation(p) && !Equals(p.GetValue(t.Key), t.Value[i])).Any());
         }
 
         #endregion Command
@@ -326,21 +333,51 @@ namespace Belvinix.DataAccess
             set.GetType().GetMethod(action, new[] { entity.GetType() }).Invoke(set, new object[] { entity });
         }
 
+        /// <summary>
+        /// The stored values, a link's entity and a collection's members among them.
+        /// </summary>
         private static object[] Snapshot(Entity entity)
         {
-            return StoredOf(entity.GetType()).Where(p => !IsNavigation(p)).Select(p => p.GetValue(entity)).ToArray();
+            return StoredOf(entity.GetType()).Select(p => p.GetValue(entity)).Select(v => (v as IEnumerable<Entity>)?.ToArray() ?? v).ToArray();
         }
 
+        /// <summary>
+        /// The snapshot's values come back. A link comes back where the snapshot has one (one that
+        /// loading filled in later stays); a collection gets back its members and keeps the unit's
+        /// entities that loading added to it.
+        /// </summary>
         private void Restore(Entity entity)
         {
             object[] values;
             if (!_tracked.TryGetValue(entity, out values) || values == null)
                 return;
-            var properties = StoredOf(entity.GetType()).Where(p => !IsNavigation(p)).ToList();
-            for (var i = 0; i < properties.Count; i++)
-                if (!Equals(properties[i].GetValue(entity), values[i]))
+            var properties = StoredOf(entity.GetType());
+            for (var i = 0; i < properties.Length; i++)
+            {
+                var value = properties[i].GetValue(entity);
+                var loaded = values[i] as Entity[];
+                if (loaded != null && value != null)
+                {
+                    var members = ((IEnumerable<Entity>)value).ToList();
+                    var kept = loaded.Union(members.Where(_tracked.ContainsKey)).ToList();
+                    if (!kept.SequenceEqual(members))
+                        Refill(value, kept);
+                }
+                else if (loaded == null && !Equals(value, values[i]) && (values[i] != null || !IsNavigation(properties[i])))
                     properties[i].SetValue(entity, values[i]);
+            }
             entity.IsChanged = false;
+        }
+
+        /// <summary>
+        /// Makes a collection of entities (an ICollection&lt;T&gt;) hold the members.
+        /// </summary>
+        private static void Refill(object collection, IEnumerable<Entity> members)
+        {
+            var type = collection.GetType().GetInterfaces().First(t => t.IsGenericType && t.GetGenericTypeDefinition() == typeof(ICollection<>));
+            type.GetMethod("Clear").Invoke(collection, null);
+            foreach (var member in members)
+                type.GetMethod("Add").Invoke(collection, new object[] { member });
         }
 
         /// <summary>

@@ -353,6 +353,35 @@ namespace Belvinix.Tests.DataAccess
         }
 
         [Fact]
+        public async Task ACancelledBlockIsAsLoadedWithoutItsNewPositionAndItsNextEditCounts()
+        {
+            var block = new InvoiceBlock { Id = 1, Name = "Visus", Entries = new List<InvoiceBlockUser>(), InvoiceBlockPositions = new List<InvoiceBlockPosition>() };
+            var repository = Repository(new InMemoryContextFactory(block));
+            await repository.GetInvoiceBlocksForEdit();
+            var position = new InvoiceBlockPosition { Service = _drug, ServiceId = 2 };
+            block.AddBlockPosition(position);
+            repository.Add(position);
+            block.Name = "Laser";
+
+            repository.Cancel();
+
+            Assert.Equal(("Visus", 0, false), (block.Name, block.InvoiceBlockPositions.Count, repository.HasChanges()));
+            block.Name = "Laser";
+            Assert.True(repository.HasChanges());
+        }
+
+        [Fact]
+        public async Task ATickedDiagnosisIsNoChangeToSave()
+        {
+            var repository = Repository(Database());
+            var diagnosis = (await repository.GetDiagnosesForTypeAndChapter(null, null)).Single();
+
+            diagnosis.IsSelected = true;
+
+            Assert.False(repository.HasChanges());
+        }
+
+        [Fact]
         public async Task AnInvoiceDroppedOnPaidIsProcessedNow()
         {
             var invoice = Invoice(1, new InvoiceStatusSent());

@@ -73,6 +73,22 @@ namespace Belvinix.Tests.DataAccess
         }
 
         [Fact]
+        public async Task ARevertedCoverGetsBackItsInsurer()
+        {
+            var insurer = new InsuranceBuilder().Get();
+            var other = new InsuranceBuilder().With(i => i.Id = 2).Get();
+            var cover = new PatientInsuranceBuilder().WithInsurance(insurer).With(c => c.InsuranceId = 1).Get();
+            var repository = Repository(new InMemoryContextFactory(new PatientBuilder().With(p => p.PatientInsurances = new List<PatientInsurance> { cover }).Get(), other));
+            await repository.GetPatientForEdit(1);
+
+            cover.Insurance = other;
+            cover.InsuranceId = 2;
+            repository.Revert(cover);
+
+            Assert.Equal((insurer, 1), (cover.Insurance, cover.InsuranceId));
+        }
+
+        [Fact]
         public async Task SimilarPatientsComeByAhvNumberThenNameThenBirthDateAndInsurersByName()
         {
             var birth = new DateTime(1970, 1, 1);

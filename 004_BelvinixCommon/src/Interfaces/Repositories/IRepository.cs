@@ -75,7 +75,7 @@ namespace Belvinix.Common.Interfaces.Repositories
         Task Save();
 
         /// <summary>
-        /// Cancels all the changes done in ui or loaded via db and reset that repository. Repository is empty afterwards.
+        /// Cancels all the changes done in ui: new entities leave the repository, loaded ones get their loaded values back and stay in it.
         /// </summary>
         void Cancel();
 
