@@ -148,7 +148,7 @@ namespace Belvinix.DataAccess
         {
             var patient = await LoadOne(c => c.Set<Patient>().First(p => p.Id == patientId));
             var setting = (await _settingsRepository.GetServerConfig()).AccountingConfig.SettingFor(_authService.AuthenticatedUser.Id);
-            var previous = await Task.Run(() => Context.Set<Invoice>().Where(i => i.PatientId == patientId).OrderByDescending(i => i.Id)
+            var previous = await LoadOne(c => c.Set<Invoice>().Where(i => i.PatientId == patientId).OrderByDescending(i => i.Id)
                 .Select(i => (int?)i.Length).FirstOrDefault());
             var invoice = new Invoice
             {
@@ -264,10 +264,10 @@ namespace Belvinix.DataAccess
         /// </summary>
         public Task<bool> CanDeleteService(int serviceId)
         {
-            return Task.Run(() => !Context.Set<InvoicePosition>().Any(p => p.ServiceId == serviceId) &&
-                                  !Context.Set<InvoiceBlockPosition>().Any(p => p.ServiceId == serviceId) &&
-                                  !Context.Set<InvoiceFavourite>().Any(f => f.ServiceId == serviceId) &&
-                                  !Context.Set<PinnedService>().Any(p => p.ServiceId == serviceId));
+            return LoadOne(c => !c.Set<InvoicePosition>().Any(p => p.ServiceId == serviceId) &&
+                                !c.Set<InvoiceBlockPosition>().Any(p => p.ServiceId == serviceId) &&
+                                !c.Set<InvoiceFavourite>().Any(f => f.ServiceId == serviceId) &&
+                                !c.Set<PinnedService>().Any(p => p.ServiceId == serviceId));
         }
 
         /// <summary>
@@ -354,6 +354,9 @@ namespace Belvinix.DataAccess
         {
             var invoice = await Printable(id);
             var status = InvoiceStatus.FromType(toStatus);
+            // Processed now, as the status dialog stamps it (SQL Server's datetime holds no year 1).
+            if (status is InvoiceStatusPaid paid)
+                paid.ProcessDate = DateTime.Now;
             if (status is InvoiceStatusSent)
                 status = AddSent(invoice, null, InvoiceSendType.Manual);
             else
@@ -615,8 +618,12 @@ namespace Belvinix.DataAccess
         public async Task<IEnumerable<IDrugStatistic>> GetDrugStatistic(int[] doctorIds, DateTime start, DateTime end, string lang)
         {
             var drug = ServiceType.Drug.Value;
-            var positions = await Positions(c => c.Set<InvoicePosition>().Include(p => p.Service.ServiceTexts)
-                .Where(p => p.Service.Type == drug && (doctorIds == null || doctorIds.Contains(p.Invoice.BillerId))), start, end);
+            // Tested outside the query: EF cannot compare an array with null in SQL.
+            var positions = await Positions(c =>
+            {
+                var drugs = c.Set<InvoicePosition>().Include(p => p.Service.ServiceTexts).Where(p => p.Service.Type == drug);
+                return doctorIds == null ? drugs : drugs.Where(p => doctorIds.Contains(p.Invoice.BillerId));
+            }, start, end);
             return positions.GroupBy(p => p.Service).Select(g => new DrugStatistic
             {
                 DrugName = g.Key.ServiceTexts.FirstOrDefault(t => t.Language == lang)?.Text ?? g.Key.Text,
@@ -676,7 +683,7 @@ namespace Belvinix.DataAccess
         public async Task<IService> GetLastInjection(int patientId)
         {
             var injection = ServicePurpose.Injection.Value;
-            var id = await Task.Run(() => Context.Set<InvoicePosition>().Where(p => p.Invoice.PatientId == patientId && p.Service.Purpose == injection)
+            var id = await LoadOne(c => c.Set<InvoicePosition>().Where(p => p.Invoice.PatientId == patientId && p.Service.Purpose == injection)
                 .OrderByDescending(p => p.Date).Select(p => (int?)p.ServiceId).FirstOrDefault());
             return id == null ? null : await GetServiceWithPrices(id.Value);
         }
@@ -830,7 +837,7 @@ namespace Belvinix.DataAccess
         private async Task<Dictionary<InvoicePosition, decimal?>> UnitPrices(Invoice invoice)
         {
             var law = invoice.BillingLaw;
-            var values = (await Task.Run(() => Context.Set<TaxPointValue>().Where(v => v.BillingLaw == law).ToList()))
+            var values = (await LoadOne(c => c.Set<TaxPointValue>().Where(v => v.BillingLaw == law).ToList()))
                 .Where(v => v.Canton == null || v.Canton == invoice.Biller?.Canton).OrderByDescending(v => v.Canton != null).ToList();
             return invoice.InvoicePositions.ToDictionary(p => p, p =>
             {
@@ -858,7 +865,7 @@ namespace Belvinix.DataAccess
 
         private async Task<IEnumerable<IService>> Frequent(Expression<Func<InvoicePosition, bool>> filter)
         {
-            var ids = await Task.Run(() => Context.Set<InvoicePosition>().Where(filter).GroupBy(p => p.ServiceId)
+            var ids = await LoadOne(c => c.Set<InvoicePosition>().Where(filter).GroupBy(p => p.ServiceId)
                 .OrderByDescending(g => g.Count()).Take(SuggestionCount).Select(g => g.Key).ToList());
             var services = await Services(s => ids.Contains(s.Id), true);
             return services.OrderBy(s => ids.IndexOf(s.Id)).ToList();
