@@ -22,7 +22,7 @@ namespace Belvinix.Client.Libs.Controls.AgendaControl.DataStructures
         public BelvinixWeekEntry Entry { get; set; }
 
         /// <summary>
-        /// Represents the index of the scanline point before it gets sorted. Is used to properly sort identical times.
+        /// At a begin point, the column of its entry (see ForEntries).
         /// </summary>
         public int Index { get; set; }
 
