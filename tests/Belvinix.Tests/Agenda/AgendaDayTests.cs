@@ -26,6 +26,12 @@ namespace Belvinix.Tests.Agenda
     public class AgendaDayTests
     {
         private static readonly DateTime Today = DateTime.Today;
+
+        /// <summary>
+        /// How long a load may take: the first query of a test process has EF compile the SQL
+        /// Server model, which takes seconds on a slow, busy machine.
+        /// </summary>
+        private const int Patience = 60000;
         private readonly Doctor _doctor = new DoctorBuilder().Get();
         private readonly PatientAppointment _stored;
         private readonly AgendaRepository _repository;
@@ -63,7 +69,7 @@ namespace Belvinix.Tests.Agenda
                     reloaded.TrySetResult(true);
             };
             command();
-            Assert.Same(reloaded.Task, await Task.WhenAny(reloaded.Task, Task.Delay(5000)));
+            Assert.Same(reloaded.Task, await Task.WhenAny(reloaded.Task, Task.Delay(Patience)));
         }
 
         private static IAgendaAppointmentSummary Shown(AgendaMainVM vm, int staffId)
@@ -127,7 +133,7 @@ namespace Belvinix.Tests.Agenda
                 Shown(vm, 1).Comment = "Tropfen";
                 vm.NotifyCommentChangeCommand.Execute(Shown(vm, 1));
 
-                Assert.True(SpinWait.SpinUntil(() => _stored.Comment == "Tropfen" && !_stored.IsChanged, 5000));
+                Assert.True(SpinWait.SpinUntil(() => _stored.Comment == "Tropfen" && !_stored.IsChanged, Patience));
                 Assert.Same(shown, vm.Summary);
             }
         }

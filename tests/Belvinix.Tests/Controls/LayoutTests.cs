@@ -10,7 +10,7 @@ namespace Belvinix.Tests.Controls
 {
     /// <summary>
     /// Where the week view and the time plot place their blocks; the controls themselves are WPF
-    /// types, which do not load here (see PLAN.md).
+    /// types, which do not load here (Mono has no WPF).
     /// </summary>
     public class LayoutTests
     {

@@ -14,7 +14,8 @@ using Xunit;
 namespace Belvinix.Tests.Shell
 {
     /// <summary>
-    /// A view model with pending edits asks through a dialog, which cannot open here (see PLAN.md):
+    /// A view model with pending edits asks through a dialog, which cannot open here (the window
+    /// service has a WPF type, which Mono cannot load):
     /// the one that keeps its edits answers as that dialog's cancel does.
     /// </summary>
     [Collection(KernelCollection.Name)]
