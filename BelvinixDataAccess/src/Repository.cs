@@ -221,10 +221,12 @@ namespace Belvinix.DataAccess
         /// <summary>
         /// Every entity is reverted: the new ones leave the unit, the loaded ones get their loaded
         /// values back and stay, so that the screen that shows them can edit and save them again.
+        /// The removed ones are attached back first: EF refuses to link a deleted entity, which
+        /// reverting its parent would do by putting it back into the parent's collection.
         /// </summary>
         public void Cancel()
         {
-            foreach (var entity in _added.ToList())
+            foreach (var entity in _removed.Concat(_added).ToList())
                 Revert(entity);
             foreach (var entity in _tracked.Keys.ToList())
                 Revert(entity);

@@ -1,8 +1,14 @@
+using System.Collections.ObjectModel;
+using System.Data.Entity;
+using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
+using Belvinix.Common.Config.Client;
 using Belvinix.Common.Data.Entities;
 using Belvinix.Common.Interfaces.Entities;
+using Belvinix.Common.Interfaces.Services;
 using Belvinix.DataAccess;
+using Moq;
 using TestData.Builders;
 using Xunit;
 
@@ -106,6 +112,43 @@ namespace Belvinix.Tests.DataAccess
             repository.Add(todo);
 
             Assert.Same(own, todo.Creator);
+        }
+
+        /// <summary>
+        /// On EF's own change tracker: a context as the factory makes it, which builds its model
+        /// with no server (see OfflineSqlServer).
+        /// </summary>
+        [Fact]
+        public async Task ACancelledRemovalPutsTheChildBackAndLeavesBothAsLoaded()
+        {
+            var factory = new BelvinixContextFactory(Mock.Of<IConfigService<BelvinixConfig>>(s => s.GetConfig() == new BelvinixConfig { ServerAddress = "localhost" }));
+            var repository = new AttachingRepository(factory);
+            var cover = new PatientInsurance { Id = 2, PatientId = 1 };
+            var patient = new Patient { Id = 1, PatientInsurances = new ObservableCollection<PatientInsurance> { cover } };
+            cover.Patient = patient;
+            await repository.Attach(patient);
+
+            patient.RemovePatientInsurance(cover, repository);
+            repository.Cancel();
+
+            Assert.Same(cover, patient.PatientInsurances.Single());
+            Assert.Equal((EntityState.Unchanged, EntityState.Unchanged), (repository.StateOf(patient), repository.StateOf(cover)));
+            Assert.False(repository.HasChanges());
+        }
+
+        /// <summary>
+        /// Takes in an entity as if it had loaded it.
+        /// </summary>
+        private class AttachingRepository : PatientRepository
+        {
+            public AttachingRepository(BelvinixContextFactory factory)
+                : base(factory, null, null)
+            {
+            }
+
+            public Task<T> Attach<T>(T entity) where T : Entity => LoadOne(c => c.Set<T>().Attach(entity));
+
+            public EntityState StateOf(Entity entity) => Context.Entry(entity).State;
         }
     }
 }
