@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
@@ -19,7 +20,9 @@ namespace Belvinix.DataAccess
     /// as {Variable.Property}, for example {Patient.Address.City}: the variable is the name of a
     /// data source, the property a path through the record chosen for it. A record not chosen
     /// gives an empty text; a variable or property that does not exist stays as written.
-    /// A value of several lines gives line breaks.
+    /// A value of several lines gives line breaks. A path through a collection gives one line per
+    /// item, in the collection's order: {Day.Operations.Start} and {Day.Operations.PatientField}
+    /// in two cells of a table list each operation's start beside its patient.
     /// </summary>
     public static class DocumentFiller
     {
@@ -47,19 +50,18 @@ namespace Belvinix.DataAccess
                 object record;
                 if (!records.TryGetValue(match.Groups[1].Value, out record))
                     return match.Value;
-                object value = record;
+                var values = new[] { record };
                 foreach (var name in match.Groups[2].Value.Split('.'))
                 {
-                    if (value == null)
-                        return "";
-                    var property = value.GetType().GetProperty(name);
-                    if (property == null)
+                    values = values.SelectMany(v => v is IEnumerable items && !(v is string) ? items.Cast<object>() : new[] { v }).ToArray();
+                    var properties = values.Select(v => v?.GetType().GetProperty(name)).ToArray();
+                    if (values.Where((v, i) => v != null && properties[i] == null).Any())
                         return match.Value;
-                    value = property.GetValue(value);
+                    values = values.Select((v, i) => properties[i]?.GetValue(v)).ToArray();
                 }
-                return value is DateTime date
+                return string.Join("\n", values.Select(value => value is DateTime date
                     ? date.ToString(date.TimeOfDay == TimeSpan.Zero ? "d" : "g", culture)
-                    : Convert.ToString(value, culture) ?? "";
+                    : Convert.ToString(value, culture) ?? ""));
             });
             return FormatOf(template) == DocumentFormatType.Odt.DisplayName ? FillOdt(template, replace) : FillDocx(template, replace);
         }

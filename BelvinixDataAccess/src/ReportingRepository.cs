@@ -40,6 +40,14 @@ namespace Belvinix.DataAccess
             { DocumentDataType.Insurance.Value, Tuple.Create(typeof(PatientInsurance), new[] { "Insurance.Address" }) }
         };
 
+        /// <summary>
+        /// For each class that a special document names, what its record is read with.
+        /// </summary>
+        private static readonly Dictionary<Type, string[]> SpecialLinks = new Dictionary<Type, string[]>
+        {
+            { typeof(OperationDay), new[] { "Surgeon", "Operations.Patient" } }
+        };
+
         private readonly IFileTransferService _fileTransferService;
         private readonly ISettingsRepository _settingsRepository;
 
@@ -162,7 +170,12 @@ namespace Belvinix.DataAccess
             {
                 var name = variable.Key.Split(':');
                 var type = typeof(Entity).Assembly.GetType($"{typeof(Entity).Namespace}.{name[0]}", true);
-                records[name[1]] = await Record(Tuple.Create(type, new string[0]), variable.Value);
+                string[] links;
+                var record = await Record(Tuple.Create(type, SpecialLinks.TryGetValue(type, out links) ? links : new string[0]), variable.Value);
+                // An operation day's agenda lists its operations by their start.
+                if (record is OperationDay day)
+                    day.Operations = day.Operations?.OrderBy(o => o.Start).ToList();
+                records[name[1]] = record;
             }
             var document = await Fill(File.ReadAllBytes(FileTransferService.TemplatePath(config, filename)), records, language);
             var path = Path.Combine(config.FullTemporaryPath, $"{filename} {Guid.NewGuid()}.{DocumentFiller.FormatOf(document)}");

@@ -6,6 +6,7 @@ using System.Threading.Tasks;
 using Belvinix.Client.Modules.AgendaModule;
 using Belvinix.Client.Modules.AgendaModule.ViewData.OperationPlanning;
 using Belvinix.Client.Modules.AgendaModule.ViewModels;
+using Belvinix.Common.Config;
 using Belvinix.Common.Data.BusinessEngines;
 using Belvinix.Common.Data.Entities;
 using Belvinix.Common.Interfaces.BusinessEngines;
@@ -13,9 +14,12 @@ using Belvinix.Common.Interfaces.Entities;
 using Belvinix.Common.Interfaces.Entities.AgendaModule;
 using Belvinix.Common.Interfaces.Repositories;
 using Belvinix.Common.Interfaces.Services;
+using Belvinix.DataAccess;
 using Belvinix.Tests.Common;
+using Belvinix.Tests.DataAccess;
 using Common.Interfaces;
 using Moq;
+using TestData.Builders;
 using Xunit;
 
 namespace Belvinix.Tests.Agenda
@@ -68,24 +72,54 @@ namespace Belvinix.Tests.Agenda
             }
         }
 
+        /// <summary>
+        /// Through the real reporting repository, on a server configuration whose folders are in
+        /// a temporary folder of their own.
+        /// </summary>
         [Fact]
-        public void AnOperationDaysAgendaIsWrittenForItAndOpened()
+        public async Task AnOperationDaysAgendaIsWrittenWithItsOperationsInOrderAndOpened()
         {
+            var folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
             using (var scope = new KernelScope())
-            {
-                var reporting = new Mock<IReportingRepository>();
-                reporting.Setup(r => r.CreateSpecialDocument("OpAgenda", It.Is<Dictionary<string, int>>(v => v.Single().Key == "OperationDay:Day" && v.Single().Value == 4), "de"))
-                         .ReturnsAsync("OpAgenda 1.docx");
-                var suite = new Mock<IOfficeSuiteHandler>();
-                scope.Kernel.Bind<IOfficeSuiteHandler>().ToConstant(suite.Object);
-                var vm = new OperationPlanningVM(Mock.Of<IAgendaRepository>(), Mock.Of<IAgendaChildWindowService>(), Mock.Of<IAgendaBusinessEngine>(),
-                    Mock.Of<IPatientRepository>(), Mock.Of<IPatientChildWindowService>(), Mock.Of<IUserRepository>(), reporting.Object,
-                    Mock.Of<ILanguageService>(l => l.CurrentLanguageStringIso == "de"), Mock.Of<IDateProvider>(), Mock.Of<IAuthService>());
+                try
+                {
+                    var day = new OperationDay { Id = 4 };
+                    day.Operations = new List<Operation>
+                    {
+                        new Operation { Start = TimeSpan.Parse("09:30"), Patient = new PatientBuilder().Get() },
+                        new Operation { Start = TimeSpan.FromHours(8), IsFreePatient = true, FreePatientName = "Gast" }
+                    };
+                    var database = new InMemoryContextFactory(day);
+                    var settings = new SettingsRepository(database);
+                    await settings.SaveServerConfig(new BelvinixServerConfig
+                    {
+                        BaseDirectory = folder, TemplatesDirectory = "Templates", TemporaryFilesDirectory = "Temp",
+                        DocumentConfig = new DocumentConfig { DocumentFormat = "docx" }
+                    });
+                    var template = FileTransferService.TemplatePath(await settings.GetServerConfig(), "OpAgenda");
+                    Directory.CreateDirectory(Path.GetDirectoryName(template));
+                    File.WriteAllBytes(template, ReportingRepositoryTests.Docx(new[] { new[] { "{Day.Operations.Start}" }, new[] { "{Day.Operations.PatientField}" } }));
+                    var opened = new TaskCompletionSource<FileInfo>();
+                    var suite = new Mock<IOfficeSuiteHandler>();
+                    suite.Setup(s => s.OpenFileFaF(It.IsAny<FileInfo>())).Callback<FileInfo>(opened.SetResult);
+                    scope.Kernel.Bind<IOfficeSuiteHandler>().ToConstant(suite.Object);
+                    var vm = new OperationPlanningVM(Mock.Of<IAgendaRepository>(), Mock.Of<IAgendaChildWindowService>(), Mock.Of<IAgendaBusinessEngine>(),
+                        Mock.Of<IPatientRepository>(), Mock.Of<IPatientChildWindowService>(), Mock.Of<IUserRepository>(),
+                        new ReportingRepository(database, new FileTransferService(database), settings),
+                        Mock.Of<ILanguageService>(l => l.CurrentLanguageStringIso == "de"), Mock.Of<IDateProvider>(), Mock.Of<IAuthService>());
 
-                vm.PrintOperationDayCommand.Execute(new OperationDay { Id = 4 });
+                    vm.PrintOperationDayCommand.Execute(day);
 
-                suite.Verify(s => s.OpenFileFaF(It.Is<FileInfo>(f => f.Name == "OpAgenda 1.docx")), Times.Once);
-            }
+                    Assert.Same(opened.Task, await Task.WhenAny(opened.Task, Task.Delay(60000)));
+                    Assert.StartsWith("OpAgenda ", opened.Task.Result.Name);
+                    Assert.Equal(new[] { "08:00:00\n09:30:00", "Gast\nMüsterli Fritz *23.03.1950 00:00:00 (1)" },
+                        ReportingRepositoryTests.DocxTexts(File.ReadAllBytes(opened.Task.Result.FullName)));
+                }
+                finally
+                {
+                    if (Directory.Exists(folder))
+                        Directory.Delete(folder, true);
+                }
         }
 
         [Fact]

@@ -133,7 +133,7 @@ namespace Belvinix.Tests.DataAccess
             Assert.Empty(await new FileTransferService(_database).DownloadPdf(4));
         }
 
-        private static byte[] Docx(IEnumerable<string[]> paragraphs)
+        internal static byte[] Docx(IEnumerable<string[]> paragraphs)
         {
             using (var stream = new MemoryStream())
             {
@@ -143,7 +143,7 @@ namespace Belvinix.Tests.DataAccess
             }
         }
 
-        private static IEnumerable<string> DocxTexts(byte[] docx)
+        internal static IEnumerable<string> DocxTexts(byte[] docx)
         {
             using (var document = WordprocessingDocument.Open(new MemoryStream(docx), false))
                 return document.MainDocumentPart.Document.Body.Elements<Paragraph>()
