@@ -23,12 +23,13 @@ namespace Belvinix.Client.Modules.AccountingModule.Converters
         }
 
         /// <summary>
-        /// Throws when the value is not a SideType, because the null result of the cast is
-        /// dereferenced.
+        /// Returns the side's code (null for None). Any other value, such as the null that the
+        /// ComboBox passes when it loses its items, leaves the source unchanged.
         /// </summary>
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            return (value as SideType).Value;
+            var side = value as SideType;
+            return side != null ? side.Value : Binding.DoNothing;
         }
 
         #endregion
