@@ -465,14 +465,15 @@ namespace Belvinix.Client.Modules.AccountingModule.ViewModels
                 this.ChildWindowService.ShowLoadingErrorWindow(e);
             }
             finally {
+                this._selectedInvoice = null;
                 this.IsBusy = false;
             }
         }
 
         private async Task<IInvoiceCh> GetInvoice(AccountingMainAction mode, int? id)
         {
-            // A stored selection wins over the navigation mode, so that after a save-and-reload
-            // the invoice picked earlier from the list is reopened without asking again.
+            // A stored selection (set by Update just before it reloads) wins over the navigation
+            // mode, so a save-and-reload reopens the invoice being edited without asking again.
             if (mode == AccountingMainAction.OpenInvoiceForEditing || this._selectedInvoice.HasValue)
             {
                 if (!id.HasValue && !this._selectedInvoice.HasValue)
@@ -513,8 +514,8 @@ namespace Belvinix.Client.Modules.AccountingModule.ViewModels
 
             if (invoice != null)
             {
-                // The choice is remembered so that later reloads from Update skip the selection
-                // dialog.
+                // The choice is held only for the current load; LoadData clears it afterwards and
+                // Update sets it again before reloading.
                 this._selectedInvoice = invoice.Id;
                 return await this.AccountingRepository.GetInvoiceForEdit(invoice.Id);
             }
@@ -590,6 +591,7 @@ namespace Belvinix.Client.Modules.AccountingModule.ViewModels
                 // Recycle comes before LoadData so the reload reads the invoice fresh instead of
                 // reusing the entities already held.
                 this.AccountingRepository.Recycle();
+                this._selectedInvoice = this.Invoice.Id;
                 // LoadData sets IsBusy back to false in its own finally, so the screen is not busy
                 // for the rest of this method.
                 await this.LoadData();
