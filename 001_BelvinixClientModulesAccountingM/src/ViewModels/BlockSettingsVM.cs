@@ -127,8 +127,11 @@ namespace Belvinix.Client.Modules.AccountingModule.ViewModels
             var allblocks = await accountingRepository.GetInvoiceBlocksForEdit();
             _allBlocks = allblocks.OrderBy(b => b.Name).ToList();
             // ShowOnlyMineChanged runs only when the value actually changes. When the flag is
-            // already true, Blocks is not rebuilt from the reloaded list.
-            ShowOnlyMine = true;
+            // already true, Blocks is rebuilt from the reloaded list directly.
+            if (ShowOnlyMine)
+                ShowOnlyMineChanged();
+            else
+                ShowOnlyMine = true;
         }
 
         private async Task Search(string pattern)
@@ -188,6 +191,7 @@ namespace Belvinix.Client.Modules.AccountingModule.ViewModels
             // Drops the block from the repository, the list and the current selection together, so
             // no stale positions, results or ticks remain shown.
             accountingRepository.Remove(block);
+            _allBlocks?.Remove(block);
             Blocks.Remove(block);
             Block = null;
             Positions = null;
