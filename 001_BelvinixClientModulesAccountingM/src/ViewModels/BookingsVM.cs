@@ -675,30 +675,27 @@ namespace Belvinix.Client.Modules.AccountingModule.ViewModels
 			}
 		}
 
-		private async void Browse()
+		private void Browse()
 		{
 			try
 			{
 				IsBusy = true;
 
-				// The file dialog is shown inside Task.Run. FileInfo is set from that thread, so
-				// its change notifications are raised there as well.
-				await Task.Run(() =>
+				// The file dialog is shown on the calling thread. FileInfo is set on that thread,
+				// so its change notifications are raised there as well.
+				var dialog = new Microsoft.Win32.OpenFileDialog
 				{
-					var dialog = new Microsoft.Win32.OpenFileDialog
-					{
-						Filter = "V11 Files (.v11)|*.v11|CSV Files (.csv)|*.csv|ESR Files (.esr)|*.esr|All Files (*.*)|*.*",
-						FilterIndex = 1,
-						Multiselect = false,
-					};
+					Filter = "V11 Files (.v11)|*.v11|CSV Files (.csv)|*.csv|ESR Files (.esr)|*.esr|All Files (*.*)|*.*",
+					FilterIndex = 1,
+					Multiselect = false,
+				};
 
-					if (dialog.ShowDialog() == true)
-					{
-						// FileInfo only changes when the user confirms the dialog. Cancelling
-						// keeps the previous file.
-						FileInfo = new FileInfo(dialog.FileName);
-					}
-				});
+				if (dialog.ShowDialog() == true)
+				{
+					// FileInfo only changes when the user confirms the dialog. Cancelling
+					// keeps the previous file.
+					FileInfo = new FileInfo(dialog.FileName);
+				}
 			}
 			catch (Exception exception)
 			{
