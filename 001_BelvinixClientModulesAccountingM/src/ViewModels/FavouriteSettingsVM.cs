@@ -324,9 +324,10 @@ namespace Belvinix.Client.Modules.AccountingModule.ViewModels
             // The dialog result is compared with true, so a null result is treated the same as No.
             if (res == true)
             {
-                // Only the repository's pending changes are cancelled here; Favourites is not
-                // reloaded in this method.
+                // The repository's pending changes are cancelled, then Favourites is reloaded so
+                // the list matches the stored state.
                 _accountingRepository.Cancel();
+                await LoadFavourites();
             }
         }
 
