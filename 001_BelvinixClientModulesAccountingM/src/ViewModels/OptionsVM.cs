@@ -271,8 +271,8 @@ namespace Belvinix.Client.Modules.AccountingModule.ViewModels
 				AccountingServerConfig accountingServerConfig = this._serverConfig.AccountingConfig.ServerConfig;
 
 
-				// If both configs are present, Aerztekasse wins. If neither is, Intermediary keeps
-				// its previous value.
+				// If both configs are present, Aerztekasse wins. If neither is, Intermediary is
+				// reset to Undefined.
 				if (accountingServerConfig.AerzteKasseConfig != null)
 				{
 					this.Intermediary = IntermediaryType.Aerztekasse;
@@ -285,6 +285,10 @@ namespace Belvinix.Client.Modules.AccountingModule.ViewModels
 					// The folders are edited in this separate collection and only copied back into
 					// the config by Save.
 					this.UserFolders = new ObservableCollection<UserFolder>(accountingServerConfig.MediDataConfig.UserFolders);
+				}
+				else
+				{
+					this.Intermediary = IntermediaryType.Undefined;
 				}
 
 				// Assigned last, so the switch triggered above still sees the old Config (null on
