@@ -309,6 +309,7 @@ namespace Belvinix.Client.Modules.AccountingModule.ViewModels
         private async void Filter(string pattern)
         {
             await FilterSuggestions(pattern);
+            pattern = pattern?.ToLower();
 
             // Drugs use StartsWith, while the other lists use Contains. This matches the drug rule
             // in FilterSuggestions. A null pattern would throw here; FilterSuggestions accepts
@@ -330,10 +331,10 @@ namespace Belvinix.Client.Modules.AccountingModule.ViewModels
             else
             {
                 // Drugs match only when their lower-cased text starts with the pattern. Every
-                // other kind matches anywhere in the text. The pattern itself is not lower-cased,
-                // so a pattern with capitals matches nothing.
-                var query = _allSuggestions.Where(x => x is DrugAddable && x.DisplayText.ToLower().StartsWith(pattern) ||
-                                                       !(x is DrugAddable) && x.DisplayText.ToLower().Contains(pattern));
+                // other kind matches anywhere in the text. The pattern is lower-cased as well.
+                var lowerPattern = pattern.ToLower();
+                var query = _allSuggestions.Where(x => x is DrugAddable && x.DisplayText.ToLower().StartsWith(lowerPattern) ||
+                                                       !(x is DrugAddable) && x.DisplayText.ToLower().Contains(lowerPattern));
 
                 // Below three characters no tariff search is made, and tariff items are left out
                 // of the suggestions. This keeps very short patterns from producing huge result
