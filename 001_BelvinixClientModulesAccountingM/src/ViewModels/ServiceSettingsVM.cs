@@ -653,7 +653,8 @@ namespace Belvinix.Client.Modules.AccountingModule.ViewModels
         /// DateTime.MaxValue. It copies the amount from the period with the latest ValidTo, or uses
         /// zero if there is none. That older period is then closed on the day before. Example:
         /// added on 17 March, the new period is 1 March to MaxValue, and the previous one now ends
-        /// on the last day of February.
+        /// on the last day of February. If that period itself starts in the current month or later,
+        /// the new one starts on the first day of the month after its start instead.
         /// </summary>
         private void AddPrice(IService service)
         {
@@ -666,6 +667,10 @@ namespace Belvinix.Client.Modules.AccountingModule.ViewModels
 
             var newPrice = _entityFactory.Create<IServicePrice>();
             newPrice.ValidFrom = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
+            // A latest period that already starts in this month or later is followed from the
+            // first day of the month after its start.
+            if (latestPrice != null && latestPrice.ValidFrom >= newPrice.ValidFrom)
+                newPrice.ValidFrom = new DateTime(latestPrice.ValidFrom.Year, latestPrice.ValidFrom.Month, 1).AddMonths(1);
             newPrice.ValidTo = DateTime.MaxValue;
             // The new period starts from the latest price, so the user only has to adjust the
             // amount.
@@ -674,8 +679,8 @@ namespace Belvinix.Client.Modules.AccountingModule.ViewModels
 
             service.AddPrice(newPrice);
 
-            // If the latest period starts in the current month, closing it the day before puts its
-            // ValidTo ahead of its ValidFrom.
+            // The latest period starts before the new one's month, so closing it the day before
+            // keeps its ValidTo on or after its ValidFrom.
             if (latestPrice != null)
                 latestPrice.ValidTo = newPrice.ValidFrom.AddDays(-1);
 
