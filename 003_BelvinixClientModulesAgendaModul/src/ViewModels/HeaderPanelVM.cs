@@ -212,6 +212,8 @@ namespace Belvinix.Client.Modules.AgendaModule.ViewModels
 					_appointmentsLoaded = false;
 
 					var result = (await _agendaRepository.GetUndoneAppointmentsForPatient(patientId)).Select(a => new PatientAppointmentDisplay(a));
+					if (patientId != _patientRepository.SelectedPatientId)
+						return;
 					_allAppointments = result.ToList();
 
 					_appointmentsLoaded = true;
@@ -246,6 +248,8 @@ namespace Belvinix.Client.Modules.AgendaModule.ViewModels
 				{
 					_remindersLoaded = false;
 					var result = await _agendaRepository.GetAppointmentRemindersForPatient(patientId);
+					if (patientId != _patientRepository.SelectedPatientId)
+						return;
 					// This projection stays deferred, so it runs again on each Eval, unlike the
 					// appointment and operation lists.
 					_allReminders = result.Select(ar => new AppointmentReminderDisplay(ar));
@@ -272,6 +276,8 @@ namespace Belvinix.Client.Modules.AgendaModule.ViewModels
 				{
 					_operationsLoaded = false;
 					var result = (await _agendaRepository.GetOperationsForPatient(patientId)).Select(o => new OpthOperationDisplay(o));
+					if (patientId != _patientRepository.SelectedPatientId)
+						return;
 					_allOperations = result.ToList();
 
 					_operationsLoaded = true;
