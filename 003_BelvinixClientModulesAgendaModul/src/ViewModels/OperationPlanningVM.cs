@@ -623,9 +623,9 @@ namespace Belvinix.Client.Modules.AgendaModule.ViewModels
 
             IDateEntry operationDayEntry = DateEntryFactory.Convert(day, _schemata);
             // The new entry goes before the first entry with a later date. When there is none,
-            // IndexOf(null) returns -1 and Math.Max puts the entry at index 0.
+            // IndexOf(null) returns -1 and the entry is added at the end.
             var indexOfNextEntry = OperationDates.IndexOf(OperationDates.FirstOrDefault(x => x.Date > date));
-            OperationDates.Insert(Math.Max(indexOfNextEntry, 0), operationDayEntry);
+            OperationDates.Insert(indexOfNextEntry < 0 ? OperationDates.Count : indexOfNextEntry, operationDayEntry);
 
             _agendaRepository.Add(day);
             SelectedOperationDay = day;
@@ -828,6 +828,7 @@ namespace Belvinix.Client.Modules.AgendaModule.ViewModels
             if (slot.Operation != null)
             {
                 _agendaRepository.Remove(slot.Operation);
+                SelectedOperationDay?.RemoveOperation(slot.Operation);
             }
 
             // The slot is emptied even when it had no operation.
