@@ -42,6 +42,8 @@ namespace Belvinix.Client.Modules.AgendaModule.ViewModels
 
         private RelayCommand<NavigateToDayEventArgs> navigateCommand;
 
+        private int reloadVersion;
+
         public IEnumerable<BelvinixWeekEntry> Entries
         {
             get
@@ -234,6 +236,7 @@ namespace Belvinix.Client.Modules.AgendaModule.ViewModels
         /// </summary>
         private async void OnSelectedDateChanged(DateTime date)
         {
+            var version = ++this.reloadVersion;
             // Any day in a week maps to that week's Monday, e.g. a Thursday gives the Monday three
             // days earlier.
             var monday = date.StartOfWeek(DayOfWeek.Monday);
@@ -241,6 +244,10 @@ namespace Belvinix.Client.Modules.AgendaModule.ViewModels
                 (from s in this.StaffMembers where s.IsSelected select s.Id)
                     .ToArray();
             var appointments = (await this._agendaRepository.GetAppointmentsForWeek(monday, staffIds)).ToList();
+            if (version != this.reloadVersion)
+            {
+                return;
+            }
             // Adds one zero-length 12:00 entry on Monday per selected staff member, so each
             // selected member has an entry even in a week with no appointments.
             appointments.AddRange(staffIds.Select(
