@@ -10,16 +10,14 @@ namespace Belvinix.Client.Modules.ConsultationOphtModule.Converters
 
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            const int defaultMaxPressure = 20;
-
             var t = (Tools.EyeStatistic) value;
             // A null statistic or a missing target for the chosen side falls back to 21. Any Side
             // other than "OD" reads the OS value.
             var targetPressure = t == null ? 21 : (t.Side == "OD" ? t.PressureTarget?.ValueOD : t.PressureTarget?.ValueOS)?? 21 ;
 
-            // With no statistic the pressure becomes 20, one below the fallback target of 21, so
-            // it always shows green.
-            var pressureNormality = t == null ? defaultMaxPressure : t.Pressure;
+            // With no statistic or no reading the pressure is taken as the target itself, so it
+            // always shows green.
+            var pressureNormality = t?.Pressure ?? targetPressure;
 
             GradientStopCollection stops;
             // Green covers anything up to and including the target. Orange covers pressures below
