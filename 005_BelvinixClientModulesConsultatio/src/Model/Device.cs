@@ -68,9 +68,13 @@ namespace Belvinix.Client.Modules.ConsultationOphtModule.Model
 
         protected void OnPropertyChanged(string propertyName)
         {
-            // Only a Type change does anything here: it recomputes Protocols and DisplayName.
+            // A Type change also recomputes Protocols and DisplayName.
             if (propertyName == "Type")
                 ReadAttributeData();
+
+            var handler = PropertyChanged;
+            if (handler != null)
+                handler(this, new PropertyChangedEventArgs(propertyName));
         }
 
         private void ReadAttributeData()
