@@ -633,7 +633,14 @@ namespace Belvinix.Client.Modules.ConsultationOphtModule.ViewModels
         /// </summary>
         public async void OnClassificationChanged(object obj)
         {
-            await this.EvaluateClassifications(this.PatientRepository.SelectedPatientId);
+            try
+            {
+                await this.EvaluateClassifications(this.PatientRepository.SelectedPatientId);
+            }
+            catch (Exception ex)
+            {
+                this.ChildWindowService.ShowLoadingErrorWindow(ex);
+            }
         }
 
         /// <summary>
@@ -690,32 +697,39 @@ namespace Belvinix.Client.Modules.ConsultationOphtModule.ViewModels
         /// </summary>
         private async void New()
         {
-            // Creates a consultation that follows the newest existing one. The former right panel
-            // moves to the left, and the new consultation is shown on the right.
-            var patient = await ConsultationRepository.Get<IPatient>(PatientRepository.SelectedPatientId);
-            // Uses the same ordering as LoadData, so the same consultation counts as the newest.
-            // The result is null when the patient has none.
-            var highestOldCons = this.Consultations.OrderByDescending(x => x.Date).ThenByDescending(x => x.Id).FirstOrDefault();
-            var newCons = await this.ConsultationOphtBusinessEngine.CreateConsultation(patient, highestOldCons, this.ConsultationRepository);
+            try
+            {
+                // Creates a consultation that follows the newest existing one. The former right panel
+                // moves to the left, and the new consultation is shown on the right.
+                var patient = await ConsultationRepository.Get<IPatient>(PatientRepository.SelectedPatientId);
+                // Uses the same ordering as LoadData, so the same consultation counts as the newest.
+                // The result is null when the patient has none.
+                var highestOldCons = this.Consultations.OrderByDescending(x => x.Date).ThenByDescending(x => x.Id).FirstOrDefault();
+                var newCons = await this.ConsultationOphtBusinessEngine.CreateConsultation(patient, highestOldCons, this.ConsultationRepository);
 
-            // The previous right panel moves to the left, so the new visit is compared with the
-            // one it replaces.
-            this.LeftConsultation = this.RightConsultation;
-            this.RightConsultation = new ConsultationVM(this, newCons);
-            this.Refractions = new RefractionsVM(this, newCons);
+                // The previous right panel moves to the left, so the new visit is compared with the
+                // one it replaces.
+                this.LeftConsultation = this.RightConsultation;
+                this.RightConsultation = new ConsultationVM(this, newCons);
+                this.Refractions = new RefractionsVM(this, newCons);
 
-            // This is the synchronous navigation call, unlike the OnNavigatedToAsync calls in
-            // LoadData.
-            this.RightConsultation.OnNavigatedTo(null);
-            this.Refractions.OnNavigatedTo(null);
+                // This is the synchronous navigation call, unlike the OnNavigatedToAsync calls in
+                // LoadData.
+                this.RightConsultation.OnNavigatedTo(null);
+                this.Refractions.OnNavigatedTo(null);
 
-            // The new consultation and its OD and OS entities are only added to the repository
-            // here. Nothing is written until Save or Update calls ConsultationRepository.Save.
-            ConsultationRepository.Add(newCons);
-            ConsultationRepository.Add(newCons.OD);
-            ConsultationRepository.Add(newCons.OS);
+                // The new consultation and its OD and OS entities are only added to the repository
+                // here. Nothing is written until Save or Update calls ConsultationRepository.Save.
+                ConsultationRepository.Add(newCons);
+                ConsultationRepository.Add(newCons.OD);
+                ConsultationRepository.Add(newCons.OS);
 
-            this.RefreshSpecialModules();
+                this.RefreshSpecialModules();
+            }
+            catch (Exception ex)
+            {
+                this.ChildWindowService.ShowLoadingErrorWindow(ex);
+            }
         }
 
 
@@ -725,15 +739,18 @@ namespace Belvinix.Client.Modules.ConsultationOphtModule.ViewModels
         /// </summary>
         private async void Save()
         {
-            // Update catches and shows its own errors, so navigation to the agenda still happens
-            // after a failed save.
+            // Update catches and shows its own errors; navigation to the agenda only happens
+            // after a successful save.
             try
             {
                 this.IsBusy = true;
                 await this.Update();
                 // Update clears IsBusy in its own finally block, so IsBusy may already be false
                 // before this line runs.
-                this.NavigationService.ToAgendaToday();
+                if (!this.updateFailed)
+                {
+                    this.NavigationService.ToAgendaToday();
+                }
             }
             catch (Exception e)
             {
@@ -746,6 +763,8 @@ namespace Belvinix.Client.Modules.ConsultationOphtModule.ViewModels
 
         }
 
+        private bool updateFailed;
+
         /// <summary>
         /// Bounded to the update button on the view.
         /// Saves all of the data. Once finished reloads update the modules. Removes the client cache
@@ -757,11 +776,12 @@ namespace Belvinix.Client.Modules.ConsultationOphtModule.ViewModels
             try
             {
                 this.IsBusy = true;
+                this.updateFailed = false;
                 await this.ConsultationRepository.Save();
                 // The repository is replaced after the save, so anything added before this point
-                // must already be saved. Properties that were captured earlier, such as the
-                // navigation intercept, still refer to the old instance.
+                // must already be saved. The navigation intercept is pointed at the new instance.
                 this.ConsultationRepository = BelvinixInject.Get<IConsultationRepository>();
+                this.SetNavigationInterceptRepository(this.ConsultationRepository);
 
                 // Publishing the patient-changed event for the same patient triggers
                 // OnPatientChanged. That reloads the whole screen through LoadData, if this
@@ -770,6 +790,7 @@ namespace Belvinix.Client.Modules.ConsultationOphtModule.ViewModels
             }
             catch (Exception ex)
             {
+                this.updateFailed = true;
                 this.ChildWindowService.ShowSavingErrorWindow(ex);
             }
             finally
