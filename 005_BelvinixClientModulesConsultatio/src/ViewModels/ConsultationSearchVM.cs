@@ -319,8 +319,8 @@ namespace Belvinix.Client.Modules.ConsultationOphtModule.ViewModels
 		}
 
 		/// <summary>
-		/// An empty or missing result leaves SearchResult unchanged, so the previous list stays
-		/// visible after a search with no hits.
+		/// An empty or missing result clears SearchResult, so no earlier list stays visible
+		/// after a search with no hits.
 		/// </summary>
 		private void EvaluateDistinct(bool value)
 		{
@@ -333,6 +333,10 @@ namespace Belvinix.Client.Modules.ConsultationOphtModule.ViewModels
 						.Select(grp => grp.First())
 						.ToList()
 					: _all;
+			}
+			else
+			{
+				SearchResult = Enumerable.Empty<IConsultation>();
 			}
 		}
 
