@@ -298,9 +298,9 @@ namespace Belvinix.Client.Modules.ConsultationOphtModule.ViewModels
             var intervention = this.Main.EntityFactory.Create<IInterventionEntry>();
             intervention.InterventionType = InterventionType.Injection;
             intervention.PatientId = this.Main.PatientRepository.SelectedPatientId;
-            // The date comes from the consultation shown in Main.RightConsultation, not from this
-            // view model's consultation. It falls back to today.
-            intervention.Date = this.Main.RightConsultation?.Consultation?.Date ?? DateTime.Today;
+            // The date comes from this view model's consultation, so ApplyInjections matches it on
+            // reload. It falls back to today.
+            intervention.Date = this.Consultation?.Date ?? DateTime.Today;
             intervention.SideType = side;
             intervention.Name = drug.Text;
 
@@ -441,10 +441,12 @@ namespace Belvinix.Client.Modules.ConsultationOphtModule.ViewModels
 
 
             // An Id of 0 marks a treatment added in this session and not yet saved. It is dropped
-            // from the list and the repository instead of being given an end date.
+            // from the list, the medication drug list and the repository instead of being given an
+            // end date.
             if (drop.Treatment.Id == 0)
             {
                 collection.Remove(drop);
+                this.Main.Medication.OphtDrugs.Remove(drop.Treatment);
                 this.Main.ConsultationRepository.Remove(drop.Treatment);
                 return;
             }
