@@ -77,6 +77,12 @@ namespace Belvinix.Client.Modules.ConsultationOphtModule.ViewModels
         private readonly ILoggingService _loggingService;
         private readonly IEventAggregator _eventAggregator;
 
+        /// <summary>
+        /// Set while a failed write puts a tick box back, so that the box's Checked or Unchecked
+        /// trigger does not run the opposite command.
+        /// </summary>
+        private bool _reverting;
+
         #endregion
 
         [Inject]
@@ -134,7 +140,7 @@ namespace Belvinix.Client.Modules.ConsultationOphtModule.ViewModels
             catch (Exception e)
             {
                 // Load failures are shown at Critical level, while Select and Deselect failures
-                // are only logged.
+                // are logged and shown at Error level.
                 ChildWindowService.ShowLoadingErrorWindow(e, LogLevel.Critical);
             }
             finally
@@ -145,7 +151,7 @@ namespace Belvinix.Client.Modules.ConsultationOphtModule.ViewModels
 
         private async Task Select(PatientClassificationType classification)
         {
-            if (classification == null) { return; }
+            if (classification == null || _reverting) { return; }
 
             try
             {
@@ -158,8 +164,13 @@ namespace Belvinix.Client.Modules.ConsultationOphtModule.ViewModels
             }
             catch (Exception e)
             {
-                // No window is shown on failure, only a log entry.
+                // On failure the tick box is reverted without a further write, the error is logged
+                // and a window is shown.
+                _reverting = true;
+                classification.IsSelected = false;
+                _reverting = false;
                 _loggingService.Log(e, LogLevel.Error);
+                ChildWindowService.ShowSavingErrorWindow(e);
             }
             finally
             {
@@ -169,7 +180,7 @@ namespace Belvinix.Client.Modules.ConsultationOphtModule.ViewModels
 
         private async Task Deselect(PatientClassificationType classification)
         {
-            if (classification == null) { return; }
+            if (classification == null || _reverting) { return; }
 
             try
             {
@@ -180,7 +191,11 @@ namespace Belvinix.Client.Modules.ConsultationOphtModule.ViewModels
             }
             catch (Exception e)
             {
+                _reverting = true;
+                classification.IsSelected = true;
+                _reverting = false;
                 _loggingService.Log(e, LogLevel.Error);
+                ChildWindowService.ShowSavingErrorWindow(e);
             }
             finally
             {
