@@ -402,6 +402,8 @@ public class RefractionsVM : ViewModelBase, IDisposable
 			return;
 		var item = this.Main.ConsultationOphtBusinessEngine.GlassesFromSubjective(this.Consultation, subj);
 		this.Main.ConsultationRepository.Add(item);
+		this.Main.ConsultationRepository.Add(item.OD);
+		this.Main.ConsultationRepository.Add(item.OS);
 		this.GlassesPager.Add(item);
 	}
 
