@@ -144,9 +144,9 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.MoellerWedel
 
                         var v = side.ToLower() == "r" ? message.OD : message.OS;
 
-                        // A right-eye prism is stored as horizontal and a left-eye prism as
-                        // vertical, whatever its IN, OUT, DOWN or UP base.
-                        if (v == message.OD)
+                        // An IN or OUT base is stored as horizontal and a DOWN or UP base as
+                        // vertical, for either eye.
+                        if (@base == "IN" || @base == "OUT")
                         {
                             v.PrismH = decimal.Parse(prism, CultureInfo.InvariantCulture);
                             // The base is kept as its first letter only: I, O, D or U.
