@@ -70,9 +70,9 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Nidek
 
         private GlassesMessage ParseGlasses(string data)
         {
-            // Singleline lets ".+" span the CR-separated lines between STX and EOT; being greedy,
-            // it runs to the last EOT in the data.
-            Regex regex = new Regex(AsciiChar.Stx + "@LM.+" + AsciiChar.Eot, RegexOptions.Singleline);
+            // Singleline lets ".+?" span the CR-separated lines between STX and EOT; being lazy,
+            // it stops at the first EOT after the tag.
+            Regex regex = new Regex(AsciiChar.Stx + "@LM.+?" + AsciiChar.Eot, RegexOptions.Singleline);
 
             if (regex.IsMatch(data))
             {
