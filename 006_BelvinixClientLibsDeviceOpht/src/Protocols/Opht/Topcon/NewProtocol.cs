@@ -191,9 +191,9 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Topcon
 
         private GlassesMessage ParseGlasses(string data)
         {
-            // Singleline lets '.' cross CR, so the match runs from "LM" to the last EOT in the
-            // buffer, being greedy.
-            var expr = new Regex("LM.+" + AsciiChar.Eot, RegexOptions.Singleline);
+            // Singleline lets '.' cross CR, so the match runs from "LM" to the first EOT after
+            // it, being lazy.
+            var expr = new Regex("LM.+?" + AsciiChar.Eot, RegexOptions.Singleline);
             if (expr.IsMatch(data))
             {
                 // The matched block is split on carriage return, so each element is one record
@@ -245,10 +245,10 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Topcon
                     }
                     // This test is not exclusive with the one above, so a record is matched by tag
                     // letter alone; an addition record starts with "A" and is read as a
-                    // 4-character field.
+                    // 6-character field.
                     if (subM.StartsWith("A"))
                     {
-                        var add = subM.Substring(2, 4).Sph6();
+                        var add = subM.Substring(2, 6).Sph6();
                         if (subM[1] == ' ')
                         {
                             result.OD.Addition = add;
