@@ -319,7 +319,8 @@ namespace Belvinix.Common.Data.Entities
             // Matches by Id for entries that were loaded or saved, and by reference for sections
             // not saved yet, whose Id may still be default. Only the first match is removed.
             DoctorDignitySectionEntry dds =
-                DignitySections.FirstOrDefault(e => e.DignitySectionId == ds.Id || ReferenceEquals(e.DignitySection, ds));
+                DignitySections.FirstOrDefault(e => ReferenceEquals(e.DignitySection, ds)) ??
+                DignitySections.FirstOrDefault(e => e.DignitySectionId == ds.Id);
             // Removing a section the doctor does not have is treated as a caller error, not
             // ignored.
             if (dds == null)
