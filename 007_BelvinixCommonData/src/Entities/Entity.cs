@@ -47,6 +47,10 @@ namespace Belvinix.Common.Data.Entities
                     HasErrors = true;
                     ErrorsChanged?.Invoke(this, new DataErrorsChangedEventArgs(propertyName));
                 }
+                // With no errors on the property, one event lets bound views clear any earlier
+                // error display.
+                if (!errors.Cast<object>().Any())
+                    ErrorsChanged?.Invoke(this, new DataErrorsChangedEventArgs(propertyName));
             }
         }
 
