@@ -238,16 +238,14 @@ namespace Belvinix.Common.Data.Migrations
             DropForeignKey("dbo.Students", "BatchId", "dbo.Batches");
             DropForeignKey("dbo.Students", "BatchDepartmentId", "dbo.BatchDepartments");
             DropForeignKey("dbo.Students", "UserId", "dbo.AspNetUsers");
-            DropForeignKey("dbo.Batches", "BatchYearId", "dbo.BatchYears");
             DropForeignKey("dbo.StudentFeeStatus", "StudentAccountId", "dbo.StudentAccounts");
             DropForeignKey("dbo.StudentAccounts", "BranchId", "dbo.Branches");
             DropForeignKey("dbo.StudentFeeStatus", "InstallmentTypeFeeId", "dbo.InstallmentTypeFee");
             DropForeignKey("dbo.StudentFeeStatus", "BranchId", "dbo.Branches");
             DropForeignKey("dbo.AspNetUsers", "BranchId", "dbo.Branches");
             DropForeignKey("dbo.AspNetUsers", "BatchId", "dbo.Batches");
-            DropForeignKey("dbo.AspNetUsers", "BatchYearId", "dbo.BatchYears");
             DropForeignKey("dbo.AspNetUsers", "BatchDepartmentId", "dbo.BatchDepartments");
-            DropIndex("dbo.AspNetUsers", new[] { "UserName" });
+            DropIndex("dbo.AspNetUsers", "UserNameIndex");
             DropIndex("dbo.Students", new[] { "UserId" });
             DropIndex("dbo.Students", new[] { "BranchId" });
             DropIndex("dbo.Students", new[] { "BatchId" });
