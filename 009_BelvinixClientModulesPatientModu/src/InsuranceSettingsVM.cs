@@ -241,8 +241,9 @@ namespace Belvinix.Client.Modules.PatientModule.ViewModels
                     if (result)
                     {
                         // CancelChanges asks once more; if that is declined the edits remain, so
-                        // the recursive call below asks again.
+                        // the current record stays selected.
                         await CancelChanges();
+                        if (_patientRepository.HasChanges()) return;
                         Insurance = null;
                         // Recursion ends once HasChanges is false after the cancel, because
                         // Insurance was just cleared.
@@ -323,6 +324,7 @@ namespace Belvinix.Client.Modules.PatientModule.ViewModels
                     // Same prompt sequence as Select: the new form opens only once pending changes
                     // are gone.
                     await CancelChanges();
+                    if (_patientRepository.HasChanges()) return;
                     Insurance = null;
                     await New();
                 }
