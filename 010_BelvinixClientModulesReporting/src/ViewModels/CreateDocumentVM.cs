@@ -209,6 +209,9 @@ namespace Belvinix.Client.Modules.Reporting.ViewModels
         {
             #region Create Document
 
+            // Nothing to create until the template and its sources have been loaded.
+            if (Template == null || Sources == null) return;
+
             // Deferred query that reads each chosen value's public "Id" property by reflection, so
             // every choice type must expose an int Id. A null selection becomes 0. Its order
             // follows Sources, which keeps the ids aligned index by index with the types array
@@ -224,12 +227,22 @@ namespace Belvinix.Client.Modules.Reporting.ViewModels
             // The types array and the ids array are parallel: position n of both describes the
             // same template slot. The UI culture's two-letter code (for example "en") is sent
             // along with them.
-            var documentId = await _reportingRepository.CreateDocument(
-                Template.Id,
-                _patientRepository.SelectedPatientId,
-                Sources.Select(x => x.Type.Value).ToArray(),
-                sources.ToArray(),
-                Thread.CurrentThread.CurrentUICulture.TwoLetterISOLanguageName);
+            int documentId;
+            try
+            {
+                documentId = await _reportingRepository.CreateDocument(
+                    Template.Id,
+                    _patientRepository.SelectedPatientId,
+                    Sources.Select(x => x.Type.Value).ToArray(),
+                    sources.ToArray(),
+                    Thread.CurrentThread.CurrentUICulture.TwoLetterISOLanguageName);
+            }
+            catch (Exception ex)
+            {
+                // No document was created, so the screen stays open with the chosen values.
+                ChildWindowService.ShowSavingErrorWindow(ex);
+                return;
+            }
             
             // A failure to open the editor is shown only as a warning. The document has already
             // been created by then, so the flow goes on to the consultation view.
