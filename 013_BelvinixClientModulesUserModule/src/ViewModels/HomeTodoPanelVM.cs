@@ -209,10 +209,18 @@ namespace Belvinix.Client.Modules.UserModule.ViewModels
         /// </summary>
         private async void TickTodo(ITodo todo)
         {
-            if (await ChildWindowService.ShowYesNoWindowAsync(Strings.TickTodoWarning, Strings.TickTodoWarningMessage))
+            try
             {
-                await _userRepository.TickTodo(todo.Id);
-                Refresh();
+                if (await ChildWindowService.ShowYesNoWindowAsync(Strings.TickTodoWarning, Strings.TickTodoWarningMessage))
+                {
+                    await _userRepository.TickTodo(todo.Id);
+                    Refresh();
+                }
+            }
+            catch (System.Exception e)
+            {
+
+                ChildWindowService.ShowSavingErrorWindow(e);
             }
         }
 
