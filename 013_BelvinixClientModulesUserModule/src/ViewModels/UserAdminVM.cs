@@ -765,8 +765,6 @@ namespace Belvinix.Client.Modules.UserModule.ViewModels
 
         private async void New()
         {
-            this._formMode = FormModeType.New;
-
             if (this.SelectedUser != null && this.SelectedUser.IsChanged)
             {
                 var result =
@@ -781,6 +779,7 @@ namespace Belvinix.Client.Modules.UserModule.ViewModels
                     // Pending repository changes are cancelled first, so the edits to the user
                     // being replaced are not saved later with the new one.
                     this._userRepository.Cancel();
+                    this._formMode = FormModeType.New;
                     this.SelectedUser = null;
                     this.MakeUser();
                     this.IsUserOnly = true;
@@ -788,6 +787,7 @@ namespace Belvinix.Client.Modules.UserModule.ViewModels
             }
             else
             {
+                this._formMode = FormModeType.New;
                 this.SelectedUser = null;
                 this.MakeUser();
                 this.IsUserOnly = true;
