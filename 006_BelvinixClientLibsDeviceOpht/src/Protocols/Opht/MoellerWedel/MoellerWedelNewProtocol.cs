@@ -127,9 +127,9 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.MoellerWedel
                         var prism = result.Groups["prism"].Value;
                         var @base = result.Groups["base"].Value;
 
-                        // As in the default protocol, a right-eye prism goes to the horizontal
-                        // fields and a left-eye prism to the vertical fields.
-                        if (v == message.OD)
+                        // As in the default protocol, an IN or OUT base is stored as horizontal and
+                        // a DOWN or UP base as vertical, for either eye.
+                        if (@base == "IN" || @base == "OUT")
                         {
                             v.PrismH = decimal.Parse(prism, CultureInfo.InvariantCulture);
                             v.PrismHBase = @base.Substring(0, 1).ToUpper()[0];

@@ -197,7 +197,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Nidek
         private SubjectiveMessage ParseSubjective(string data)
         {
             // Same framing as glasses, keyed on the RT tag.
-            Regex regex = new Regex(AsciiChar.Stx + "@RT.+" + AsciiChar.Eot, RegexOptions.Singleline);
+            Regex regex = new Regex(AsciiChar.Stx + "@RT.+?" + AsciiChar.Eot, RegexOptions.Singleline);
 
             if (regex.IsMatch(data))
             {

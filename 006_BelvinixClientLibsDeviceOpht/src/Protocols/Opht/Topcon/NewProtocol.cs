@@ -309,10 +309,10 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Topcon
 
         private ObjectiveMessage ParseObjective(string data)
         {
-            // Here the pattern starts with the STX character and ends at EOT or a following "KM"
-            // tag, so a combined refraction and keratometry transmission still matches; Multiline
-            // does not let '.' cross line breaks.
-            var expr = new Regex(@"\02RM.+(\x04|KM)", RegexOptions.Multiline);
+            // Here the pattern starts with the STX character and ends at the first EOT or "KM" tag
+            // after it, so a combined refraction and keratometry transmission still matches;
+            // Multiline does not let '.' cross line breaks.
+            var expr = new Regex(@"\02RM.+?(\x04|KM)", RegexOptions.Multiline);
             if (expr.IsMatch(data))
             {
                 var messages = expr.Matches(data)[0].ToString().Split(AsciiChar.Cr[0]);
@@ -400,8 +400,9 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Topcon
 
         private SubjectiveMessage ParseSubjective(string data)
         {
-            // Matches from "RT" to the last EOT, including any later frames in the same buffer.
-            var expr = new Regex("RT.+" + AsciiChar.Eot, RegexOptions.Singleline);
+            // Matches from "RT" to the first EOT after it, being lazy, so later frames in the same
+            // buffer are left out.
+            var expr = new Regex("RT.+?" + AsciiChar.Eot, RegexOptions.Singleline);
             if (expr.IsMatch(data))
             {
                 var messages = expr.Matches(data)[0].ToString().Split(AsciiChar.Cr[0]);
