@@ -222,7 +222,14 @@ namespace Belvinix.Client.Modules.ConsultationOphtModule.ViewModels
                 this.Main.Consultations?.OrderByDescending(c => c.Date)?.ThenByDescending(c => c.Id)
                 .FirstOrDefault(c => c.Date <= this.Consultation.Date && c.Id < this.Consultation.Id);
 
-            await this.Main.ConsultationRepository.Save();
+            try
+            {
+                await this.Main.ConsultationRepository.Save();
+            }
+            catch (Exception ex)
+            {
+                this.ChildWindowService.ShowSavingErrorWindow(ex);
+            }
         }
 
         public void ApplyInjections(List<IInterventionEntry> injections)

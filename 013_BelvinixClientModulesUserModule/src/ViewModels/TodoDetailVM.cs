@@ -257,13 +257,20 @@ namespace Belvinix.Client.Modules.UserModule.ViewModels
 		/// </summary>
 		private async void SearchPatient()
 		{
-			int? patientId = await _patientChildWindowService.ShowPatientSearch();
-			if (!patientId.HasValue) return;
-			var patient = await _userRepository.Get<IPatient>(patientId.Value);
-			// Both the id and the loaded entity are set, so the item and its displayed patient
-			// match the same record.
-			Todo.PatientId = patientId;
-			Todo.Patient = patient;
+			try
+			{
+				int? patientId = await _patientChildWindowService.ShowPatientSearch();
+				if (!patientId.HasValue) return;
+				var patient = await _userRepository.Get<IPatient>(patientId.Value);
+				// Both the id and the loaded entity are set, so the item and its displayed patient
+				// match the same record.
+				Todo.PatientId = patientId;
+				Todo.Patient = patient;
+			}
+			catch (Exception ex)
+			{
+				ChildWindowService.ShowLoadingErrorWindow(ex, global::Common.Enums.LogLevel.Error);
+			}
 		}
 
 		private void ClearPatient()
