@@ -202,15 +202,21 @@ namespace Belvinix.Client.Modules.AgendaModule.ViewModels
             }
         }
 
+        private int _refreshVersion;
+
         private async void Refresh()
         {
+            var version = ++_refreshVersion;
             try
             {
                 IsBusy = true;
                 // The date is remembered for the next visit without a date.
                 _cacheRepository.AgendaLastSelectedDate = SelectedDate;
-                Summary = await _agendaRepository.GetAgendaSummary(SelectedDate,
+                var summary = await _agendaRepository.GetAgendaSummary(SelectedDate,
                     _cacheRepository.AgendaStaffMemberSelection, _languageService.CurrentLanguageStringIso);
+                // A reload started meanwhile shows its own, newer summary.
+                if (version == _refreshVersion)
+                    Summary = summary;
             }
             catch (Exception ex)
             {

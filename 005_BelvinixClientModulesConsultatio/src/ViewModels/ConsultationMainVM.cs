@@ -539,6 +539,11 @@ namespace Belvinix.Client.Modules.ConsultationOphtModule.ViewModels
 
                 // Sets all of the ophtalalmology consultations fro the patient id
                 var cons = await this.ConsultationRepository.GetOphtConsultationsForPatient(patientId);
+                // A later patient change has started its own load; this one is for the old patient.
+                if (patientId != this.PatientRepository.SelectedPatientId)
+                {
+                    return;
+                }
 
                 // Newest first, with the higher Id first when two dates are equal. Index 0 becomes
                 // the right panel and index 1 the left, so changing this order changes which
@@ -547,6 +552,10 @@ namespace Belvinix.Client.Modules.ConsultationOphtModule.ViewModels
 
                 // Sets the flags to show retina and glaucoma module
                 await this.EvaluateClassifications(patientId);
+                if (patientId != this.PatientRepository.SelectedPatientId)
+                {
+                    return;
+                }
 
                 // Get the latest consultation, the right in the chart
                 var selected = this.Consultations.FirstOrDefault();

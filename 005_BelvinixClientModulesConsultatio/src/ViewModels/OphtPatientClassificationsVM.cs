@@ -129,7 +129,12 @@ namespace Belvinix.Client.Modules.ConsultationOphtModule.ViewModels
 
                 // Types without a Value are left out here, while the design data keeps them.
                 PatientClassificationTypes = Enumeration.GetAll<PatientClassificationType>().Where(x => x.Value.HasValue).ToList();
-                var patientClassifications = (await _consultationRepository.GetClassificationsForPatient(_patientRepository.SelectedPatientId)).ToList();
+                var patientId = _patientRepository.SelectedPatientId;
+                var patientClassifications = (await _consultationRepository.GetClassificationsForPatient(patientId)).ToList();
+                // A later patient change has started its own load; this result is for the old
+                // patient.
+                if (patientId != _patientRepository.SelectedPatientId)
+                    return;
                 foreach (var ct in PatientClassificationTypes)
                 {
                     // A type counts as selected when a stored InternalName equals its DisplayName,
