@@ -156,6 +156,53 @@ namespace Belvinix.Tests.Devices
         }
 
         [Fact]
+        public void MoellerWedelStoresAPrismByItsBaseForEitherEye()
+        {
+            var old = (SubjectiveMessage)Assert.Single(Parse(new MoellerWedelDefaultProtocol(), "[STX]LUNAPLUS[CR][LF]DATA[CR][LF]CO[CR][LF]RIGHT[CR][LF]PRISM_R:  1.00 UP[CR][LF]LEFT[CR][LF]PRISM_L:  2.00 OUT[CR][LF][ETX]"));
+            var @new = (SubjectiveMessage)Assert.Single(Parse(new MoellerWedelNewProtocol(), "[STX]COMP[CR][LF]DATA[CR][LF]CO[CR][LF]R[CR][LF]PRISM:   1.00 UP[CR][LF]L[CR][LF]PRISM:   2.00 OUT[CR][LF][ETX]"));
+
+            foreach (var message in new[] { old, @new })
+            {
+                Assert.Equal(new decimal?[] { null, 1m, 2m, null }, new[] { message.OD.PrismH, message.OD.PrismV, message.OS.PrismH, message.OS.PrismV });
+                Assert.Equal(new char?[] { 'U', 'O' }, new[] { message.OD.PrismVBase, message.OS.PrismHBase });
+            }
+        }
+
+        [Fact]
+        public void NidekReadsAGlassesAndARefractionFrameOfOneReadEachWithItsOwnAdditionsAndPd()
+        {
+            const string glassesFrame = "[SOH][STX]@LM[CR][STX] R- 1.25+ 0.50 90[CR][STX] L- 2.00+ 0.75180[CR][STX]AR+ 2.00[CR][STX]AL+ 2.25[CR][STX]PD63.0[CR][EOT]";
+            const string refractionFrame = "[SOH][STX]@RT[CR][STX]FR- 1.25- 0.50 90[CR][STX]FL+ 0.75- 1.00 10[CR][STX]AR+ 1.50[CR][STX]AL+ 1.75[CR][STX]VR 1.00[CR][STX]VL 0.80[CR][STX]PD62.0[CR][EOT]";
+
+            foreach (var read in new[] { glassesFrame + refractionFrame, refractionFrame + glassesFrame })
+            {
+                var data = Parse(new NidekProtocol(), read);
+
+                var glasses = data.OfType<GlassesMessage>().Single();
+                var subjective = data.OfType<SubjectiveMessage>().Single();
+                Assert.Equal(new decimal?[] { 2m, 2.25m, 63m }, new[] { glasses.OD.Addition, glasses.OS.Addition, glasses.PupillaryDistance });
+                Assert.Equal(new decimal?[] { 1.5m, 1.75m, 62m }, new[] { subjective.OD.Addition, subjective.OS.Addition, subjective.PupillaryDistance });
+            }
+        }
+
+        [Fact]
+        public void NewReadsTheGlassesAdditionsWholeAndEachFrameOfOneReadWithItsOwnPd()
+        {
+            const string glassesFrame = TopconHeader + "[STX]LM[CR][STX] R- 1.25+ 0.50 90[CR][STX] L- 2.00+ 0.75180[CR][STX]AR+ 2.25 + 2.25[CR][STX]AL+ 1.75 + 1.75[CR][STX]PD63.031.531.5[CR][EOT]";
+            const string refractionFrame = TopconHeader + "[STX]RM[CR][STX]OR- 1.25- 0.50 90[CR][STX]OL+ 0.75- 1.00 10[CR][STX]PD64.0[CR][EOT]";
+
+            foreach (var read in new[] { glassesFrame + refractionFrame, refractionFrame + glassesFrame })
+            {
+                var data = Parse(new NewProtocol(), read);
+
+                var glasses = data.OfType<GlassesMessage>().Single();
+                AssertEye(-2m, 0.75m, 180, glasses.OS.Sphere, glasses.OS.Cylinder, glasses.OS.Axis);
+                Assert.Equal(new decimal?[] { 2.25m, 1.75m, 63m }, new[] { glasses.OD.Addition, glasses.OS.Addition, glasses.PupillaryDistance });
+                Assert.Equal(64m, data.OfType<ObjectiveMessage>().Single().PupillaryDistance);
+            }
+        }
+
+        [Fact]
         public void AnObjectiveRefractionIsFormattedForExportInEachProtocolsLayout()
         {
             var message = new ObjectiveMessage { OD = new ObjectiveValue(-1.25m, -0.5m, 90), OS = new ObjectiveValue(0.75m, -1m, 10), PupillaryDistance = 64m };
