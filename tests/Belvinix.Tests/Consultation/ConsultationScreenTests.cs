@@ -166,6 +166,8 @@ namespace Belvinix.Tests.Consultation
             _navigation.Verify(n => n.ToAgendaToday());
             Assert.Same(fresh.Object, main.ConsultationRepository);
             fresh.Verify(r => r.GetOphtConsultationsForPatient(3));
+            main.ConfirmNavigationRequest(null, allowed => Assert.True(allowed));
+            fresh.Verify(r => r.HasChanges());
         }
 
         [Fact]
@@ -185,6 +187,7 @@ namespace Belvinix.Tests.Consultation
             _repository.Verify(r => r.Add(created));
             _repository.Verify(r => r.Add(created.OD));
             Assert.Equal(-1.25m, refractions.GlassesPager.Current.OD.Sphere);
+            _repository.Verify(r => r.Add(refractions.GlassesPager.Current.OS));
             Assert.StartsWith(refractions.Strings.GlassesXOfY.Replace("{0}", "3").Replace("{1}", "3"), refractions.GlassesPager.Current.Title);
             Assert.Same(refractions.Keratometry, Assert.Single(_newer.Keratometries));
         }
@@ -226,6 +229,38 @@ namespace Belvinix.Tests.Consultation
             var added = consultation.InjectionDisplayOS.Intervention;
             Assert.Equal(("Eylea", SideType.Left, Newer, 3), (added.Name, added.SideType, added.Date, added.PatientId));
             _repository.Verify(r => r.Add(added));
+        }
+
+        [Fact]
+        public async Task AnInjectionAddedToTheComparedConsultationIsDatedWithItAndStaysThere()
+        {
+            _dialogs.Setup(d => d.SelectInjection()).ReturnsAsync(Mock.Of<IService>(s => s.Text == "Eylea"));
+            _factory.Setup(f => f.Create<IInterventionEntry>()).Returns(() => new InterventionEntry());
+            var main = await LoadedScreen();
+
+            main.LeftConsultation.AddInjectionCommand.Execute(main.LeftConsultation.InjectionDisplayOS);
+            main.SelectedConsultation = _older;
+
+            Assert.Equal(Older, main.LeftConsultation.InjectionDisplayOS.Intervention.Date);
+            Assert.Equal("Eylea", main.LeftConsultation.InjectionDisplayOS.Name);
+        }
+
+        [Fact]
+        public async Task AnUnsavedDropThatIsStoppedLeavesTheMedication()
+        {
+            var sides = new Mock<IAccountingChildWindowService>();
+            sides.Setup(s => s.SelectSide()).ReturnsAsync(new SideTypeResult { Side = SideType.Right });
+            _scope.Kernel.Bind<IAccountingChildWindowService>().ToConstant(sides.Object);
+            _dialogs.Setup(d => d.SelectDrop()).ReturnsAsync(Mock.Of<IService>(s => s.Text == "Timolol"));
+            _factory.Setup(f => f.Create<ITreatmentEntry>()).Returns(() => new TreatmentEntry());
+            var consultation = (await LoadedScreen()).RightConsultation;
+
+            consultation.AddDropCommand.Execute(null);
+            var added = consultation.DropDisplaysOD.Single(d => d.Name == "Timolol");
+            consultation.DiscontinueDropCommand.Execute(added);
+
+            Assert.Equal(new[] { "Drop" }, consultation.Main.Medication.Drops.Select(t => t.Name));
+            _repository.Verify(r => r.Remove(added.Treatment));
         }
 
         [Fact]
