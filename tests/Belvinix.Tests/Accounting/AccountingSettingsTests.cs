@@ -119,6 +119,26 @@ namespace Belvinix.Tests.Accounting
         }
 
         [Fact]
+        public async Task APriceAddedAfterOneFromThisMonthStartsNextMonthAndBothPeriodsStayValid()
+        {
+            using (var scope = Scope())
+            {
+                var month = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
+                var drug = new ServiceBuilder().Drug().With(s => s.ServicePrices = new List<ServicePrice>
+                    { new ServicePrice { ValidFrom = month, ValidTo = DateTime.MaxValue, Price = 5m } }).Get();
+                scope.Repository.Setup(r => r.GetServicesForEdit()).ReturnsAsync(new IService[] { drug });
+                var vm = BelvinixInject.Get<ServiceSettingsVM>();
+                await vm.OnNavigatedToAsync(null);
+
+                vm.AddPriceCommand.Execute(drug);
+
+                Assert.Equal(new[] { (month, month.AddMonths(1).AddDays(-1), (decimal?)5m), (month.AddMonths(1), DateTime.MaxValue, (decimal?)5m) },
+                    drug.ServicePrices.OrderBy(p => p.ValidFrom).Select(p => (p.ValidFrom, p.ValidTo, p.Price)));
+                scope.Repository.Verify(r => r.Add(It.IsAny<IServicePrice>()));
+            }
+        }
+
+        [Fact]
         public async Task ATaxPointValueIsAddedFromTheTemplateAndAllAreSaved()
         {
             using (var scope = Scope())

@@ -14,7 +14,9 @@ using Belvinix.Common.Interfaces.ComplexTypes;
 using Belvinix.Common.Interfaces.Entities;
 using Belvinix.Common.Interfaces.Services;
 using Belvinix.Common.Ninject;
+using Belvinix.Common.Tools;
 using Belvinix.Tests.Common;
+using Microsoft.Practices.Prism.Regions;
 using Moq;
 using TestData.Builders;
 using Telerik.Windows.DragDrop.Behaviors;
@@ -62,6 +64,50 @@ namespace Belvinix.Tests.Accounting
                 Assert.Same(scope.Invoice, chosen.Invoice);
                 Assert.Null(none.Invoice);
                 scope.Navigation.Verify(n => n.ToInvoiceOverview(), Times.Once);
+            }
+        }
+
+        [Fact]
+        public async Task AnInvoiceChosenForOnePatientIsNotReopenedForTheNext()
+        {
+            using (var scope = new EditorScope())
+            {
+                var other = new InvoiceBuilder().With(i => i.Id = 7).With(i => i.PatientId = 9)
+                    .With(i => i.DiagnosisEntries = new List<DiagnosisEntry>()).Get();
+                scope.Repository.Setup(r => r.GetCurrentInvoiceIds(8)).ReturnsAsync(new[] { 5, 6 });
+                scope.Repository.Setup(r => r.GetCurrentInvoiceIds(9)).ReturnsAsync(new[] { 7 });
+                scope.Repository.Setup(r => r.GetInvoiceForEdit(7)).ReturnsAsync(other);
+                scope.Dialogs.Setup(d => d.SelectInvoice()).ReturnsAsync(scope.Invoice);
+                var vm = await scope.OpenEditor(AccountingMainAction.OpenCurrentInvoice, null);
+
+                scope.Patients.Object.SelectedPatientId = 9;
+                var parameters = new NavigationParameters();
+                parameters.Add(NavigationParameterNames.AccountingMainAction, AccountingMainAction.OpenCurrentInvoice);
+                parameters.Add(NavigationParameterNames.Id, null);
+                await vm.OnNavigatedToAsync(new NavigationContext(null, null, parameters));
+
+                Assert.Same(other, vm.Invoice);
+            }
+        }
+
+        [Fact]
+        public async Task TheFilterFindsSuggestionsAndCachedItemsWhateverTheCaseOfThePattern()
+        {
+            using (var scope = new EditorScope())
+            {
+                var plaster = new ServiceBuilder().Consumable().WithTexts().Get();
+                var drug = new ServiceBuilder().Drug().WithTexts().Get();
+                scope.Cache.Setup(c => c.FrequentSuggestions).Returns(new IService[] { plaster });
+                scope.Cache.Setup(c => c.Consumables).Returns(new IService[] { plaster });
+                scope.Cache.Setup(c => c.Drugs).Returns(new IService[] { drug });
+                var positions = new PositionsVM(await scope.OpenEditor());
+                await positions.OnNavigatedToAsync(null);
+
+                positions.FilterCommand.Execute("Ha");
+                Assert.Same(plaster, positions.Suggestions.Single().Service);
+                Assert.Same(plaster, positions.Consumables.Single().Service);
+                positions.FilterCommand.Execute("Di");
+                Assert.Same(drug, positions.Drugs.Single().Service);
             }
         }
 
