@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using Belvinix.Client.Modules.AgendaModule;
 using Belvinix.Client.Modules.AgendaModule.Tools.Models;
@@ -88,6 +89,42 @@ namespace Belvinix.Tests.Agenda
         }
 
         [Fact]
+        public void AWeekLoadThatEndsAfterTheNextWeeksLoadIsDropped()
+        {
+            using (new KernelScope())
+            {
+                var previous = SynchronizationContext.Current;
+                var context = new RecordingContext();
+                SynchronizationContext.SetSynchronizationContext(context);
+                try
+                {
+                    var doctor = Doctor(1, "AB");
+                    var cache = new Mock<ICacheRepository>();
+                    cache.Setup(c => c.AllUsers).Returns(new IUser[] { doctor });
+                    cache.SetupProperty(c => c.AgendaStaffMemberSelection, new[] { 1 });
+                    var monday = DateTime.Today.StartOfWeek(DayOfWeek.Monday);
+                    var thisWeek = new TaskCompletionSource<IEnumerable<IAppointment>>();
+                    var agenda = new Mock<IAgendaRepository>();
+                    agenda.Setup(a => a.GetAppointmentsForWeek(monday, It.IsAny<int[]>())).Returns(thisWeek.Task);
+                    agenda.Setup(a => a.GetAppointmentsForWeek(monday.AddDays(7), It.IsAny<int[]>())).ReturnsAsync(new IAppointment[0]);
+                    var vm = new WeekViewVM(cache.Object, agenda.Object);
+
+                    vm.LoadData();
+                    vm.SelectedDate = DateTime.Today.AddDays(7);
+                    thisWeek.SetResult(new IAppointment[] { new PatientAppointment { Staff = doctor, Date = DateTime.Today, StartTime = TimeSpan.FromHours(9), EndTime = TimeSpan.FromHours(10) } });
+
+                    // Only the chosen week's 12:00 marker for the checked doctor.
+                    Assert.Equal(new[] { monday.AddDays(7) }, vm.Entries.Select(e => e.Day));
+                    Assert.Empty(context.Errors);
+                }
+                finally
+                {
+                    SynchronizationContext.SetSynchronizationContext(previous);
+                }
+            }
+        }
+
+        [Fact]
         public async Task ANewAppointmentIsSavedForTheSelectedPatientOrAsAPlanning()
         {
             using (var scope = new KernelScope())
@@ -163,6 +200,42 @@ namespace Belvinix.Tests.Agenda
                 Assert.Equal(7, header.Items.OfType<PatientAppointmentDisplay>().Single().Id);
                 agenda.Verify(a => a.Add<IAppointment>(It.IsAny<IAppointment>()), Times.Never);
                 agenda.Verify(a => a.GetUndoneAppointmentsForPatient(9), Times.Exactly(2));
+            }
+        }
+
+        [Fact]
+        public void TheHeaderKeepsTheNewPatientsAppointmentsWhenTheOldPatientsLoadEndsLast()
+        {
+            using (var scope = new KernelScope())
+            {
+                var previous = SynchronizationContext.Current;
+                var context = new RecordingContext();
+                SynchronizationContext.SetSynchronizationContext(context);
+                try
+                {
+                    var oldLoad = new TaskCompletionSource<IEnumerable<IPatientAppointment>>();
+                    var agenda = new Mock<IAgendaRepository>();
+                    agenda.Setup(a => a.GetUndoneAppointmentsForPatient(8)).Returns(oldLoad.Task);
+                    agenda.Setup(a => a.GetUndoneAppointmentsForPatient(9)).ReturnsAsync(new IPatientAppointment[]
+                        { new PatientAppointment { Id = 2, Date = DateTime.Today, PatientId = 9 } });
+                    var patients = new Mock<IPatientRepository>();
+                    patients.SetupProperty(p => p.SelectedPatientId, 8);
+                    var auth = new Mock<IAuthService>();
+                    auth.Setup(a => a.IsAuthenticated).Returns(true);
+                    var header = new HeaderPanelVM(agenda.Object, patients.Object, scope.Kernel.Get<IEventAggregator>(), auth.Object);
+
+                    // Patient 9 is chosen while patient 8's appointments are still loading.
+                    patients.Object.SelectedPatientId = 9;
+                    header.OnPatientChanged(9);
+                    oldLoad.SetResult(new IPatientAppointment[] { new PatientAppointment { Id = 1, Date = DateTime.Today, PatientId = 8 } });
+
+                    Assert.Equal(new[] { 2 }, header.Items.OfType<PatientAppointmentDisplay>().Select(a => a.Id));
+                    Assert.Empty(context.Errors);
+                }
+                finally
+                {
+                    SynchronizationContext.SetSynchronizationContext(previous);
+                }
             }
         }
 
