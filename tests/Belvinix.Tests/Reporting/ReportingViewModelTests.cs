@@ -104,6 +104,39 @@ namespace Belvinix.Tests.Reporting
         }
 
         [Fact]
+        public void CreatingBeforeTheTemplateHasLoadedCreatesNothing()
+        {
+            using (var scope = new KernelScope())
+            {
+                var previous = SynchronizationContext.Current;
+                var context = new RecordingContext();
+                SynchronizationContext.SetSynchronizationContext(context);
+                try
+                {
+                    Bind<IPatientRepository>(scope);
+                    var reporting = Bind<IReportingRepository>(scope);
+                    Bind<IAgendaRepository>(scope);
+                    Bind<IUserRepository>(scope);
+                    Bind<IAuthService>(scope);
+                    var documents = Bind<IDocumentService>(scope);
+                    Bind<IConsultationRepository>(scope);
+                    Bind<IAccountingRepository>(scope);
+                    var vm = BelvinixInject.Get<CreateDocumentVM>();
+
+                    vm.CreateDocumentCommand.Execute(null);
+
+                    Assert.Empty(context.Errors);
+                    reporting.Verify(r => r.CreateDocument(It.IsAny<int>(), It.IsAny<int>(), It.IsAny<int?[]>(), It.IsAny<int[]>(), It.IsAny<string>()), Times.Never);
+                    documents.Verify(d => d.EditDocument(It.IsAny<int>()), Times.Never);
+                }
+                finally
+                {
+                    SynchronizationContext.SetSynchronizationContext(previous);
+                }
+            }
+        }
+
+        [Fact]
         public async Task ANamedCategoryIsAddedAndTheCategoriesSaved()
         {
             using (var scope = new KernelScope())
