@@ -191,9 +191,9 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Topcon
 
         private GlassesMessage ParseGlasses(string data)
         {
-            // Singleline lets '.' cross CR, so the match runs from "LM" to the last EOT in the
-            // buffer, being greedy.
-            var expr = new Regex("LM.+" + AsciiChar.Eot, RegexOptions.Singleline);
+            // Singleline lets '.' cross CR, so the match runs from "LM" to the first EOT after
+            // it, being lazy.
+            var expr = new Regex("LM.+?" + AsciiChar.Eot, RegexOptions.Singleline);
             if (expr.IsMatch(data))
             {
                 // The matched block is split on carriage return, so each element is one record
@@ -245,10 +245,10 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Topcon
                     }
                     // This test is not exclusive with the one above, so a record is matched by tag
                     // letter alone; an addition record starts with "A" and is read as a
-                    // 4-character field.
+                    // 6-character field.
                     if (subM.StartsWith("A"))
                     {
-                        var add = subM.Substring(2, 4).Sph6();
+                        var add = subM.Substring(2, 6).Sph6();
                         if (subM[1] == ' ')
                         {
                             result.OD.Addition = add;
@@ -309,10 +309,10 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Topcon
 
         private ObjectiveMessage ParseObjective(string data)
         {
-            // Here the pattern starts with the STX character and ends at EOT or a following "KM"
-            // tag, so a combined refraction and keratometry transmission still matches; Multiline
-            // does not let '.' cross line breaks.
-            var expr = new Regex(@"\02RM.+(\x04|KM)", RegexOptions.Multiline);
+            // Here the pattern starts with the STX character and ends at the first EOT or "KM" tag
+            // after it, so a combined refraction and keratometry transmission still matches;
+            // Multiline does not let '.' cross line breaks.
+            var expr = new Regex(@"\02RM.+?(\x04|KM)", RegexOptions.Multiline);
             if (expr.IsMatch(data))
             {
                 var messages = expr.Matches(data)[0].ToString().Split(AsciiChar.Cr[0]);
@@ -400,8 +400,9 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Topcon
 
         private SubjectiveMessage ParseSubjective(string data)
         {
-            // Matches from "RT" to the last EOT, including any later frames in the same buffer.
-            var expr = new Regex("RT.+" + AsciiChar.Eot, RegexOptions.Singleline);
+            // Matches from "RT" to the first EOT after it, being lazy, so later frames in the same
+            // buffer are left out.
+            var expr = new Regex("RT.+?" + AsciiChar.Eot, RegexOptions.Singleline);
             if (expr.IsMatch(data))
             {
                 var messages = expr.Matches(data)[0].ToString().Split(AsciiChar.Cr[0]);
