@@ -80,15 +80,15 @@ namespace Belvinix.Client.Modules.AccountingModule.Tools
         {
             try
             {
-                var matchs = regex.Match(line).Groups;
+                var groups = regex.Match(line).Groups;
                 var result = this.EntityFactory.Create<IInvoiceStatusPaid>();
 
                 // The last two digits are cents. For example, 0000012550 gives "00000125.50",
                 // which is 125.50.
-                var amount = matchs["Amount"].Value.Substring(0, 8) + '.' + matchs["Amount"].Value.Substring(8, 2);
+                var amount = groups["Amount"].Value.Substring(0, 8) + '.' + groups["Amount"].Value.Substring(8, 2);
                 result.Amount = decimal.Parse(amount, CultureInfo.InvariantCulture);
 
-                var dateString = matchs["CDate"].Value;
+                var dateString = groups["CDate"].Value;
                 // The two-digit year is placed in the 2000s. For example, 240315 becomes
                 // 2024-03-15.
                 var date = "20{0}-{1}-{2}".F(dateString.Substring(0, 2), dateString.Substring(2, 2), dateString.Substring(4, 2));
@@ -99,15 +99,15 @@ namespace Belvinix.Client.Modules.AccountingModule.Tools
 
                 // The first 10 reference digits identify the participant. The rest carry the
                 // invoice number.
-                var invoiceData = matchs["RNr"].Value.Substring(10);
-                var custId = matchs["RNr"].Value.Substring(0, 10);
+                var invoiceData = groups["RNr"].Value.Substring(10);
+                var participantDigits = groups["RNr"].Value.Substring(0, 10);
                 var invoiceId = invoiceRegex.Match(invoiceData).Groups["InvoiceId"].Value;
-                var caddr = doctors.FirstOrDefault(d => !string.IsNullOrWhiteSpace(d.EsrParticipantNumber) && custId.Contains(d.EsrParticipantNumber));
+                var biller = doctors.FirstOrDefault(d => !string.IsNullOrWhiteSpace(d.EsrParticipantNumber) && participantDigits.Contains(d.EsrParticipantNumber));
                 // For participant numbers shorter than 7 digits, that many trailing digits are cut
                 // from the invoice id. For example, a 5-digit number removes 2 digits.
-                if (caddr != null && caddr.EsrParticipantNumber.Length < 7)
+                if (biller != null && biller.EsrParticipantNumber.Length < 7)
                 {
-                    invoiceId = invoiceId.Substring(0, invoiceId.Length - (7 - caddr.EsrParticipantNumber.Length));
+                    invoiceId = invoiceId.Substring(0, invoiceId.Length - (7 - biller.EsrParticipantNumber.Length));
                 }
 
                 // Throws when invoiceId is empty, and any parse failure makes the line count as
@@ -115,7 +115,7 @@ namespace Belvinix.Client.Modules.AccountingModule.Tools
                 result.InvoiceId = int.Parse(invoiceId);
                 result.ProcessDate = DateTime.Today;
                 result.ReadType = (int?)BookingReadingType.Esr;
-                result.Text = matchs["RNr"].Value;
+                result.Text = groups["RNr"].Value;
 
                 this.Result.Add(result);
 
