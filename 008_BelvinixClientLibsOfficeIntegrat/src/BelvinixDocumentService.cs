@@ -43,7 +43,7 @@ namespace Belvinix.Client.Libs.OfficeIntegration
         {
             try
             {
-                var undodtFile = new PatientFile
+                var patientFile = new PatientFile
                 {
                     FileName = fi.Name,
                     PatientId = patientId,
@@ -52,7 +52,7 @@ namespace Belvinix.Client.Libs.OfficeIntegration
                     Comment = comment
                 };
                 var data = File.ReadAllBytes(fi.FullName);
-                await _fileTransferService.UploadNewDocument(undodtFile, data);
+                await _fileTransferService.UploadNewDocument(patientFile, data);
             }
             catch (Exception ex)
             {
