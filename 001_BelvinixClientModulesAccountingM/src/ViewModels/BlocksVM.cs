@@ -134,11 +134,11 @@ namespace Belvinix.Client.Modules.AccountingModule.ViewModels
         // Every position in the block becomes a service dated and assigned to the date and
         // provider currently chosen in the invoice editor. The stored Side value is converted to
         // SideType.
-        var sprovider = Main.AccountingBusinessEngine.AddServicetoInvoice(Main.Invoice, Main.InvoiceVM.NewDate, Main.InvoiceVM.NewServiceProvider, Enumeration.FromValue<SideType>(pos.Side), pos.Service);
-        Main.AccountingRepository.Add(sprovider);
+        var invoicePosition = Main.AccountingBusinessEngine.AddServicetoInvoice(Main.Invoice, Main.InvoiceVM.NewDate, Main.InvoiceVM.NewServiceProvider, Enumeration.FromValue<SideType>(pos.Side), pos.Service);
+        Main.AccountingRepository.Add(invoicePosition);
         // Each service goes into both the repository and the visible position list, so the two
         // stay in step.
-        Main.InvoicePositionsVM.InvoicePositions.Add(sprovider);
+        Main.InvoicePositionsVM.InvoicePositions.Add(invoicePosition);
       }
     }
 
