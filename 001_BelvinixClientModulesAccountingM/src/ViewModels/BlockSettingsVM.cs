@@ -145,8 +145,8 @@ namespace Belvinix.Client.Modules.AccountingModule.ViewModels
 
             try
             {
-                var customerservices = await accountingRepository.ServiceSmartSearch(pattern);
-                List<AddableBase> mapped = customerservices.Select(AddableConverter.FromService).ToList();
+                var services = await accountingRepository.ServiceSmartSearch(pattern);
+                List<AddableBase> mapped = services.Select(AddableConverter.FromService).ToList();
                 mapped.ForEach(a => a.Source = SuggestionSource.Search);
 
                 SearchResult = mapped;
