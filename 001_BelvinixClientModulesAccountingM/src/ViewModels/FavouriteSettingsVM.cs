@@ -189,12 +189,12 @@ namespace Belvinix.Client.Modules.AccountingModule.ViewModels
             {
                 var loggedInUser = _authService.AuthenticatedUser;
                 
-                var tmp = await _accountingRepository.GetInvoiceFavouritesForEdit(_authService.AuthenticatedUser.Id);
+                var editableFavourites = await _accountingRepository.GetInvoiceFavouritesForEdit(_authService.AuthenticatedUser.Id);
 
                 // Keeps only favourites owned by the signed-in user, even though the query already
                 // passed that user's id, and sorts them by service code so the list order does not
                 // depend on the repository.
-                Favourites = new ObservableCollection<IInvoiceFavourite>(tmp.Where(x => x.StaffId == loggedInUser.Id).OrderBy(b => b.Service.Code));
+                Favourites = new ObservableCollection<IInvoiceFavourite>(editableFavourites.Where(x => x.StaffId == loggedInUser.Id).OrderBy(b => b.Service.Code));
             }
             catch (Exception ex)
             {
@@ -212,21 +212,21 @@ namespace Belvinix.Client.Modules.AccountingModule.ViewModels
             {
                 IsBusy = true;
 
-                var show = _entityFactory.Create<IInvoiceFavourite>();
-                show.Service = addable.Service;
-                show.ServiceId = addable.Service.Id;
+                var favourite = _entityFactory.Create<IInvoiceFavourite>();
+                favourite.Service = addable.Service;
+                favourite.ServiceId = addable.Service.Id;
 
                 var loggedInUser = _authService.AuthenticatedUser;
 
-                show.StaffId = loggedInUser.Id;
-                show.Reference = addable.Service.Reference;
+                favourite.StaffId = loggedInUser.Id;
+                favourite.Reference = addable.Service.Reference;
 
                 // The item goes into both the bound collection and the repository, so it appears
                 // at once but is only persisted on Save; Reset cancels the pending repository
                 // changes.
-                Favourites.Add(show);
+                Favourites.Add(favourite);
 
-                _accountingRepository.Add(show);
+                _accountingRepository.Add(favourite);
             }
             catch (Exception ex)
             {
