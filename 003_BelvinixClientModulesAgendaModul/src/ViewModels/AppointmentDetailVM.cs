@@ -692,15 +692,15 @@ namespace Belvinix.Client.Modules.AgendaModule.ViewModels
                     comment = Appointment.Comment;
                 }
 
-                var approvalAppointment = _entityFactory.Create<IPlanningAppointment>();
-                approvalAppointment.Date = _date;
-                approvalAppointment.StartTime = _startTime;
-                approvalAppointment.EndTime = _endTime.HasValue ? _endTime.Value : _startTime.Add(new TimeSpan(0, 10, 0));
-                approvalAppointment.StaffId = _staffId;
-                approvalAppointment.Comment = comment;
-                approvalAppointment.Color = 4;
+                var planningAppointment = _entityFactory.Create<IPlanningAppointment>();
+                planningAppointment.Date = _date;
+                planningAppointment.StartTime = _startTime;
+                planningAppointment.EndTime = _endTime.HasValue ? _endTime.Value : _startTime.Add(new TimeSpan(0, 10, 0));
+                planningAppointment.StaffId = _staffId;
+                planningAppointment.Comment = comment;
+                planningAppointment.Color = 4;
 
-                Appointment = approvalAppointment;
+                Appointment = planningAppointment;
             }
         }
 
