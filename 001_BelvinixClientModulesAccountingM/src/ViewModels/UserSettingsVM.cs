@@ -252,14 +252,14 @@ namespace Belvinix.Client.Modules.AccountingModule.ViewModels
             try
             {
                 this.IsBusy = true;
-                var a = await this._settingsRepository.GetServerConfig();
+                var serverConfig = await this._settingsRepository.GetServerConfig();
 
                 // Only active doctors allowed to send invoices are offered as billers. Staff are
                 // filtered on activity alone.
                 this.Doctors = this._cacheRepository.AllUsers.OfType<Doctor>().Where(d => !d.IsInactive && d.CanSendInvoices).ToList();
                 this.Staffs = this._cacheRepository.AllUsers.OfType<Staff>().Where(d => !d.IsInactive).ToList();
-                this.DefaultSetting = a.AccountingConfig.DefaultAccountingSetting;
-                this.CustomSettings = new ObservableCollection<AccountingSetting>(a.AccountingConfig.BillerSpecificSettings);
+                this.DefaultSetting = serverConfig.AccountingConfig.DefaultAccountingSetting;
+                this.CustomSettings = new ObservableCollection<AccountingSetting>(serverConfig.AccountingConfig.BillerSpecificSettings);
 
                 // Titles are not part of the loaded data, so they are rebuilt here after
                 // CustomSettings is replaced.
@@ -318,11 +318,11 @@ namespace Belvinix.Client.Modules.AccountingModule.ViewModels
                 // The config is fetched fresh and only the two accounting settings are
                 // overwritten, so the other parts of the server config keep their server-side
                 // values.
-                var a = await this._settingsRepository.GetServerConfig();
+                var serverConfig = await this._settingsRepository.GetServerConfig();
                 
-                a.AccountingConfig.DefaultAccountingSetting = this.DefaultSetting;
-                a.AccountingConfig.BillerSpecificSettings = this.CustomSettings.ToList();
-                await this._settingsRepository.SaveServerConfig(a);
+                serverConfig.AccountingConfig.DefaultAccountingSetting = this.DefaultSetting;
+                serverConfig.AccountingConfig.BillerSpecificSettings = this.CustomSettings.ToList();
+                await this._settingsRepository.SaveServerConfig(serverConfig);
 
                 // The cache is refreshed after saving so that cache readers see the new settings.
                 await this._cacheRepository.UpdateCache();
@@ -373,13 +373,13 @@ namespace Belvinix.Client.Modules.AccountingModule.ViewModels
         void GenerateTestData()
         {
             this.DefaultSetting = Builder<AccountingSetting>.CreateNew().Build();
-            var t = Builder<AccountingSetting>
+            var settings = Builder<AccountingSetting>
                 .CreateListOfSize(5)
                 .All()
                 .With(x => x.DefaultLengthType = DefaultLengthType.ApplyFromPrevious.Value)
                 .With(x => x.Title = string.Format(this.Strings.SettingFor, "fm"))
                 .Build();
-            this.CustomSettings = new ObservableCollection<AccountingSetting>(t);
+            this.CustomSettings = new ObservableCollection<AccountingSetting>(settings);
             this.Doctors = Builder<Doctor>
                 .CreateListOfSize(5)
                 .Build();
