@@ -19,7 +19,7 @@ namespace Belvinix.Client.Modules.AccountingModule.ViewModels
     /// </summary>
     public class DiagnosisVM : ViewModelBase
     {
-        private bool ti;
+        private bool tiSelected;
         private IEnumerable<IDiagnosis> tiDiagnoses;
         private IEnumerable<TiChapterType> tiChapters;
         private TiChapterType tiChapter;
@@ -27,14 +27,14 @@ namespace Belvinix.Client.Modules.AccountingModule.ViewModels
 
         public bool TiSelected
         {
-            get { return ti; }
+            get { return tiSelected; }
             set
             {
-                if (ti == value)
+                if (tiSelected == value)
                 {
                     return;
                 }
-                ti = value;
+                tiSelected = value;
                 OnPropertyChanged("TiSelected");
             }
         }
@@ -119,13 +119,13 @@ namespace Belvinix.Client.Modules.AccountingModule.ViewModels
                 var diagnoses = await Main.AccountingRepository.GetDiagnosesForTypeAndChapter(DiagnosisType.TiCode, TiChapter);
                 // Materialized so the selection flags set below stay on the same instances that
                 // are then ordered and bound.
-                var y = diagnoses.ToList();
+                var diagnosisList = diagnoses.ToList();
                 // The flag is OR-ed, so a diagnosis matched by any existing entry stays selected
                 // and a later non-matching entry never clears it.
                 foreach (var diagnosisEntry in Main.Invoice.DiagnosisEntries)
-                    y.ForEach(
+                    diagnosisList.ForEach(
                         d => d.IsSelected |= d.Id == diagnosisEntry.DiagnosisId);
-                TiDiagnoses = y.OrderBy(x => x.Code);
+                TiDiagnoses = diagnosisList.OrderBy(x => x.Code);
 
             }
             catch (Exception ex)
