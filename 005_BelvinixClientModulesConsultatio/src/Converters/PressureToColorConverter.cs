@@ -10,19 +10,19 @@ namespace Belvinix.Client.Modules.ConsultationOphtModule.Converters
 
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            var t = (Tools.EyeStatistic) value;
+            var statistic = (Tools.EyeStatistic) value;
             // A null statistic or a missing target for the chosen side falls back to 21. Any Side
             // other than "OD" reads the OS value.
-            var targetPressure = t == null ? 21 : (t.Side == "OD" ? t.PressureTarget?.ValueOD : t.PressureTarget?.ValueOS)?? 21 ;
+            var targetPressure = statistic == null ? 21 : (statistic.Side == "OD" ? statistic.PressureTarget?.ValueOD : statistic.PressureTarget?.ValueOS)?? 21 ;
 
             // With no statistic or no reading the pressure is taken as the target itself, so it
             // always shows green.
-            var pressureNormality = t?.Pressure ?? targetPressure;
+            var pressure = statistic?.Pressure ?? targetPressure;
 
             GradientStopCollection stops;
             // Green covers anything up to and including the target. Orange covers pressures below
             // target plus 3, so with target 21, 22 to 23.x is orange and 24 is red.
-            if (pressureNormality <= targetPressure)
+            if (pressure <= targetPressure)
             {
                 stops = new GradientStopCollection
                 {
@@ -39,7 +39,7 @@ namespace Belvinix.Client.Modules.ConsultationOphtModule.Converters
                         Offset = 0.0
                     }
                 };
-            } else if (pressureNormality < (targetPressure + 3))
+            } else if (pressure < (targetPressure + 3))
             {
                 stops = new GradientStopCollection
                 {
