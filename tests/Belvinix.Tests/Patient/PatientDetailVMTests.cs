@@ -218,7 +218,7 @@ namespace Belvinix.Tests.PatientModule
             _vm.GuessGenderCommand.Execute("Hans-Peter");
             var male = patient.Gender;
             _vm.GuessGenderCommand.Execute("Andrea");
-            var andy = patient.Gender;
+            var andrea = patient.Gender;
             _vm.GuessGenderCommand.Execute("simone");
             _vm.LookupZipCommand.Execute("9100");
             _vm.ToggleBillingAddressCommand.Execute(null);
@@ -227,7 +227,7 @@ namespace Belvinix.Tests.PatientModule
             _vm.ToggleAssociateCommand.Execute(null);
             _vm.ToggleActiveCommand.Execute(null);
 
-            Assert.Equal((GenderType.Male.Value, GenderType.Male.Value, GenderType.Female.Value), (male, andy, patient.Gender));
+            Assert.Equal((GenderType.Male.Value, GenderType.Male.Value, GenderType.Female.Value), (male, andrea, patient.Gender));
             _zip.Verify(z => z.ApplyToAddress("9100", patient.Address));
             _repo.Verify(r => r.Add(billingAddress));
             _repo.Verify(r => r.Remove(billingAddress));
