@@ -132,11 +132,11 @@ namespace Belvinix.Client.Modules.AccountingModule.ViewModels
 				this.IsBusy = true;
 				// Read once per load, so the list does not follow a later patient change.
 				int patientId = this._patientRepository.SelectedPatientId;
-				var listTemp = await this._accountingRepository.GetEditableInvoices(patientId);
+				var editableInvoices = await this._accountingRepository.GetEditableInvoices(patientId);
 				// Of the editable invoices, only those with no state, an open state or an error
 				// state are kept, in ascending Id order. The query is deferred, so it runs again
 				// each time Invoices is enumerated.
-				this.Invoices = listTemp.Where(i => i.CurrentState == null || i.CurrentState is IInvoiceStatusOpen || i.CurrentState is IInvoiceStatusError).OrderBy(x => x.Id);
+				this.Invoices = editableInvoices.Where(i => i.CurrentState == null || i.CurrentState is IInvoiceStatusOpen || i.CurrentState is IInvoiceStatusError).OrderBy(x => x.Id);
 			}
 			catch (Exception ex)
 			{
