@@ -102,10 +102,10 @@ namespace Belvinix.Client.Modules.AgendaModule.ViewModels
 
 			try
 			{
-			    var temp = await _agendaRepository.GetPresentPatients();
+			    var presentPatients = await _agendaRepository.GetPresentPatients();
 			    // Sorted so the earliest appointment comes first. OrderBy is deferred, so the sort
 			    // runs when the view enumerates the list.
-			    PatientAppointments = temp.OrderBy(x => x.StartTime);
+			    PatientAppointments = presentPatients.OrderBy(x => x.StartTime);
 			}
 			catch (Exception exc) {
 				// A load failure shows an error window and leaves the previous list in place.
