@@ -568,10 +568,10 @@ namespace Belvinix.Client.Modules.PatientModule.ViewModels
                 return;
             }
 
-            var newpi = await _patientChildWindowService.NewPatientInsurance(Patient, _patientRepository);
-            if (newpi != null)
+            var newInsurance = await _patientChildWindowService.NewPatientInsurance(Patient, _patientRepository);
+            if (newInsurance != null)
             {
-                Patient.AddPatientInsurance(newpi, _patientRepository);
+                Patient.AddPatientInsurance(newInsurance, _patientRepository);
             }
         }
 
