@@ -181,8 +181,8 @@ namespace Belvinix.Client.Modules.AccountingModule.ViewModels
                 var localisation = Thread.CurrentThread.CurrentUICulture.TwoLetterISOLanguageName;
                 // If no doctor is selected an empty id array is sent; what that returns depends on
                 // the repository.
-                var doctors = Billers.Where(b => b.IsSelected).Select(x => x.Id).ToArray();
-                var drugStatistics = await _accountingRepository.GetDrugStatistic(doctors, StartDate, EndDate, localisation);
+                var doctorIds = Billers.Where(b => b.IsSelected).Select(x => x.Id).ToArray();
+                var drugStatistics = await _accountingRepository.GetDrugStatistic(doctorIds, StartDate, EndDate, localisation);
                 // Sorted by drug name here, so the export follows the same order as the list.
                 StatisticEntries = drugStatistics.OrderBy(x => x.DrugName);
             }
