@@ -340,11 +340,11 @@ namespace Belvinix.Client.Modules.AccountingModule.ViewModels
 
         private void GetAllDoctors()
         {
-            var doctors = _cacheRepository.AllUsers;
+            var users = _cacheRepository.AllUsers;
             var id = _authService.AuthenticatedUser.Id;
             // The list is narrowed to the logged-in user, so it holds at most one doctor and the
             // selection cannot point at anyone else.
-            Doctors = doctors
+            Doctors = users
                 .Where(x => x is IDoctor)
                 .OrderBy(x => x.Token)
                 .Cast<IDoctor>()
