@@ -323,11 +323,11 @@ public class RefractionsVM : ViewModelBase, IDisposable
 					fallback.Title = "{0} ({1}) ({2:dd.MM.yyyy})".F(Strings.Glasses, Strings.Old, fallback.Consultation.Date);
 				}
 			} else {
-				var x = 0;
+				var number = 0;
 				foreach(var e in this.GlassesPager.Collection) {
 					// Count is read on every pass, so every title uses the collection size at the
 					// time of the call.
-					e.Title = Strings.GlassesXOfY.F(++x, this.GlassesPager.Collection.Count) + " {0} {1:dd.MM.yyyy}".F(Strings.Of, e.Consultation.Date);
+					e.Title = Strings.GlassesXOfY.F(++number, this.GlassesPager.Collection.Count) + " {0} {1:dd.MM.yyyy}".F(Strings.Of, e.Consultation.Date);
 				}
 			}
 		}
@@ -340,9 +340,9 @@ public class RefractionsVM : ViewModelBase, IDisposable
 					fallback.Title = "{0} ({1}) ({2:dd.MM.yyyy})".F(Strings.SubjectiveRefraction, Strings.Old, fallback.Consultation.Date);
 				}
 			} else {
-				var x = 0;
+				var number = 0;
 				foreach(var e in this.SubjectivePager.Collection) {
-					e.Title = Strings.SubjectiveRefractionXOfY.F(++x, this.SubjectivePager.Collection.Count) + " {0} {1:dd.MM.yyyy}".F(Strings.Of, e.Consultation.Date);
+					e.Title = Strings.SubjectiveRefractionXOfY.F(++number, this.SubjectivePager.Collection.Count) + " {0} {1:dd.MM.yyyy}".F(Strings.Of, e.Consultation.Date);
 				}
 			}
 		}
@@ -355,9 +355,9 @@ public class RefractionsVM : ViewModelBase, IDisposable
 					fallback.Title = "{0} ({1}) ({2:dd.MM.yyyy})".F(Strings.ObjectiveRefraction, Strings.Old, fallback.Consultation.Date);
 				}
 			} else {
-				var x = 0;
+				var number = 0;
 				foreach(var e in this.ObjectivePager.Collection) {
-					e.Title = Strings.ObjectiveRefractionXOfY.F(++x, this.ObjectivePager.Collection.Count) + " {0} {1:dd.MM.yyyy}".F(Strings.Of, e.Consultation.Date);
+					e.Title = Strings.ObjectiveRefractionXOfY.F(++number, this.ObjectivePager.Collection.Count) + " {0} {1:dd.MM.yyyy}".F(Strings.Of, e.Consultation.Date);
 				}
 			}
 		}
