@@ -85,11 +85,11 @@ namespace Belvinix.Client.Modules.Reporting.ViewModels
             // LoadData clears IsBusy in its finally block, so the busy state ends even when this
             // load throws.
             IsBusy = true;
-            var resp = await _reportingRepository.GetTemplatesForList();
+            var templates = await _reportingRepository.GetTemplatesForList();
             // The grouping is a deferred query, so each enumeration by the view re-runs grouping
-            // and sorting over resp. Categories appear in the order they first occur in resp, and
-            // only each group's templates are sorted by title.
-            Entries = resp.GroupBy(x => x.Category.Name).Select(g => new CategoryWithTemplates() { Category = g.Key, Templates = g.OrderBy(x => x.Title) });
+            // and sorting over templates. Categories appear in the order they first occur in
+            // templates, and only each group's templates are sorted by title.
+            Entries = templates.GroupBy(x => x.Category.Name).Select(g => new CategoryWithTemplates() { Category = g.Key, Templates = g.OrderBy(x => x.Title) });
         }
 
         private void Pick(IDocumentTemplate item)
