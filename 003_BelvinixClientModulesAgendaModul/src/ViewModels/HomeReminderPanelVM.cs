@@ -339,7 +339,7 @@ namespace Belvinix.Client.Modules.AgendaModule.ViewModels
 					var result = r;
 					Doctor d = doctors.First();
 					User user = d;
-				    result.User = (User)d;
+				    result.User = d;
 
 				    return user;
 				}).Build();
