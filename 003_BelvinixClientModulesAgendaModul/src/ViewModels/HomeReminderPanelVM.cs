@@ -336,12 +336,9 @@ namespace Belvinix.Client.Modules.AgendaModule.ViewModels
 				.All()
 				.With(r =>
 				{
-					var result = r;
-					Doctor d = doctors.First();
-					User user = d;
-				    result.User = d;
+				    r.User = doctors.First();
 
-				    return user;
+				    return r.User;
 				}).Build();
 
 			SelectedUserToken = Tokens.First();
