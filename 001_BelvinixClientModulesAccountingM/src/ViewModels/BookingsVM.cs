@@ -616,14 +616,13 @@ namespace Belvinix.Client.Modules.AccountingModule.ViewModels
 				// Cast throws InvalidCastException if a matching doctor is not an IDoctorCh. The
 				// catch below reports it as a saving error.
 				reader.Read(readText, esrType, potentialDoctors.Cast<IDoctorCh>());
-				var result = await _accountingRepository.BookInvoices((reader.Result));
-				var good = result;
+				var booked = await _accountingRepository.BookInvoices(reader.Result);
 
 				await Refresh();
 
 				// The message shows the records read, the records booked, and the difference. For
 				// example, 50 read and 48 booked gives 2 not booked.
-				ChildWindowService.ShowMessageWindow(Strings.BookingSuccessful, Strings.BookingSuccessfulMessage.F(reader.Total, good, reader.Total - good));
+				ChildWindowService.ShowMessageWindow(Strings.BookingSuccessful, Strings.BookingSuccessfulMessage.F(reader.Total, booked, reader.Total - booked));
 
 				IsBusy = false;
 			}
