@@ -318,8 +318,7 @@ namespace Belvinix.Common.Data.Entities
                 // The collection is enumerated twice here, once by Any and once by the ordering.
                 if (States == null || !States.Any())
                     return InvoiceStatusType.Undefined;
-                var statusState = States.OrderByDescending((s) => s.Id).First();
-                return statusState.Type;
+                return States.OrderByDescending((s) => s.Id).First().Type;
             }
         }
 
@@ -336,8 +335,7 @@ namespace Belvinix.Common.Data.Entities
                     return null;
                 // Ordered by Id, so the order statuses were added in does not matter, only their
                 // ids.
-                var statusState = States.OrderByDescending((s) => s.Id).First();
-                return statusState;
+                return States.OrderByDescending((s) => s.Id).First();
             }
         }
 
