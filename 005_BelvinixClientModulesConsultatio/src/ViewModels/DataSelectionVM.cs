@@ -260,20 +260,20 @@ namespace Belvinix.Client.Modules.ConsultationOphtModule.ViewModels
 				new KeratometryMessage()
 				{
 					OD = new KeratometryValue(
-						r1: 8,
-						r1Axis: (decimal)8.1,
-						r2: 41,
-						r2Axis: 42,
-						r1AxisLimbo: 20,
-						r2AxisLimbo: 90
+						radius1: 8,
+						radius2: (decimal)8.1,
+						dioptre1: 41,
+						dioptre2: 42,
+						axis1: 20,
+						axis2: 90
 					),
 					OS = new KeratometryValue(
-						r1: (decimal)7.9,
-						r1Axis: (decimal)8.2,
-						r2: 40,
-						r2Axis: 43,
-						r1AxisLimbo: 70,
-						r2AxisLimbo: 160
+						radius1: (decimal)7.9,
+						radius2: (decimal)8.2,
+						dioptre1: 40,
+						dioptre2: 43,
+						axis1: 70,
+						axis2: 160
 					),
 					ImportTimestamp = DateTime.Now,
 				},
@@ -283,21 +283,21 @@ namespace Belvinix.Client.Modules.ConsultationOphtModule.ViewModels
 						sph: osphOne,
 						cyl: (decimal)1.1,
 						ax: odphOne,
-						pr: (decimal)1.5,
-						ph: default(decimal?),
-						phAx: default(char?),
-						va: default(decimal?),
-						vaAx: default(char?)
+						addition: (decimal)1.5,
+						prismH: default(decimal?),
+						prismHBase: default(char?),
+						prismV: default(decimal?),
+						prismVBase: default(char?)
 					),
 					OS = new GlassesValue(
 						sph: osphTwo,
 						cyl: (decimal)2.1,
 						ax: odphTwo,
-						pr: (decimal)1.0,
-						ph: default(decimal?),
-						phAx: default(char?),
-						va: default(decimal?),
-						vaAx: default(char?)
+						addition: (decimal)1.0,
+						prismH: default(decimal?),
+						prismHBase: default(char?),
+						prismV: default(decimal?),
+						prismVBase: default(char?)
 					),
 					ImportTimestamp = DateTime.Now,
 				},

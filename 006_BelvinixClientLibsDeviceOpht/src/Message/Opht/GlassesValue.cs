@@ -13,16 +13,16 @@ namespace Belvinix.Client.Libs.DeviceOpht.Message.Opht
         ///     Values in the order sphere, cylinder, axis, addition, horizontal prism and base,
         ///     vertical prism and base.
         /// </summary>
-        public GlassesValue(decimal? sph, decimal? cyl, decimal? ax, decimal? pr, decimal? ph, char? phAx, decimal? va, char? vaAx)
+        public GlassesValue(decimal? sph, decimal? cyl, decimal? ax, decimal? addition, decimal? prismH, char? prismHBase, decimal? prismV, char? prismVBase)
         {
             Sphere = sph;
             Cylinder = cyl;
             Axis = ax;
-            Addition = pr;
-            PrismH = ph;
-            PrismHBase = phAx;
-            PrismV = va;
-            PrismVBase = vaAx;
+            Addition = addition;
+            PrismH = prismH;
+            PrismHBase = prismHBase;
+            PrismV = prismV;
+            PrismVBase = prismVBase;
         }
 
         public decimal? Sphere { get; set; }

@@ -12,14 +12,14 @@ namespace Belvinix.Client.Libs.DeviceOpht.Message.Opht
         /// <summary>
         ///     Values in the order radius 1, radius 2, dioptres 1, dioptres 2, axis 1, axis 2.
         /// </summary>
-        public KeratometryValue(decimal? r1, decimal? r1Axis, decimal? r2, decimal? r2Axis, int? r1AxisLimbo, int? r2AxisLimbo)
+        public KeratometryValue(decimal? radius1, decimal? radius2, decimal? dioptre1, decimal? dioptre2, int? axis1, int? axis2)
         {
-            Radius1 = r1;
-            Radius2 = r1Axis;
-            Dioptrine1 = r2;
-            Dioptrine2 = r2Axis;
-            Axis1 = r1AxisLimbo;
-            Axis2 = r2AxisLimbo;
+            Radius1 = radius1;
+            Radius2 = radius2;
+            Dioptrine1 = dioptre1;
+            Dioptrine2 = dioptre2;
+            Axis1 = axis1;
+            Axis2 = axis2;
         }
 
         public decimal? Radius1 { get; set; }
