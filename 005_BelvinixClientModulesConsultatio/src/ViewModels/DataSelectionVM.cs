@@ -249,11 +249,11 @@ namespace Belvinix.Client.Modules.ConsultationOphtModule.ViewModels
 		private void GenerateTestData()
 		{
 			// Sample values for the design-time list only.
-			const decimal osphOne = 1;
-			const decimal odphOne = 20;
+			const decimal sphereOD = 1;
+			const decimal axisOD = 20;
 
-			const decimal osphTwo = 2;
-			const decimal odphTwo = 55;
+			const decimal sphereOS = 2;
+			const decimal axisOS = 55;
 
 			DeviceData = new List<DeviceData>
 			{
@@ -280,9 +280,9 @@ namespace Belvinix.Client.Modules.ConsultationOphtModule.ViewModels
 				new GlassesMessage
 				{
 					OD = new GlassesValue(
-						sph: osphOne,
+						sph: sphereOD,
 						cyl: (decimal)1.1,
-						ax: odphOne,
+						ax: axisOD,
 						addition: (decimal)1.5,
 						prismH: default(decimal?),
 						prismHBase: default(char?),
@@ -290,9 +290,9 @@ namespace Belvinix.Client.Modules.ConsultationOphtModule.ViewModels
 						prismVBase: default(char?)
 					),
 					OS = new GlassesValue(
-						sph: osphTwo,
+						sph: sphereOS,
 						cyl: (decimal)2.1,
-						ax: odphTwo,
+						ax: axisOS,
 						addition: (decimal)1.0,
 						prismH: default(decimal?),
 						prismHBase: default(char?),
@@ -304,34 +304,34 @@ namespace Belvinix.Client.Modules.ConsultationOphtModule.ViewModels
 				new ObjectiveMessage()
 				{
 					OD = new ObjectiveValue(
-						sph: osphOne,
+						sph: sphereOD,
 						cyl: (decimal)1.1,
-						ax: odphOne
+						ax: axisOD
 					),
 					OS = new ObjectiveValue(
-						sph: osphTwo,
+						sph: sphereOS,
 						cyl: (decimal)2.1,
-						ax: odphTwo
+						ax: axisOS
 					),
 					ImportTimestamp = DateTime.Now,
 				},
 				new SubjectiveMessage
 				{
 					OD = new SubjectiveValue(
-						osphOne,
+						sphereOD,
 						(decimal)1.1,
-						odphOne,
+						axisOD,
 						(decimal)1.5,
-						osphOne,
+						sphereOD,
 						default(decimal?),
 						default(char?),
 						default(decimal?),
 						default(char?)
 					),
 					OS = new SubjectiveValue(
-						osphTwo,
+						sphereOS,
 						(decimal)2.1,
-						odphTwo,
+						axisOS,
 						(decimal)1.0,
 						(decimal)0.8,
 						default(decimal?),
