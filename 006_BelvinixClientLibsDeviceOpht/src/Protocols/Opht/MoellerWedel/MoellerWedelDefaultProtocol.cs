@@ -230,14 +230,12 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.MoellerWedel
 
             var oc = new[] { "BOTH", MoellerWedelHelper.Pd(data.PupillaryDistance) };
 
-            // Despite the names, "left" holds the right-eye block and "right" the left-eye block;
-            // they are sent right eye first.
-            var left = string.Join(AsciiChar.Parse("[CR][LF]"), od);
-            var right = string.Join(AsciiChar.Parse("[CR][LF]"), os);
+            var rightEyeBlock = string.Join(AsciiChar.Parse("[CR][LF]"), od);
+            var leftEyeBlock = string.Join(AsciiChar.Parse("[CR][LF]"), os);
             var opSysData = string.Join(AsciiChar.Parse("[CR][LF]"), oc);
             // Body order is right eye block, left eye block, then the BOTH block with the
             // pupillary distance.
-            var dataStr = string.Join(AsciiChar.Parse("[CR][LF]"), new[] { left, right, opSysData });
+            var dataStr = string.Join(AsciiChar.Parse("[CR][LF]"), new[] { rightEyeBlock, leftEyeBlock, opSysData });
 
             var val = shell.F(dataStr);
 
@@ -264,10 +262,10 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.MoellerWedel
 
             var oc = new[] { "BOTH", MoellerWedelHelper.Pd(data.PupillaryDistance) };
 
-            var left = string.Join(AsciiChar.Parse("[CR][LF]"), od);
-            var right = string.Join(AsciiChar.Parse("[CR][LF]"), os);
+            var rightEyeBlock = string.Join(AsciiChar.Parse("[CR][LF]"), od);
+            var leftEyeBlock = string.Join(AsciiChar.Parse("[CR][LF]"), os);
             var opSysData = string.Join(AsciiChar.Parse("[CR][LF]"), oc);
-            var dataStr = string.Join(AsciiChar.Parse("[CR][LF]"), new[] { left, right, opSysData });
+            var dataStr = string.Join(AsciiChar.Parse("[CR][LF]"), new[] { rightEyeBlock, leftEyeBlock, opSysData });
 
             var val = shell.F(dataStr);
 

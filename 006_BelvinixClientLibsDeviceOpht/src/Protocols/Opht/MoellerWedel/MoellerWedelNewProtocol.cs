@@ -205,10 +205,10 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.MoellerWedel
             // and as a whole number, so 64.5 is rounded.
             var oc = new[] { MoellerWedelHelper.PdNew(data.PupillaryDistance) };
 
-            var left = string.Join(AsciiChar.Parse("[CR][LF]"), od);
-            var right = string.Join(AsciiChar.Parse("[CR][LF]"), os);
+            var rightEyeBlock = string.Join(AsciiChar.Parse("[CR][LF]"), od);
+            var leftEyeBlock = string.Join(AsciiChar.Parse("[CR][LF]"), os);
             var opSysData = string.Join(AsciiChar.Parse("[CR][LF]"), oc);
-            var dataStr = string.Join(AsciiChar.Parse("[CR][LF]"), new[] { left, right, opSysData });
+            var dataStr = string.Join(AsciiChar.Parse("[CR][LF]"), new[] { rightEyeBlock, leftEyeBlock, opSysData });
 
             var val = shell.F(dataStr);
 
@@ -245,10 +245,10 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.MoellerWedel
 
             var oc = new[] { MoellerWedelHelper.PdNew(data.PupillaryDistance) };
 
-            var left = string.Join(AsciiChar.Parse("[CR][LF]"), od);
-            var right = string.Join(AsciiChar.Parse("[CR][LF]"), os);
+            var rightEyeBlock = string.Join(AsciiChar.Parse("[CR][LF]"), od);
+            var leftEyeBlock = string.Join(AsciiChar.Parse("[CR][LF]"), os);
             var opSysData = string.Join(AsciiChar.Parse("[CR][LF]"), oc);
-            var dataStr = string.Join(AsciiChar.Parse("[CR][LF]"), new[] { left, right, opSysData });
+            var dataStr = string.Join(AsciiChar.Parse("[CR][LF]"), new[] { rightEyeBlock, leftEyeBlock, opSysData });
 
             var val = shell.F(dataStr);
 
