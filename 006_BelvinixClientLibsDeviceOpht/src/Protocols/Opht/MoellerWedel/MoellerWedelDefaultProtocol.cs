@@ -183,7 +183,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.MoellerWedel
         {
             // The "{0}" entry is the slot filled by the eye blocks; the frame is STX LUNAPLUS,
             // DATA, CO, body, ETX, with CR LF between lines.
-            var sb = new List<string> { "[STX]LUNAPLUS", "DATA", "CO", "{0}", "[ETX]" };
+            var frameLines = new List<string> { "[STX]LUNAPLUS", "DATA", "CO", "{0}", "[ETX]" };
 
             if (d.Length > 1)
             {
@@ -192,7 +192,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.MoellerWedel
 
             var data = d.Single();
 
-            var shell = AsciiChar.Parse(string.Join("[CR][LF]", sb));
+            var shell = AsciiChar.Parse(string.Join("[CR][LF]", frameLines));
 
             if (data is ObjectiveMessage)
             {

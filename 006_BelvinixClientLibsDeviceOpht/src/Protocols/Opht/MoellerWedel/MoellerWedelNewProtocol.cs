@@ -159,7 +159,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.MoellerWedel
         public string Format(params DeviceData[] d)
         {
             // Same frame as the default protocol but with the header COMP instead of LUNAPLUS.
-            var sb = new List<string> { "[STX]COMP", "DATA", "CO", "{0}", "[ETX]" };
+            var frameLines = new List<string> { "[STX]COMP", "DATA", "CO", "{0}", "[ETX]" };
 
             if (d.Length > 1)
             {
@@ -168,7 +168,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.MoellerWedel
 
             var data = d.Single();
 
-            var shell = AsciiChar.Parse(string.Join("[CR][LF]", sb));
+            var shell = AsciiChar.Parse(string.Join("[CR][LF]", frameLines));
 
             if (data is ObjectiveMessage)
             {
