@@ -237,9 +237,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.MoellerWedel
             // pupillary distance.
             var dataStr = string.Join(AsciiChar.Parse("[CR][LF]"), new[] { rightEyeBlock, leftEyeBlock, opSysData });
 
-            var val = shell.F(dataStr);
-
-            return val;
+            return shell.F(dataStr);
         }
 
         private string FormatObjective(ObjectiveMessage data, string shell)
@@ -267,9 +265,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.MoellerWedel
             var opSysData = string.Join(AsciiChar.Parse("[CR][LF]"), oc);
             var dataStr = string.Join(AsciiChar.Parse("[CR][LF]"), new[] { rightEyeBlock, leftEyeBlock, opSysData });
 
-            var val = shell.F(dataStr);
-
-            return val;
+            return shell.F(dataStr);
         }
 
         public SerialSetting GetDefaultProtocolSettings()

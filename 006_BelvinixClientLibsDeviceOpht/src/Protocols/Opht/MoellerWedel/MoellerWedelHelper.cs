@@ -88,18 +88,14 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.MoellerWedel
         {
             var right = Number(value, false, true);
 
-            var str = Join("PD_G", right);
-
-            return str;
+            return Join("PD_G", right);
         }
 
         public static string PdNew(decimal value)
         {
             var right = Number(value, false, false);
 
-            var str = JoinNew("PD", right);
-
-            return str;
+            return JoinNew("PD", right);
         }
 
         /// <summary>

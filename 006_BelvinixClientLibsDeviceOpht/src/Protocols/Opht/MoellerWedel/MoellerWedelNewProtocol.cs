@@ -210,9 +210,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.MoellerWedel
             var opSysData = string.Join(AsciiChar.Parse("[CR][LF]"), oc);
             var dataStr = string.Join(AsciiChar.Parse("[CR][LF]"), new[] { rightEyeBlock, leftEyeBlock, opSysData });
 
-            var val = shell.F(dataStr);
-
-            return val;
+            return shell.F(dataStr);
         }
 
         /// <summary>
@@ -250,9 +248,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.MoellerWedel
             var opSysData = string.Join(AsciiChar.Parse("[CR][LF]"), oc);
             var dataStr = string.Join(AsciiChar.Parse("[CR][LF]"), new[] { rightEyeBlock, leftEyeBlock, opSysData });
 
-            var val = shell.F(dataStr);
-
-            return val;
+            return shell.F(dataStr);
         }
 
         public SerialSetting GetDefaultProtocolSettings()
