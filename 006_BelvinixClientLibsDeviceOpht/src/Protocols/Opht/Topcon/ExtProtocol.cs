@@ -150,17 +150,17 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Topcon
             // to 73.
             decimal pd = 0;
             var objectiveMessage = new ObjectiveMessage();
-            var rePd = new Regex(@"\d{4}_\d{2}_\d{2} \w{2} \d{2}:\d{2} \d{4} \d{2}[.]\d \d{2}[.]\d{2}");
+            var headerRegex = new Regex(@"\d{4}_\d{2}_\d{2} \w{2} \d{2}:\d{2} \d{4} \d{2}[.]\d \d{2}[.]\d{2}");
             // The first " dd.d " anywhere in the text is used as PD, e.g. " 64.5 " gives 64.5.
-            var reRefract = new Regex(@" \d\d[.]\d ");
+            var pdRegex = new Regex(@" \d\d[.]\d ");
             // One match per eye, first OD then OS: sign or space, sphere, one separator, cylinder,
             // then a three-character axis.
             var reValues = new Regex("[\\-+ ][ \\d]{2}[.][\\d]{2}.[ \\d]{2}[.]\\d{2}[ \\d]{2}\\d");
             var success = false;
-            var matches = rePd.Matches(data);
+            var matches = headerRegex.Matches(data);
             if (matches.Count > 0)
             {
-                success = decimal.TryParse(reRefract.Match(data).Value.Trim(), NumberStyles.Number, CultureInfo.InvariantCulture, out pd);
+                success = decimal.TryParse(pdRegex.Match(data).Value.Trim(), NumberStyles.Number, CultureInfo.InvariantCulture, out pd);
             }
             if (success)
             {
