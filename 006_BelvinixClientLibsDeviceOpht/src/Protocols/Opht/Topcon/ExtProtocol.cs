@@ -238,46 +238,46 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Topcon
                 // Not trimmed, unlike refraction, because the offsets rely on the leading
                 // positions.
                 var odString = matches[0].Value;
-                decimal od1, od3, od1m, od2m;
-                decimal.TryParse(odString.Substring(0, 5).Trim(), NumberStyles.Number, CultureInfo.InvariantCulture, out od1);
-                decimal.TryParse(odString.Substring(5, 5).Trim(), NumberStyles.Number, CultureInfo.InvariantCulture, out od3);
-                int odA1, odA2;
-                int.TryParse(odString.Substring(10, 3).Trim(), out odA1);
-                decimal.TryParse(odString.Substring(13, 5).Trim(), NumberStyles.Number, CultureInfo.InvariantCulture, out od1m);
-                decimal.TryParse(odString.Substring(18, 5).Trim(), NumberStyles.Number, CultureInfo.InvariantCulture, out od2m);
-                int.TryParse(odString.Substring(23, 3).Trim(), out odA2);
+                decimal odRadius1, odDioptre1, odRadius2, odDioptre2;
+                decimal.TryParse(odString.Substring(0, 5).Trim(), NumberStyles.Number, CultureInfo.InvariantCulture, out odRadius1);
+                decimal.TryParse(odString.Substring(5, 5).Trim(), NumberStyles.Number, CultureInfo.InvariantCulture, out odDioptre1);
+                int odAxis1, odAxis2;
+                int.TryParse(odString.Substring(10, 3).Trim(), out odAxis1);
+                decimal.TryParse(odString.Substring(13, 5).Trim(), NumberStyles.Number, CultureInfo.InvariantCulture, out odRadius2);
+                decimal.TryParse(odString.Substring(18, 5).Trim(), NumberStyles.Number, CultureInfo.InvariantCulture, out odDioptre2);
+                int.TryParse(odString.Substring(23, 3).Trim(), out odAxis2);
                 // Values are assigned by position: the second field goes to Dioptrine1 and the
                 // fourth to Radius2.
                 km.OD = new KeratometryValue
                 {
-                    Radius1 = od1,
-                    Radius2 = od1m,
-                    Dioptrine1 = od3,
-                    Dioptrine2 = od2m,
-                    Axis1 = odA1,
-                    Axis2 = odA2
+                    Radius1 = odRadius1,
+                    Radius2 = odRadius2,
+                    Dioptrine1 = odDioptre1,
+                    Dioptrine2 = odDioptre2,
+                    Axis1 = odAxis1,
+                    Axis2 = odAxis2
                 };
             }
             if (matches.Count > 1)
             {
                 var osString = matches[1].Value;
  
-                decimal os1, os3, os1m, os2m;
-                decimal.TryParse(osString.Substring(0, 5).Trim(), NumberStyles.Number, CultureInfo.InvariantCulture, out os1);
-                decimal.TryParse(osString.Substring(5, 5).Trim(), NumberStyles.Number, CultureInfo.InvariantCulture, out os3);
-                int osA1, osA2;
-                int.TryParse(osString.Substring(10, 3).Trim(), out osA1);
-                decimal.TryParse(osString.Substring(13, 5).Trim(), NumberStyles.Number, CultureInfo.InvariantCulture, out os1m);
-                decimal.TryParse(osString.Substring(18, 5).Trim(), NumberStyles.Number, CultureInfo.InvariantCulture, out os2m);
-                int.TryParse(osString.Substring(23, 3).Trim(), out osA2);
+                decimal osRadius1, osDioptre1, osRadius2, osDioptre2;
+                decimal.TryParse(osString.Substring(0, 5).Trim(), NumberStyles.Number, CultureInfo.InvariantCulture, out osRadius1);
+                decimal.TryParse(osString.Substring(5, 5).Trim(), NumberStyles.Number, CultureInfo.InvariantCulture, out osDioptre1);
+                int osAxis1, osAxis2;
+                int.TryParse(osString.Substring(10, 3).Trim(), out osAxis1);
+                decimal.TryParse(osString.Substring(13, 5).Trim(), NumberStyles.Number, CultureInfo.InvariantCulture, out osRadius2);
+                decimal.TryParse(osString.Substring(18, 5).Trim(), NumberStyles.Number, CultureInfo.InvariantCulture, out osDioptre2);
+                int.TryParse(osString.Substring(23, 3).Trim(), out osAxis2);
                 km.OS = new KeratometryValue
                 {
-                    Radius1 = os1,
-                    Radius2 = os1m,
-                    Dioptrine1 = os3,
-                    Dioptrine2 = os2m,
-                    Axis1 = osA1,
-                    Axis2 = osA2
+                    Radius1 = osRadius1,
+                    Radius2 = osRadius2,
+                    Dioptrine1 = osDioptre1,
+                    Dioptrine2 = osDioptre2,
+                    Axis1 = osAxis1,
+                    Axis2 = osAxis2
                 };
             }
             // Returns null when neither eye matched, so no empty keratometry entry is reported.
