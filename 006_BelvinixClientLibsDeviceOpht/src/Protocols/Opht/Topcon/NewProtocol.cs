@@ -540,20 +540,20 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Topcon
                         // Record layout after the marker: tag, eye, radius 1 (5), dioptre 1 (5),
                         // axis 1 (3), radius 2 (5), dioptre 2 (5), axis 2 (3), so 28 characters
                         // are needed.
-                        var rad1Str = subM.Substring(2, 5);
-                        var rad2Str = subM.Substring(7, 5);
+                        var radius1Str = subM.Substring(2, 5);
+                        var dioptre1Str = subM.Substring(7, 5);
                         var axsStr = subM.Substring(12, 3);
-                        var rad3Str = subM.Substring(15, 5);
-                        var rad4Str = subM.Substring(20, 5);
+                        var radius2Str = subM.Substring(15, 5);
+                        var dioptre2Str = subM.Substring(20, 5);
                         var axs2Str = subM.Substring(25, 3);
 
                         var data2 = subM[1] == 'R' ? result.OD : result.OS;
                         // Value on the parsed fields throws when a field does not convert, and the
                         // exception ends the whole Parse call.
-                        data2.Radius1 = rad1Str.Rad5().Value;
-                        data2.Radius2 = rad3Str.Rad5().Value;
-                        data2.Dioptrine1 = rad2Str.Rad5().Value;
-                        data2.Dioptrine2 = rad4Str.Rad5().Value;
+                        data2.Radius1 = radius1Str.Rad5().Value;
+                        data2.Radius2 = radius2Str.Rad5().Value;
+                        data2.Dioptrine1 = dioptre1Str.Rad5().Value;
+                        data2.Dioptrine2 = dioptre2Str.Rad5().Value;
                         data2.Axis1 = axsStr.Axs3().Value;
                         data2.Axis2 = axs2Str.Axs3().Value;
                     }
