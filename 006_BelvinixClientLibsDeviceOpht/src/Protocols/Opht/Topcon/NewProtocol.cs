@@ -237,10 +237,10 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Topcon
                         else
                         {
                             // Any eye letter other than 'R' is taken as the left eye.
-                            var data2 = subM[1] == 'R' ? result.OD : result.OS;
-                            data2.Sphere = sph;
-                            data2.Cylinder = cyl;
-                            data2.Axis = (decimal?)axs;
+                            var eye = subM[1] == 'R' ? result.OD : result.OS;
+                            eye.Sphere = sph;
+                            eye.Cylinder = cyl;
+                            eye.Axis = (decimal?)axs;
                         }
                     }
                     // This test is not exclusive with the one above, so a record is matched by tag
@@ -256,8 +256,8 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Topcon
                         }
                         else
                         {
-                            var data2 = subM[1] == 'R' ? result.OD : result.OS;
-                            data2.Addition = add;
+                            var eye = subM[1] == 'R' ? result.OD : result.OS;
+                            eye.Addition = add;
                         }
                     }
                     if (subM.StartsWith("PD"))
@@ -337,10 +337,10 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Topcon
 
                         // The eye letter follows the "O" tag; anything but 'R' is stored as the
                         // left eye.
-                        var data2 = subM[1] == 'R' ? result.OD : result.OS;
-                        data2.Sphere = sph;
-                        data2.Cylinder = cyl;
-                        data2.Axis = (decimal?)axs;
+                        var eye = subM[1] == 'R' ? result.OD : result.OS;
+                        eye.Sphere = sph;
+                        eye.Cylinder = cyl;
+                        eye.Axis = (decimal?)axs;
                     }
                     if (subM.StartsWith("PD"))
                     {
@@ -425,24 +425,24 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Topcon
                         var cyl = cylStr.Sph6();
                         var axs = axsStr.Axs3();
 
-                        var data2 = subM[1] == 'R' ? result.OD : result.OS;
-                        data2.Sphere = sph;
-                        data2.Cylinder = cyl;
-                        data2.Axis = (decimal?)axs;
+                        var eye = subM[1] == 'R' ? result.OD : result.OS;
+                        eye.Sphere = sph;
+                        eye.Cylinder = cyl;
+                        eye.Axis = (decimal?)axs;
                     }
                     // Subjective additions have no both-eyes form; a blank eye letter is stored as
                     // the left eye.
                     if (subM.StartsWith("A"))
                     {
                         var add = subM.Substring(2, 4).Sph6();
-                        var data2 = subM[1] == 'R' ? result.OD : result.OS;
-                        data2.Addition = add;
+                        var eye = subM[1] == 'R' ? result.OD : result.OS;
+                        eye.Addition = add;
                     }
                     if (subM.StartsWith("V"))
                     {
                         var va = subM.Substring(2, 4).Add4();
-                        var data2 = subM[1] == 'R' ? result.OD : result.OS;
-                        data2.VisualAcuity = va;
+                        var eye = subM[1] == 'R' ? result.OD : result.OS;
+                        eye.VisualAcuity = va;
                     }
                     if (subM.StartsWith("PD"))
                     {
@@ -547,15 +547,15 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Topcon
                         var dioptre2Str = subM.Substring(20, 5);
                         var axs2Str = subM.Substring(25, 3);
 
-                        var data2 = subM[1] == 'R' ? result.OD : result.OS;
+                        var eye = subM[1] == 'R' ? result.OD : result.OS;
                         // Value on the parsed fields throws when a field does not convert, and the
                         // exception ends the whole Parse call.
-                        data2.Radius1 = radius1Str.Rad5().Value;
-                        data2.Radius2 = radius2Str.Rad5().Value;
-                        data2.Dioptrine1 = dioptre1Str.Rad5().Value;
-                        data2.Dioptrine2 = dioptre2Str.Rad5().Value;
-                        data2.Axis1 = axsStr.Axs3().Value;
-                        data2.Axis2 = axs2Str.Axs3().Value;
+                        eye.Radius1 = radius1Str.Rad5().Value;
+                        eye.Radius2 = radius2Str.Rad5().Value;
+                        eye.Dioptrine1 = dioptre1Str.Rad5().Value;
+                        eye.Dioptrine2 = dioptre2Str.Rad5().Value;
+                        eye.Axis1 = axsStr.Axs3().Value;
+                        eye.Axis2 = axs2Str.Axs3().Value;
                     }
                 }
 
