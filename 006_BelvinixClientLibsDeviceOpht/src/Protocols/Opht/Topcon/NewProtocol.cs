@@ -312,7 +312,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Topcon
             // Here the pattern starts with the STX character and ends at the first EOT or "KM" tag
             // after it, so a combined refraction and keratometry transmission still matches;
             // Multiline does not let '.' cross line breaks.
-            var expr = new Regex(@"\02RM.+?(\x04|KM)", RegexOptions.Multiline);
+            var expr = new Regex(AsciiChar.Stx + "RM.+?(" + AsciiChar.Eot + "|KM)", RegexOptions.Multiline);
             if (expr.IsMatch(data))
             {
                 var messages = expr.Matches(data)[0].ToString().Split(AsciiChar.Cr[0]);
