@@ -72,31 +72,31 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Nidek
                         // cylinder at 8–13, axis at 14–16. A record shorter than 17 characters
                         // throws here, and the catch in Parse then discards every result and
                         // returns null.
-                        var SPH = s.Substring(2,6);                        
-                        var CYL = s.Substring(8,6);
-                        var Axis = s.Substring(14, 3);                        
+                        var sphereText = s.Substring(2,6);                        
+                        var cylinderText = s.Substring(8,6);
+                        var axisText = s.Substring(14, 3);                        
                         // Cylinder uses the same six-character signed parser as sphere, so both
                         // accept a leading '+' or spaces.
-                        var sph = NidekHelper.Sph6(SPH);                        
-                        var cyl = NidekHelper.Sph6(CYL);
-                        var axis = NidekHelper.Axs3(Axis);
+                        var sph = NidekHelper.Sph6(sphereText);                        
+                        var cyl = NidekHelper.Sph6(cylinderText);
+                        var axis = NidekHelper.Axs3(axisText);
                         
                         // The second tag character picks the eye: 'R' fills OD, anything else
                         // (only "OL" reaches here) fills OS. A repeated record for the same eye
                         // overwrites the earlier one.
-                        var oo = s[1] == 'R' ? directMessage.OD : directMessage.OS;
-                        oo.Sphere = sph;
-                        oo.Cylinder = cyl;
-                        oo.Axis = (decimal?) (axis);
+                        var eye = s[1] == 'R' ? directMessage.OD : directMessage.OS;
+                        eye.Sphere = sph;
+                        eye.Cylinder = cyl;
+                        eye.Axis = (decimal?) (axis);
                     }
                     if (s.StartsWith("PD")) {
                         // Only the two characters after "PD" are read, so a distance of 100 mm or
                         // more cannot be represented in this field.
-                        string PD = s.Substring(2, 2);
+                        string pdText = s.Substring(2, 2);
                         
                         // A field that fails to parse (for example two spaces) falls back to 63
                         // mm.
-                        directMessage.PupillaryDistance = NidekHelper.Pd2(PD) ?? 63.0m;
+                        directMessage.PupillaryDistance = NidekHelper.Pd2(pdText) ?? 63.0m;
                     }
                 }
                 // A parsed zero, or no PD record at all, also ends up as 63 mm. This holds only if
