@@ -134,46 +134,46 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Nidek
                     if (regex.IsMatch(s)) {
                         var match = regex.Match(s);
                         var radius1 = match.Groups["r1"].Value;
-                        var rURd1 = NidekHelper.Rad5(radius1);
+                        var radius1Value = NidekHelper.Rad5(radius1);
                         var radius2 = match.Groups["r2"].Value;
-                        var rURd2 = NidekHelper.Rad5(radius2);
-                        var a1 = match.Groups["axis1"].Value;
-                        var AXs = NidekHelper.Axs3(a1);
+                        var radius2Value = NidekHelper.Rad5(radius2);
+                        var axis1Text = match.Groups["axis1"].Value;
+                        var axis1 = NidekHelper.Axs3(axis1Text);
                      
 
                         // A record is skipped unless both radii and the axis parse, which leaves
                         // that eye's values at their defaults. A radius of 0 would make the
                         // division below throw, and the catch in Parse would then drop all
                         // results.
-                        if (rURd1.HasValue && rURd2.HasValue && AXs.HasValue) {
-                            var DiopTrines1 = (decimal) (Math.Round(index / rURd1.Value, 2));
-                            var DiopTrines2 = (decimal) (Math.Round(index / rURd2.Value, 2));
+                        if (radius1Value.HasValue && radius2Value.HasValue && axis1.HasValue) {
+                            var dioptre1 = (decimal) (Math.Round(index / radius1Value.Value, 2));
+                            var dioptre2 = (decimal) (Math.Round(index / radius2Value.Value, 2));
                             
                             // workout axis2
-                            var dataInt = AXs;                          
+                            var dataInt = axis1;                          
                             var newdata = dataInt + 90;                            
                             // The second principal meridian is perpendicular to the first: (axis +
                             // 90) mod 180. For example, axis 175 gives 265 % 180 = 85, and axis 90
                             // gives 0.
-                            var real_axis2 = newdata % 180;
+                            var axis2 = newdata % 180;
 
                             // Only records starting with "R" go to OD. Every other matching
                             // record, whatever its prefix, is written to OS.
                             if (s.StartsWith("R")) {
-                                directMessage.OD.Radius1 = rURd1.Value;
-                                directMessage.OD.Radius2 = rURd2.Value;
-                                directMessage.OD.Dioptrine1 = DiopTrines1;
-                                directMessage.OD.Dioptrine2 = DiopTrines2;
-                                directMessage.OD.Axis1 = (int) AXs.Value;
-                                directMessage.OD.Axis2 = (int) real_axis2;
+                                directMessage.OD.Radius1 = radius1Value.Value;
+                                directMessage.OD.Radius2 = radius2Value.Value;
+                                directMessage.OD.Dioptrine1 = dioptre1;
+                                directMessage.OD.Dioptrine2 = dioptre2;
+                                directMessage.OD.Axis1 = (int) axis1.Value;
+                                directMessage.OD.Axis2 = (int) axis2;
                             }
                             else {
-                                directMessage.OS.Radius1 = rURd1.Value;
-                                directMessage.OS.Radius2 = rURd2.Value;
-                                directMessage.OS.Dioptrine1 = DiopTrines1;
-                                directMessage.OS.Dioptrine2 = DiopTrines2;
-                                directMessage.OS.Axis1 = (int) AXs.Value;
-                                directMessage.OS.Axis2 = (int) real_axis2;
+                                directMessage.OS.Radius1 = radius1Value.Value;
+                                directMessage.OS.Radius2 = radius2Value.Value;
+                                directMessage.OS.Dioptrine1 = dioptre1;
+                                directMessage.OS.Dioptrine2 = dioptre2;
+                                directMessage.OS.Axis1 = (int) axis1.Value;
+                                directMessage.OS.Axis2 = (int) axis2;
                             }
                         }
                     }
