@@ -150,8 +150,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Nidek
                             var dioptre2 = (decimal) (Math.Round(index / radius2Value.Value, 2));
                             
                             // workout axis2
-                            var dataInt = axis1;                          
-                            var newdata = dataInt + 90;                            
+                            var newdata = axis1 + 90;                            
                             // The second principal meridian is perpendicular to the first: (axis +
                             // 90) mod 180. For example, axis 175 gives 265 % 180 = 85, and axis 90
                             // gives 0.
