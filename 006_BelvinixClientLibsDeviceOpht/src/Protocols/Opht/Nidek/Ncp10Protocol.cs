@@ -87,7 +87,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Nidek
                         var eye = s[1] == 'R' ? directMessage.OD : directMessage.OS;
                         eye.Sphere = sph;
                         eye.Cylinder = cyl;
-                        eye.Axis = (decimal?) (axis);
+                        eye.Axis = axis;
                     }
                     if (s.StartsWith("PD")) {
                         // Only the two characters after "PD" are read, so a distance of 100 mm or
@@ -146,8 +146,8 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Nidek
                         // division below throw, and the catch in Parse would then drop all
                         // results.
                         if (radius1Value.HasValue && radius2Value.HasValue && axis1.HasValue) {
-                            var dioptre1 = (decimal) (Math.Round(index / radius1Value.Value, 2));
-                            var dioptre2 = (decimal) (Math.Round(index / radius2Value.Value, 2));
+                            var dioptre1 = Math.Round(index / radius1Value.Value, 2);
+                            var dioptre2 = Math.Round(index / radius2Value.Value, 2);
                             
                             // workout axis2
                             var newdata = axis1 + 90;                            
@@ -163,7 +163,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Nidek
                                 directMessage.OD.Radius2 = radius2Value.Value;
                                 directMessage.OD.Dioptrine1 = dioptre1;
                                 directMessage.OD.Dioptrine2 = dioptre2;
-                                directMessage.OD.Axis1 = (int) axis1.Value;
+                                directMessage.OD.Axis1 = axis1.Value;
                                 directMessage.OD.Axis2 = (int) axis2;
                             }
                             else {
@@ -171,7 +171,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Nidek
                                 directMessage.OS.Radius2 = radius2Value.Value;
                                 directMessage.OS.Dioptrine1 = dioptre1;
                                 directMessage.OS.Dioptrine2 = dioptre2;
-                                directMessage.OS.Axis1 = (int) axis1.Value;
+                                directMessage.OS.Axis1 = axis1.Value;
                                 directMessage.OS.Axis2 = (int) axis2;
                             }
                         }
