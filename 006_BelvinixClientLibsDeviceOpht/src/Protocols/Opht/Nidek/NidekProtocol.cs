@@ -101,18 +101,18 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Nidek
                         int? axs = NidekHelper.Axs3(a);
 
                         // Any eye letter other than 'R' is taken as the left eye.
-                        GlassesValue res = (line[1] == 'R') ? result.OD : result.OS;
+                        GlassesValue eye = (line[1] == 'R') ? result.OD : result.OS;
 
-                        res.Sphere = sphere;
-                        res.Cylinder = cyl;
-                        res.Axis = axs;
+                        eye.Sphere = sphere;
+                        eye.Cylinder = cyl;
+                        eye.Axis = axs;
                     }
 
                     if (line.StartsWith("A"))
                     {
                         decimal? addition = NidekHelper.Sph6(line.Substring(2, 6));
-                        GlassesValue res = (line[1] == 'R') ? result.OD : result.OS;
-                        res.Addition = addition;
+                        GlassesValue eye = (line[1] == 'R') ? result.OD : result.OS;
+                        eye.Addition = addition;
                     }
 
                     if (line.StartsWith("PD"))
@@ -169,11 +169,11 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Nidek
                         decimal? cyl = NidekHelper.Sph6(c);
                         int? axs = NidekHelper.Axs3(a);
 
-                        ObjectiveValue val = (line[1] == 'R') ? result.OD : result.OS;
+                        ObjectiveValue eye = (line[1] == 'R') ? result.OD : result.OS;
                         
-                        val.Sphere = sphere;
-                        val.Cylinder = cyl;
-                        val.Axis = axs;
+                        eye.Sphere = sphere;
+                        eye.Cylinder = cyl;
+                        eye.Axis = axs;
                     }
 
                     if ((line).StartsWith("PD"))
@@ -225,20 +225,20 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Nidek
                         
                         LoggingService.Log("[NidekProtocol] Line parses from SCA:{0}|{1}|{2} to numeric SCA:{3}|{4}|{5}".F(s,c,a,sphere,cyl,axs), LogLevel.Debug);
 
-                        SubjectiveValue val = (line[1] == 'R') ? result.OD : result.OS;
+                        SubjectiveValue eye = (line[1] == 'R') ? result.OD : result.OS;
                         
-                        val.Sphere = sphere;
-                        val.Cylinder = cyl;
-                        val.Axis = axs;
+                        eye.Sphere = sphere;
+                        eye.Cylinder = cyl;
+                        eye.Axis = axs;
                     }
 
                     if ((line).StartsWith("A"))
                     {
                         decimal? addition = NidekHelper.Sph6(line.Substring(2, 6));
 
-                        SubjectiveValue va = (line[1] == 'R') ? result.OD : result.OS;
+                        SubjectiveValue eye = (line[1] == 'R') ? result.OD : result.OS;
 
-                        va.Addition = addition;
+                        eye.Addition = addition;
                     }
 
                     if ((line).StartsWith("V"))
@@ -252,8 +252,8 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Nidek
                         }
                         else
                         {
-                            SubjectiveValue va = (line[1] == 'R') ? result.OD : result.OS;
-                            va.VisualAcuity = visualisation;
+                            SubjectiveValue eye = (line[1] == 'R') ? result.OD : result.OS;
+                            eye.VisualAcuity = visualisation;
                         }
                     }
 
@@ -300,16 +300,16 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Nidek
                                c = line.Substring(7, 5),
                                a = line.Substring(12, 3);
 
-                        KeratometryValue val = (line[1] == 'R') ? result.OD : result.OS;
+                        KeratometryValue eye = (line[1] == 'R') ? result.OD : result.OS;
 
                         // .Value throws when a field does not parse; the outer catch then discards
                         // every record from this input.
-                        val.Radius1 = NidekHelper.Rad5(s).Value;
-                        val.Radius2 = NidekHelper.Rad5(c).Value;
-                        val.Axis1 = NidekHelper.Axs3(a).Value;
+                        eye.Radius1 = NidekHelper.Rad5(s).Value;
+                        eye.Radius2 = NidekHelper.Rad5(c).Value;
+                        eye.Axis1 = NidekHelper.Axs3(a).Value;
                         // The second meridian is taken as perpendicular to the first. Example:
                         // axis 170 gives (170 + 90) % 180 = 80.
-                        val.Axis2 = (NidekHelper.Axs3(a).Value + 90) % 180;
+                        eye.Axis2 = (NidekHelper.Axs3(a).Value + 90) % 180;
                     }
 
                     else if ((line).StartsWith("D"))
@@ -317,12 +317,12 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Nidek
                         string s = line.Substring(2, 5),
                                c = line.Substring(7, 5);
 
-                        KeratometryValue val = (line[1] == 'R') ? result.OD : result.OS;
+                        KeratometryValue eye = (line[1] == 'R') ? result.OD : result.OS;
 
                         // Dioptre fields are read with Rad5, using the same 5-character layout as
                         // the radius fields.
-                        val.Dioptrine1 = NidekHelper.Rad5(s).Value;
-                        val.Dioptrine2 = NidekHelper.Rad5(c).Value;
+                        eye.Dioptrine1 = NidekHelper.Rad5(s).Value;
+                        eye.Dioptrine2 = NidekHelper.Rad5(c).Value;
                     }
                 }
                 return result;
