@@ -243,17 +243,17 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Nidek
 
                     if ((line).StartsWith("V"))
                     {
-                        decimal? visualisation = NidekHelper.Va5(line.Substring(2, 5));
+                        decimal? visualAcuity = NidekHelper.Va5(line.Substring(2, 5));
                         // 'B' gives one binocular acuity value, which is copied to both eyes.
                         if (line[1] == 'B')
                         {
-                            result.OD.VisualAcuity = visualisation;
-                            result.OS.VisualAcuity = visualisation;
+                            result.OD.VisualAcuity = visualAcuity;
+                            result.OS.VisualAcuity = visualAcuity;
                         }
                         else
                         {
                             SubjectiveValue eye = (line[1] == 'R') ? result.OD : result.OS;
-                            eye.VisualAcuity = visualisation;
+                            eye.VisualAcuity = visualAcuity;
                         }
                     }
 
