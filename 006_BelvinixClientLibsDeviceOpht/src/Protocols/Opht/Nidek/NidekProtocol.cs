@@ -399,20 +399,20 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Nidek
             var id = string.Format(CultureInfo.InvariantCulture, "ID{0:yyyyMMddHHmm}", DateTime.Now);
             // Bracketed names such as [STX] are text placeholders; AsciiChar.Parse later turns
             // them into control characters.
-            var drstx = "DRL[STX]{0}[ETB]".F(id);
+            var idBlock = "DRL[STX]{0}[ETB]".F(id);
 
-            var dlmstx = "DLM[STX] R{0}[ETB] L{1}[ETB]"
+            var lensBlock = "DLM[STX] R{0}[ETB] L{1}[ETB]"
                             .F("{0}{1}{2}".F(NidekHelper.Sph6(message.OD.Sphere), NidekHelper.Sph6(message.OD.Cylinder), NidekHelper.Axs3((int?)message.OD.Axis))
                             ,  "{0}{1}{2}".F(NidekHelper.Sph6(message.OS.Sphere), NidekHelper.Sph6(message.OS.Cylinder), NidekHelper.Axs3((int?)message.OS.Axis)));
             
             // Additions are written with Add6, while parsing reads them with Sph6.
-            var alal = "AR{0}[ETB]AL{1}[ETB]".F(NidekHelper.Add6(message.OD.Addition), NidekHelper.Add6(message.OS.Addition));
+            var additionBlock = "AR{0}[ETB]AL{1}[ETB]".F(NidekHelper.Add6(message.OD.Addition), NidekHelper.Add6(message.OS.Addition));
             
-            var pdpd = "PD{0}[ETB]".F(NidekHelper.Pd2(message.PupillaryDistance));
+            var pdBlock = "PD{0}[ETB]".F(NidekHelper.Pd2(message.PupillaryDistance));
 
            // The frame is SOH, then the blocks, then EOT. The block order is ID, lens values,
            // additions and PD.
-           return AsciiChar.Parse("[SOH]{0}{1}{2}{3}[EOT]".F(drstx, dlmstx, alal, pdpd));
+           return AsciiChar.Parse("[SOH]{0}{1}{2}{3}[EOT]".F(idBlock, lensBlock, additionBlock, pdBlock));
         }
 
         private string FormatObjective(ObjectiveMessage message)
@@ -435,13 +435,13 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Nidek
             var id = string.Format(CultureInfo.InvariantCulture, "ID{0:yyyyMMddHHmm}", DateTime.Now);
             // Here each block is converted on its own as well as in the outer frame, whereas
             // glasses formatting converts only once at the end.
-            var drlstx = AsciiChar.Parse("DRL[STX]{0}[ETB]".F(id));
-            var drmstx = AsciiChar.Parse("DRM[STX]OR{0}[ETB]OL{1}[ETB]"
+            var idBlock = AsciiChar.Parse("DRL[STX]{0}[ETB]".F(id));
+            var refractionBlock = AsciiChar.Parse("DRM[STX]OR{0}[ETB]OL{1}[ETB]"
                 .F("{0}{1}{2}".F(NidekHelper.Sph6(message.OD.Sphere), NidekHelper.Sph6(message.OD.Cylinder), NidekHelper.Axs3((int?)message.OD.Axis))
                 ,  "{0}{1}{2}".F(NidekHelper.Sph6(message.OS.Sphere), NidekHelper.Sph6(message.OS.Cylinder), NidekHelper.Axs3((int?)message.OS.Axis))));
-            var pdpd = AsciiChar.Parse("PD{0}[ETB]".F(NidekHelper.Pd2(message.PupillaryDistance)));
+            var pdBlock = AsciiChar.Parse("PD{0}[ETB]".F(NidekHelper.Pd2(message.PupillaryDistance)));
             
-            return AsciiChar.Parse("[SOH]{0}{1}{2}[EOT]".F(drlstx, drmstx, pdpd));
+            return AsciiChar.Parse("[SOH]{0}{1}{2}[EOT]".F(idBlock, refractionBlock, pdBlock));
         }
 
         protected string FormatSubjective(SubjectiveMessage message)
