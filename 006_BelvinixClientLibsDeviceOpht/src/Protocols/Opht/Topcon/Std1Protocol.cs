@@ -60,7 +60,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Topcon
             {
                 // A new behavior instance is returned on every read, so callers share no state
                 // through it.
-                return (ISendBehavior) new DefaultSendBehavior();
+                return new DefaultSendBehavior();
             }
         }
 
@@ -68,7 +68,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Topcon
         {
             get
             {
-                return (IReceiveBehavior) new DefaultReceiveBehavior();
+                return new DefaultReceiveBehavior();
             }
         }
 
@@ -160,9 +160,9 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Topcon
             lines.Add("AR{0}".F(TopconHelper.Sph6(message.OD.Addition)));
             lines.Add("AL{0}".F(TopconHelper.Sph6(message.OS.Addition)));
             // The trailing spaces after the 4-character distance are part of this line.
-            lines.Add("PD{0}    ".F(TopconHelper.Pd4(new decimal?(message.PupillaryDistance))));
+            lines.Add("PD{0}    ".F(TopconHelper.Pd4(message.PupillaryDistance)));
             lines.Add("*");
-            return string.Join(AsciiChar.Cr, (IEnumerable<string>) lines) + AsciiChar.Cr + AsciiChar.Eot;
+            return string.Join(AsciiChar.Cr, lines) + AsciiChar.Cr + AsciiChar.Eot;
         }
 
         private GlassesMessage ParseGlasses(string data)
@@ -171,7 +171,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Topcon
             // data, so the cut below keeps the text only up to the first "*".
             Regex regex = new Regex("CL.+[*]", RegexOptions.Singleline);
             if (!regex.IsMatch(data))
-                return (GlassesMessage) null;
+                return null;
             string block = regex.Matches(data)[0].ToString();
             block = block.Substring(0, block.IndexOf('*'));
             string[] lines = block.Split(new char[1] { AsciiChar.Cr[0] });
@@ -228,16 +228,16 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Topcon
             // A "G" tag followed by two blanks is sent as a fixed line between the eye data and
             // the distance.
             lines.Add("G  ");
-            lines.Add("PD{0}    ".F(TopconHelper.Pd4(new decimal?(message.PupillaryDistance))));
+            lines.Add("PD{0}    ".F(TopconHelper.Pd4(message.PupillaryDistance)));
             lines.Add("*");
-            return string.Join(AsciiChar.Cr, (IEnumerable<string>) lines) + AsciiChar.Cr + AsciiChar.Eot;
+            return string.Join(AsciiChar.Cr, lines) + AsciiChar.Cr + AsciiChar.Eot;
         }
 
         private ObjectiveMessage ParseObjective(string data)
         {
             Regex regex = new Regex("RM.+[*]", RegexOptions.Singleline);
             if (!regex.IsMatch(data))
-                return (ObjectiveMessage) null;
+                return null;
             string block = regex.Matches(data)[0].ToString();
             block = block.Substring(0, block.IndexOf('*'));
             string[] lines = block.Split(new char[1] { AsciiChar.Cr[0] });
@@ -285,11 +285,11 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Topcon
             lines.Add("VF{0}{1}{2}".F(TopconHelper.Va6(message.OD.VisualAcuity), TopconHelper.Va6(message.OS.VisualAcuity), TopconHelper.Va6(message.OD.VisualAcuity)));
             lines.Add("AR{0}".F(TopconHelper.Sph6(message.OD.Addition)));
             lines.Add("AL{0}".F(TopconHelper.Sph6(message.OS.Addition)));
-            lines.Add("PD{0}".F(TopconHelper.Pd4(new decimal?(message.PupillaryDistance))));
+            lines.Add("PD{0}".F(TopconHelper.Pd4(message.PupillaryDistance)));
             lines.Add("*");
             // Unlike the other blocks, no CR precedes the EOT here, and the PD line has no
             // trailing padding.
-            return string.Join(AsciiChar.Cr, (IEnumerable<string>) lines) + AsciiChar.Eot;
+            return string.Join(AsciiChar.Cr, lines) + AsciiChar.Eot;
         }
 
         private SubjectiveMessage ParseSubjective(string data)
@@ -298,7 +298,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Topcon
             // ending in "*" with nothing after it is not picked up.
             Regex regex = new Regex("FC.+[*]" + AsciiChar.Cr, RegexOptions.Singleline);
             if (!regex.IsMatch(data))
-                return (SubjectiveMessage) null;
+                return null;
             string block = regex.Matches(data)[0].ToString();
             block = block.Substring(0, block.IndexOf('*'));
             string[] lines = block.Split(new char[1] { AsciiChar.Cr[0] });
@@ -351,7 +351,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Topcon
 
         private KeratometryMessage ParseKeratometry(string data)
         {
-            return (KeratometryMessage) null;
+            return null;
         }
 
         #endregion
