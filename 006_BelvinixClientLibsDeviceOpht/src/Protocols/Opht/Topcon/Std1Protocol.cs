@@ -42,7 +42,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Topcon
             {
                 // Reads the name from this class's own Protocol attribute, so the attribute must
                 // stay on the class or First throws.
-                return Enumerable.First((IEnumerable<ProtocolAttribute>) GetType().GetCustomAttributes(false).OfType<ProtocolAttribute>()).Name;
+                return GetType().GetCustomAttributes(false).OfType<ProtocolAttribute>().First().Name;
             }
         }
 
@@ -83,13 +83,13 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Topcon
         {
             try
             {
-                return Enumerable.ToList<DeviceData>(Enumerable.Where<DeviceData>((IEnumerable<DeviceData>) new List<DeviceData>()
+                return new List<DeviceData>()
           {
-            (DeviceData) this.ParseGlasses(data),
-            (DeviceData) this.ParseObjective(data),
-            (DeviceData) this.ParseSubjective(data),
-            (DeviceData) this.ParseKeratometry(data)
-          }, (Func<DeviceData, bool>) (x => x != null)));
+            this.ParseGlasses(data),
+            this.ParseObjective(data),
+            this.ParseSubjective(data),
+            this.ParseKeratometry(data)
+          }.Where(x => x != null).ToList();
             }
             catch (Exception ex)
             {
@@ -105,7 +105,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Topcon
             // Exactly one record per call; an empty array fails here as well.
             if (data.Length != 1)
                 throw new InvalidOperationException("The Topcon STD-1 Protocol can only handle one message at the time.");
-            DeviceData deviceData = Enumerable.Single<DeviceData>((IEnumerable<DeviceData>) data);
+            DeviceData deviceData = data.Single();
             if (deviceData == null)
                 throw new InvalidOperationException("Topcon STD-1 Protocol: Can't format null.");
             if (deviceData is ObjectiveMessage)
