@@ -38,7 +38,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.MoellerWedel
         /// <summary>
         /// Reads the Name from the Protocol attribute, so an attribute-less subclass throws here.
         /// </summary>
-        public string DisplayName { get { return ((ProtocolAttribute)GetType().GetCustomAttributes(false).OfType<ProtocolAttribute>().First()).Name; } }
+        public string DisplayName { get { return GetType().GetCustomAttributes(false).OfType<ProtocolAttribute>().First().Name; } }
 
         public Type Type { get { return GetType(); } }
 
@@ -52,7 +52,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.MoellerWedel
             {
                 return new List<DeviceData>
                 {
-                    (DeviceData) ParseSubjective(data)
+                    ParseSubjective(data)
                 }.Where(x => x != null).ToList();
             }
             catch (Exception e)

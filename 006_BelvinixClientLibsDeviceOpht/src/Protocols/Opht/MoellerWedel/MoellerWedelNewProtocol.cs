@@ -34,7 +34,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.MoellerWedel
             LoggingService = BelvinixInject.Get<ILoggingService>();
         }
 
-        public string DisplayName { get { return ((ProtocolAttribute)GetType().GetCustomAttributes(false).OfType<ProtocolAttribute>().First()).Name; } }
+        public string DisplayName { get { return GetType().GetCustomAttributes(false).OfType<ProtocolAttribute>().First().Name; } }
 
         public Type Type { get { return GetType(); } }
 
@@ -47,7 +47,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.MoellerWedel
             {
                 return new List<DeviceData>
                 {
-                    (DeviceData)ParseSubjective(data)
+                    ParseSubjective(data)
                 }.Where(x => x != null).ToList();
             }
             catch (Exception e)

@@ -229,10 +229,10 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Topcon
                         {
                             result.OD.Sphere = sph;
                             result.OD.Cylinder = cyl;
-                            result.OD.Axis = (decimal?)axs;
+                            result.OD.Axis = axs;
                             result.OS.Sphere = sph;
                             result.OS.Cylinder = cyl;
-                            result.OS.Axis = (decimal?)axs;
+                            result.OS.Axis = axs;
                         }
                         else
                         {
@@ -240,7 +240,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Topcon
                             var eye = subM[1] == 'R' ? result.OD : result.OS;
                             eye.Sphere = sph;
                             eye.Cylinder = cyl;
-                            eye.Axis = (decimal?)axs;
+                            eye.Axis = axs;
                         }
                     }
                     // This test is not exclusive with the one above, so a record is matched by tag
@@ -340,7 +340,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Topcon
                         var eye = subM[1] == 'R' ? result.OD : result.OS;
                         eye.Sphere = sph;
                         eye.Cylinder = cyl;
-                        eye.Axis = (decimal?)axs;
+                        eye.Axis = axs;
                     }
                     if (subM.StartsWith("PD"))
                     {
@@ -428,7 +428,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Topcon
                         var eye = subM[1] == 'R' ? result.OD : result.OS;
                         eye.Sphere = sph;
                         eye.Cylinder = cyl;
-                        eye.Axis = (decimal?)axs;
+                        eye.Axis = axs;
                     }
                     // Subjective additions have no both-eyes form; a blank eye letter is stored as
                     // the left eye.
