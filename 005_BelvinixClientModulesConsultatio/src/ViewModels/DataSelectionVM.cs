@@ -249,89 +249,89 @@ namespace Belvinix.Client.Modules.ConsultationOphtModule.ViewModels
 		private void GenerateTestData()
 		{
 			// Sample values for the design-time list only.
-			const decimal osphOne = 1;
-			const decimal odphOne = 20;
+			const decimal sphereOD = 1;
+			const decimal axisOD = 20;
 
-			const decimal osphTwo = 2;
-			const decimal odphTwo = 55;
+			const decimal sphereOS = 2;
+			const decimal axisOS = 55;
 
 			DeviceData = new List<DeviceData>
 			{
 				new KeratometryMessage()
 				{
 					OD = new KeratometryValue(
-						r1: 8,
-						r1Axis: (decimal)8.1,
-						r2: 41,
-						r2Axis: 42,
-						r1AxisLimbo: 20,
-						r2AxisLimbo: 90
+						radius1: 8,
+						radius2: (decimal)8.1,
+						dioptre1: 41,
+						dioptre2: 42,
+						axis1: 20,
+						axis2: 90
 					),
 					OS = new KeratometryValue(
-						r1: (decimal)7.9,
-						r1Axis: (decimal)8.2,
-						r2: 40,
-						r2Axis: 43,
-						r1AxisLimbo: 70,
-						r2AxisLimbo: 160
+						radius1: (decimal)7.9,
+						radius2: (decimal)8.2,
+						dioptre1: 40,
+						dioptre2: 43,
+						axis1: 70,
+						axis2: 160
 					),
 					ImportTimestamp = DateTime.Now,
 				},
 				new GlassesMessage
 				{
 					OD = new GlassesValue(
-						sph: osphOne,
+						sph: sphereOD,
 						cyl: (decimal)1.1,
-						ax: odphOne,
-						pr: (decimal)1.5,
-						ph: default(decimal?),
-						phAx: default(char?),
-						va: default(decimal?),
-						vaAx: default(char?)
+						ax: axisOD,
+						addition: (decimal)1.5,
+						prismH: default(decimal?),
+						prismHBase: default(char?),
+						prismV: default(decimal?),
+						prismVBase: default(char?)
 					),
 					OS = new GlassesValue(
-						sph: osphTwo,
+						sph: sphereOS,
 						cyl: (decimal)2.1,
-						ax: odphTwo,
-						pr: (decimal)1.0,
-						ph: default(decimal?),
-						phAx: default(char?),
-						va: default(decimal?),
-						vaAx: default(char?)
+						ax: axisOS,
+						addition: (decimal)1.0,
+						prismH: default(decimal?),
+						prismHBase: default(char?),
+						prismV: default(decimal?),
+						prismVBase: default(char?)
 					),
 					ImportTimestamp = DateTime.Now,
 				},
 				new ObjectiveMessage()
 				{
 					OD = new ObjectiveValue(
-						sph: osphOne,
+						sph: sphereOD,
 						cyl: (decimal)1.1,
-						ax: odphOne
+						ax: axisOD
 					),
 					OS = new ObjectiveValue(
-						sph: osphTwo,
+						sph: sphereOS,
 						cyl: (decimal)2.1,
-						ax: odphTwo
+						ax: axisOS
 					),
 					ImportTimestamp = DateTime.Now,
 				},
 				new SubjectiveMessage
 				{
 					OD = new SubjectiveValue(
-						osphOne,
+						sphereOD,
 						(decimal)1.1,
-						odphOne,
+						axisOD,
 						(decimal)1.5,
-						osphOne,
+						sphereOD,
 						default(decimal?),
 						default(char?),
 						default(decimal?),
 						default(char?)
 					),
 					OS = new SubjectiveValue(
-						osphTwo,
+						sphereOS,
 						(decimal)2.1,
-						odphTwo,
+						axisOS,
 						(decimal)1.0,
 						(decimal)0.8,
 						default(decimal?),

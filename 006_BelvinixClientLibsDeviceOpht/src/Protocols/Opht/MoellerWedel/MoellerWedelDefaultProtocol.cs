@@ -38,7 +38,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.MoellerWedel
         /// <summary>
         /// Reads the Name from the Protocol attribute, so an attribute-less subclass throws here.
         /// </summary>
-        public string DisplayName { get { return ((ProtocolAttribute)GetType().GetCustomAttributes(false).OfType<ProtocolAttribute>().First()).Name; } }
+        public string DisplayName { get { return GetType().GetCustomAttributes(false).OfType<ProtocolAttribute>().First().Name; } }
 
         public Type Type { get { return GetType(); } }
 
@@ -52,7 +52,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.MoellerWedel
             {
                 return new List<DeviceData>
                 {
-                    (DeviceData) ParseSubjective(data)
+                    ParseSubjective(data)
                 }.Where(x => x != null).ToList();
             }
             catch (Exception e)
@@ -183,7 +183,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.MoellerWedel
         {
             // The "{0}" entry is the slot filled by the eye blocks; the frame is STX LUNAPLUS,
             // DATA, CO, body, ETX, with CR LF between lines.
-            var sb = new List<string> { "[STX]LUNAPLUS", "DATA", "CO", "{0}", "[ETX]" };
+            var frameLines = new List<string> { "[STX]LUNAPLUS", "DATA", "CO", "{0}", "[ETX]" };
 
             if (d.Length > 1)
             {
@@ -192,7 +192,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.MoellerWedel
 
             var data = d.Single();
 
-            var shell = AsciiChar.Parse(string.Join("[CR][LF]", sb));
+            var shell = AsciiChar.Parse(string.Join("[CR][LF]", frameLines));
 
             if (data is ObjectiveMessage)
             {
@@ -230,18 +230,14 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.MoellerWedel
 
             var oc = new[] { "BOTH", MoellerWedelHelper.Pd(data.PupillaryDistance) };
 
-            // Despite the names, "left" holds the right-eye block and "right" the left-eye block;
-            // they are sent right eye first.
-            var left = string.Join(AsciiChar.Parse("[CR][LF]"), od);
-            var right = string.Join(AsciiChar.Parse("[CR][LF]"), os);
+            var rightEyeBlock = string.Join(AsciiChar.Parse("[CR][LF]"), od);
+            var leftEyeBlock = string.Join(AsciiChar.Parse("[CR][LF]"), os);
             var opSysData = string.Join(AsciiChar.Parse("[CR][LF]"), oc);
             // Body order is right eye block, left eye block, then the BOTH block with the
             // pupillary distance.
-            var dataStr = string.Join(AsciiChar.Parse("[CR][LF]"), new[] { left, right, opSysData });
+            var dataStr = string.Join(AsciiChar.Parse("[CR][LF]"), new[] { rightEyeBlock, leftEyeBlock, opSysData });
 
-            var val = shell.F(dataStr);
-
-            return val;
+            return shell.F(dataStr);
         }
 
         private string FormatObjective(ObjectiveMessage data, string shell)
@@ -264,14 +260,12 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.MoellerWedel
 
             var oc = new[] { "BOTH", MoellerWedelHelper.Pd(data.PupillaryDistance) };
 
-            var left = string.Join(AsciiChar.Parse("[CR][LF]"), od);
-            var right = string.Join(AsciiChar.Parse("[CR][LF]"), os);
+            var rightEyeBlock = string.Join(AsciiChar.Parse("[CR][LF]"), od);
+            var leftEyeBlock = string.Join(AsciiChar.Parse("[CR][LF]"), os);
             var opSysData = string.Join(AsciiChar.Parse("[CR][LF]"), oc);
-            var dataStr = string.Join(AsciiChar.Parse("[CR][LF]"), new[] { left, right, opSysData });
+            var dataStr = string.Join(AsciiChar.Parse("[CR][LF]"), new[] { rightEyeBlock, leftEyeBlock, opSysData });
 
-            var val = shell.F(dataStr);
-
-            return val;
+            return shell.F(dataStr);
         }
 
         public SerialSetting GetDefaultProtocolSettings()

@@ -34,7 +34,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.MoellerWedel
             LoggingService = BelvinixInject.Get<ILoggingService>();
         }
 
-        public string DisplayName { get { return ((ProtocolAttribute)GetType().GetCustomAttributes(false).OfType<ProtocolAttribute>().First()).Name; } }
+        public string DisplayName { get { return GetType().GetCustomAttributes(false).OfType<ProtocolAttribute>().First().Name; } }
 
         public Type Type { get { return GetType(); } }
 
@@ -47,7 +47,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.MoellerWedel
             {
                 return new List<DeviceData>
                 {
-                    (DeviceData)ParseSubjective(data)
+                    ParseSubjective(data)
                 }.Where(x => x != null).ToList();
             }
             catch (Exception e)
@@ -159,7 +159,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.MoellerWedel
         public string Format(params DeviceData[] d)
         {
             // Same frame as the default protocol but with the header COMP instead of LUNAPLUS.
-            var sb = new List<string> { "[STX]COMP", "DATA", "CO", "{0}", "[ETX]" };
+            var frameLines = new List<string> { "[STX]COMP", "DATA", "CO", "{0}", "[ETX]" };
 
             if (d.Length > 1)
             {
@@ -168,7 +168,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.MoellerWedel
 
             var data = d.Single();
 
-            var shell = AsciiChar.Parse(string.Join("[CR][LF]", sb));
+            var shell = AsciiChar.Parse(string.Join("[CR][LF]", frameLines));
 
             if (data is ObjectiveMessage)
             {
@@ -205,14 +205,12 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.MoellerWedel
             // and as a whole number, so 64.5 is rounded.
             var oc = new[] { MoellerWedelHelper.PdNew(data.PupillaryDistance) };
 
-            var left = string.Join(AsciiChar.Parse("[CR][LF]"), od);
-            var right = string.Join(AsciiChar.Parse("[CR][LF]"), os);
+            var rightEyeBlock = string.Join(AsciiChar.Parse("[CR][LF]"), od);
+            var leftEyeBlock = string.Join(AsciiChar.Parse("[CR][LF]"), os);
             var opSysData = string.Join(AsciiChar.Parse("[CR][LF]"), oc);
-            var dataStr = string.Join(AsciiChar.Parse("[CR][LF]"), new[] { left, right, opSysData });
+            var dataStr = string.Join(AsciiChar.Parse("[CR][LF]"), new[] { rightEyeBlock, leftEyeBlock, opSysData });
 
-            var val = shell.F(dataStr);
-
-            return val;
+            return shell.F(dataStr);
         }
 
         /// <summary>
@@ -245,14 +243,12 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.MoellerWedel
 
             var oc = new[] { MoellerWedelHelper.PdNew(data.PupillaryDistance) };
 
-            var left = string.Join(AsciiChar.Parse("[CR][LF]"), od);
-            var right = string.Join(AsciiChar.Parse("[CR][LF]"), os);
+            var rightEyeBlock = string.Join(AsciiChar.Parse("[CR][LF]"), od);
+            var leftEyeBlock = string.Join(AsciiChar.Parse("[CR][LF]"), os);
             var opSysData = string.Join(AsciiChar.Parse("[CR][LF]"), oc);
-            var dataStr = string.Join(AsciiChar.Parse("[CR][LF]"), new[] { left, right, opSysData });
+            var dataStr = string.Join(AsciiChar.Parse("[CR][LF]"), new[] { rightEyeBlock, leftEyeBlock, opSysData });
 
-            var val = shell.F(dataStr);
-
-            return val;
+            return shell.F(dataStr);
         }
 
         public SerialSetting GetDefaultProtocolSettings()

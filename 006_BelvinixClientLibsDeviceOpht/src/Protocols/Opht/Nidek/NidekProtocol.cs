@@ -101,18 +101,18 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Nidek
                         int? axs = NidekHelper.Axs3(a);
 
                         // Any eye letter other than 'R' is taken as the left eye.
-                        GlassesValue res = (line[1] == 'R') ? result.OD : result.OS;
+                        GlassesValue eye = (line[1] == 'R') ? result.OD : result.OS;
 
-                        res.Sphere = sphere;
-                        res.Cylinder = cyl;
-                        res.Axis = axs;
+                        eye.Sphere = sphere;
+                        eye.Cylinder = cyl;
+                        eye.Axis = axs;
                     }
 
                     if (line.StartsWith("A"))
                     {
                         decimal? addition = NidekHelper.Sph6(line.Substring(2, 6));
-                        GlassesValue res = (line[1] == 'R') ? result.OD : result.OS;
-                        res.Addition = addition;
+                        GlassesValue eye = (line[1] == 'R') ? result.OD : result.OS;
+                        eye.Addition = addition;
                     }
 
                     if (line.StartsWith("PD"))
@@ -169,11 +169,11 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Nidek
                         decimal? cyl = NidekHelper.Sph6(c);
                         int? axs = NidekHelper.Axs3(a);
 
-                        ObjectiveValue val = (line[1] == 'R') ? result.OD : result.OS;
+                        ObjectiveValue eye = (line[1] == 'R') ? result.OD : result.OS;
                         
-                        val.Sphere = sphere;
-                        val.Cylinder = cyl;
-                        val.Axis = axs;
+                        eye.Sphere = sphere;
+                        eye.Cylinder = cyl;
+                        eye.Axis = axs;
                     }
 
                     if ((line).StartsWith("PD"))
@@ -225,35 +225,35 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Nidek
                         
                         LoggingService.Log("[NidekProtocol] Line parses from SCA:{0}|{1}|{2} to numeric SCA:{3}|{4}|{5}".F(s,c,a,sphere,cyl,axs), LogLevel.Debug);
 
-                        SubjectiveValue val = (line[1] == 'R') ? result.OD : result.OS;
+                        SubjectiveValue eye = (line[1] == 'R') ? result.OD : result.OS;
                         
-                        val.Sphere = sphere;
-                        val.Cylinder = cyl;
-                        val.Axis = axs;
+                        eye.Sphere = sphere;
+                        eye.Cylinder = cyl;
+                        eye.Axis = axs;
                     }
 
                     if ((line).StartsWith("A"))
                     {
                         decimal? addition = NidekHelper.Sph6(line.Substring(2, 6));
 
-                        SubjectiveValue va = (line[1] == 'R') ? result.OD : result.OS;
+                        SubjectiveValue eye = (line[1] == 'R') ? result.OD : result.OS;
 
-                        va.Addition = addition;
+                        eye.Addition = addition;
                     }
 
                     if ((line).StartsWith("V"))
                     {
-                        decimal? visualisation = NidekHelper.Va5(line.Substring(2, 5));
+                        decimal? visualAcuity = NidekHelper.Va5(line.Substring(2, 5));
                         // 'B' gives one binocular acuity value, which is copied to both eyes.
                         if (line[1] == 'B')
                         {
-                            result.OD.VisualAcuity = visualisation;
-                            result.OS.VisualAcuity = visualisation;
+                            result.OD.VisualAcuity = visualAcuity;
+                            result.OS.VisualAcuity = visualAcuity;
                         }
                         else
                         {
-                            SubjectiveValue va = (line[1] == 'R') ? result.OD : result.OS;
-                            va.VisualAcuity = visualisation;
+                            SubjectiveValue eye = (line[1] == 'R') ? result.OD : result.OS;
+                            eye.VisualAcuity = visualAcuity;
                         }
                     }
 
@@ -300,16 +300,16 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Nidek
                                c = line.Substring(7, 5),
                                a = line.Substring(12, 3);
 
-                        KeratometryValue val = (line[1] == 'R') ? result.OD : result.OS;
+                        KeratometryValue eye = (line[1] == 'R') ? result.OD : result.OS;
 
                         // .Value throws when a field does not parse; the outer catch then discards
                         // every record from this input.
-                        val.Radius1 = NidekHelper.Rad5(s).Value;
-                        val.Radius2 = NidekHelper.Rad5(c).Value;
-                        val.Axis1 = NidekHelper.Axs3(a).Value;
+                        eye.Radius1 = NidekHelper.Rad5(s).Value;
+                        eye.Radius2 = NidekHelper.Rad5(c).Value;
+                        eye.Axis1 = NidekHelper.Axs3(a).Value;
                         // The second meridian is taken as perpendicular to the first. Example:
                         // axis 170 gives (170 + 90) % 180 = 80.
-                        val.Axis2 = (NidekHelper.Axs3(a).Value + 90) % 180;
+                        eye.Axis2 = (NidekHelper.Axs3(a).Value + 90) % 180;
                     }
 
                     else if ((line).StartsWith("D"))
@@ -317,12 +317,12 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Nidek
                         string s = line.Substring(2, 5),
                                c = line.Substring(7, 5);
 
-                        KeratometryValue val = (line[1] == 'R') ? result.OD : result.OS;
+                        KeratometryValue eye = (line[1] == 'R') ? result.OD : result.OS;
 
                         // Dioptre fields are read with Rad5, using the same 5-character layout as
                         // the radius fields.
-                        val.Dioptrine1 = NidekHelper.Rad5(s).Value;
-                        val.Dioptrine2 = NidekHelper.Rad5(c).Value;
+                        eye.Dioptrine1 = NidekHelper.Rad5(s).Value;
+                        eye.Dioptrine2 = NidekHelper.Rad5(c).Value;
                     }
                 }
                 return result;
@@ -399,20 +399,20 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Nidek
             var id = string.Format(CultureInfo.InvariantCulture, "ID{0:yyyyMMddHHmm}", DateTime.Now);
             // Bracketed names such as [STX] are text placeholders; AsciiChar.Parse later turns
             // them into control characters.
-            var drstx = "DRL[STX]{0}[ETB]".F(id);
+            var idBlock = "DRL[STX]{0}[ETB]".F(id);
 
-            var dlmstx = "DLM[STX] R{0}[ETB] L{1}[ETB]"
+            var lensBlock = "DLM[STX] R{0}[ETB] L{1}[ETB]"
                             .F("{0}{1}{2}".F(NidekHelper.Sph6(message.OD.Sphere), NidekHelper.Sph6(message.OD.Cylinder), NidekHelper.Axs3((int?)message.OD.Axis))
                             ,  "{0}{1}{2}".F(NidekHelper.Sph6(message.OS.Sphere), NidekHelper.Sph6(message.OS.Cylinder), NidekHelper.Axs3((int?)message.OS.Axis)));
             
             // Additions are written with Add6, while parsing reads them with Sph6.
-            var alal = "AR{0}[ETB]AL{1}[ETB]".F(NidekHelper.Add6(message.OD.Addition), NidekHelper.Add6(message.OS.Addition));
+            var additionBlock = "AR{0}[ETB]AL{1}[ETB]".F(NidekHelper.Add6(message.OD.Addition), NidekHelper.Add6(message.OS.Addition));
             
-            var pdpd = "PD{0}[ETB]".F(NidekHelper.Pd2(message.PupillaryDistance));
+            var pdBlock = "PD{0}[ETB]".F(NidekHelper.Pd2(message.PupillaryDistance));
 
            // The frame is SOH, then the blocks, then EOT. The block order is ID, lens values,
            // additions and PD.
-           return AsciiChar.Parse("[SOH]{0}{1}{2}{3}[EOT]".F(drstx, dlmstx, alal, pdpd));
+           return AsciiChar.Parse("[SOH]{0}{1}{2}{3}[EOT]".F(idBlock, lensBlock, additionBlock, pdBlock));
         }
 
         private string FormatObjective(ObjectiveMessage message)
@@ -435,13 +435,13 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Nidek
             var id = string.Format(CultureInfo.InvariantCulture, "ID{0:yyyyMMddHHmm}", DateTime.Now);
             // Here each block is converted on its own as well as in the outer frame, whereas
             // glasses formatting converts only once at the end.
-            var drlstx = AsciiChar.Parse("DRL[STX]{0}[ETB]".F(id));
-            var drmstx = AsciiChar.Parse("DRM[STX]OR{0}[ETB]OL{1}[ETB]"
+            var idBlock = AsciiChar.Parse("DRL[STX]{0}[ETB]".F(id));
+            var refractionBlock = AsciiChar.Parse("DRM[STX]OR{0}[ETB]OL{1}[ETB]"
                 .F("{0}{1}{2}".F(NidekHelper.Sph6(message.OD.Sphere), NidekHelper.Sph6(message.OD.Cylinder), NidekHelper.Axs3((int?)message.OD.Axis))
                 ,  "{0}{1}{2}".F(NidekHelper.Sph6(message.OS.Sphere), NidekHelper.Sph6(message.OS.Cylinder), NidekHelper.Axs3((int?)message.OS.Axis))));
-            var pdpd = AsciiChar.Parse("PD{0}[ETB]".F(NidekHelper.Pd2(message.PupillaryDistance)));
+            var pdBlock = AsciiChar.Parse("PD{0}[ETB]".F(NidekHelper.Pd2(message.PupillaryDistance)));
             
-            return AsciiChar.Parse("[SOH]{0}{1}{2}[EOT]".F(drlstx, drmstx, pdpd));
+            return AsciiChar.Parse("[SOH]{0}{1}{2}[EOT]".F(idBlock, refractionBlock, pdBlock));
         }
 
         protected string FormatSubjective(SubjectiveMessage message)

@@ -229,18 +229,18 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Topcon
                         {
                             result.OD.Sphere = sph;
                             result.OD.Cylinder = cyl;
-                            result.OD.Axis = (decimal?)axs;
+                            result.OD.Axis = axs;
                             result.OS.Sphere = sph;
                             result.OS.Cylinder = cyl;
-                            result.OS.Axis = (decimal?)axs;
+                            result.OS.Axis = axs;
                         }
                         else
                         {
                             // Any eye letter other than 'R' is taken as the left eye.
-                            var data2 = subM[1] == 'R' ? result.OD : result.OS;
-                            data2.Sphere = sph;
-                            data2.Cylinder = cyl;
-                            data2.Axis = (decimal?)axs;
+                            var eye = subM[1] == 'R' ? result.OD : result.OS;
+                            eye.Sphere = sph;
+                            eye.Cylinder = cyl;
+                            eye.Axis = axs;
                         }
                     }
                     // This test is not exclusive with the one above, so a record is matched by tag
@@ -256,8 +256,8 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Topcon
                         }
                         else
                         {
-                            var data2 = subM[1] == 'R' ? result.OD : result.OS;
-                            data2.Addition = add;
+                            var eye = subM[1] == 'R' ? result.OD : result.OS;
+                            eye.Addition = add;
                         }
                     }
                     if (subM.StartsWith("PD"))
@@ -312,7 +312,7 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Topcon
             // Here the pattern starts with the STX character and ends at the first EOT or "KM" tag
             // after it, so a combined refraction and keratometry transmission still matches;
             // Multiline does not let '.' cross line breaks.
-            var expr = new Regex(@"\02RM.+?(\x04|KM)", RegexOptions.Multiline);
+            var expr = new Regex(AsciiChar.Stx + "RM.+?(" + AsciiChar.Eot + "|KM)", RegexOptions.Multiline);
             if (expr.IsMatch(data))
             {
                 var messages = expr.Matches(data)[0].ToString().Split(AsciiChar.Cr[0]);
@@ -337,10 +337,10 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Topcon
 
                         // The eye letter follows the "O" tag; anything but 'R' is stored as the
                         // left eye.
-                        var data2 = subM[1] == 'R' ? result.OD : result.OS;
-                        data2.Sphere = sph;
-                        data2.Cylinder = cyl;
-                        data2.Axis = (decimal?)axs;
+                        var eye = subM[1] == 'R' ? result.OD : result.OS;
+                        eye.Sphere = sph;
+                        eye.Cylinder = cyl;
+                        eye.Axis = axs;
                     }
                     if (subM.StartsWith("PD"))
                     {
@@ -425,24 +425,24 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Topcon
                         var cyl = cylStr.Sph6();
                         var axs = axsStr.Axs3();
 
-                        var data2 = subM[1] == 'R' ? result.OD : result.OS;
-                        data2.Sphere = sph;
-                        data2.Cylinder = cyl;
-                        data2.Axis = (decimal?)axs;
+                        var eye = subM[1] == 'R' ? result.OD : result.OS;
+                        eye.Sphere = sph;
+                        eye.Cylinder = cyl;
+                        eye.Axis = axs;
                     }
                     // Subjective additions have no both-eyes form; a blank eye letter is stored as
                     // the left eye.
                     if (subM.StartsWith("A"))
                     {
                         var add = subM.Substring(2, 4).Sph6();
-                        var data2 = subM[1] == 'R' ? result.OD : result.OS;
-                        data2.Addition = add;
+                        var eye = subM[1] == 'R' ? result.OD : result.OS;
+                        eye.Addition = add;
                     }
                     if (subM.StartsWith("V"))
                     {
                         var va = subM.Substring(2, 4).Add4();
-                        var data2 = subM[1] == 'R' ? result.OD : result.OS;
-                        data2.VisualAcuity = va;
+                        var eye = subM[1] == 'R' ? result.OD : result.OS;
+                        eye.VisualAcuity = va;
                     }
                     if (subM.StartsWith("PD"))
                     {
@@ -540,22 +540,22 @@ namespace Belvinix.Client.Libs.DeviceOpht.Protocols.Opht.Topcon
                         // Record layout after the marker: tag, eye, radius 1 (5), dioptre 1 (5),
                         // axis 1 (3), radius 2 (5), dioptre 2 (5), axis 2 (3), so 28 characters
                         // are needed.
-                        var rad1Str = subM.Substring(2, 5);
-                        var rad2Str = subM.Substring(7, 5);
+                        var radius1Str = subM.Substring(2, 5);
+                        var dioptre1Str = subM.Substring(7, 5);
                         var axsStr = subM.Substring(12, 3);
-                        var rad3Str = subM.Substring(15, 5);
-                        var rad4Str = subM.Substring(20, 5);
+                        var radius2Str = subM.Substring(15, 5);
+                        var dioptre2Str = subM.Substring(20, 5);
                         var axs2Str = subM.Substring(25, 3);
 
-                        var data2 = subM[1] == 'R' ? result.OD : result.OS;
+                        var eye = subM[1] == 'R' ? result.OD : result.OS;
                         // Value on the parsed fields throws when a field does not convert, and the
                         // exception ends the whole Parse call.
-                        data2.Radius1 = rad1Str.Rad5().Value;
-                        data2.Radius2 = rad3Str.Rad5().Value;
-                        data2.Dioptrine1 = rad2Str.Rad5().Value;
-                        data2.Dioptrine2 = rad4Str.Rad5().Value;
-                        data2.Axis1 = axsStr.Axs3().Value;
-                        data2.Axis2 = axs2Str.Axs3().Value;
+                        eye.Radius1 = radius1Str.Rad5().Value;
+                        eye.Radius2 = radius2Str.Rad5().Value;
+                        eye.Dioptrine1 = dioptre1Str.Rad5().Value;
+                        eye.Dioptrine2 = dioptre2Str.Rad5().Value;
+                        eye.Axis1 = axsStr.Axs3().Value;
+                        eye.Axis2 = axs2Str.Axs3().Value;
                     }
                 }
 
