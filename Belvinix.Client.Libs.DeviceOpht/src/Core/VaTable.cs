@@ -30,10 +30,10 @@ namespace Belvinix.Client.Libs.DeviceOpht.Core
         }
 
         /// <summary>
-        ///     Gets next lower than value.
+        ///     Gets the table step at or below the value, so a value that is a step gives itself.
         /// </summary>
         /// <param name="value">Current value</param>
-        /// <returns> Next lower value</returns>
+        /// <returns> The step at or below the value</returns>
         public static decimal GetLower(this decimal value)
         {
             // Values below the smallest entry have no lower step, so 0 is returned.
