@@ -514,9 +514,6 @@ namespace Belvinix.Client.Modules.AccountingModule.ViewModels
 
             if (invoice != null)
             {
-                // The choice is held only for the current load; LoadData clears it afterwards and
-                // Update sets it again before reloading.
-                this._selectedInvoice = invoice.Id;
                 return await this.AccountingRepository.GetInvoiceForEdit(invoice.Id);
             }
 
