@@ -74,7 +74,6 @@ namespace Belvinix.Client.Modules.ConsultationOphtModule.ViewModels
 
         private readonly IConsultationRepository _consultationRepository;
         private readonly IPatientRepository _patientRepository;
-        private readonly ILoggingService _loggingService;
         private readonly IEventAggregator _eventAggregator;
 
         /// <summary>
@@ -86,11 +85,10 @@ namespace Belvinix.Client.Modules.ConsultationOphtModule.ViewModels
         #endregion
 
         [Inject]
-        public OphtPatientClassificationsVM(IConsultationRepository consultationRepository, IPatientRepository patientRepository, ILoggingService loggingService, IEventAggregator eventAggregator)
+        public OphtPatientClassificationsVM(IConsultationRepository consultationRepository, IPatientRepository patientRepository, IEventAggregator eventAggregator)
         {
             _consultationRepository = consultationRepository;
             _patientRepository = patientRepository;
-            _loggingService = loggingService;
             _eventAggregator = eventAggregator;
 
             SelectCommand = new AsyncRelayCommand<PatientClassificationType>(Select);
@@ -169,12 +167,11 @@ namespace Belvinix.Client.Modules.ConsultationOphtModule.ViewModels
             }
             catch (Exception e)
             {
-                // On failure the tick box is reverted without a further write, the error is logged
-                // and a window is shown.
+                // On failure the tick box is reverted without a further write, and the window
+                // shown logs the error.
                 _reverting = true;
                 classification.IsSelected = false;
                 _reverting = false;
-                _loggingService.Log(e, LogLevel.Error);
                 ChildWindowService.ShowSavingErrorWindow(e);
             }
             finally
@@ -199,7 +196,6 @@ namespace Belvinix.Client.Modules.ConsultationOphtModule.ViewModels
                 _reverting = true;
                 classification.IsSelected = true;
                 _reverting = false;
-                _loggingService.Log(e, LogLevel.Error);
                 ChildWindowService.ShowSavingErrorWindow(e);
             }
             finally
