@@ -538,7 +538,7 @@ namespace Belvinix.Client.Modules.AgendaModule.ViewModels
                     if (Appointment is IPatientAppointment)
                     {
                         var pa = Appointment as IPatientAppointment;
-                        int? patId = pa.Patient == null ? (int?)null : pa.Patient.Id;
+                        int? patId = pa.Patient == null ? pa.PatientId : pa.Patient.Id;
                         pa.Patient = null;
                         pa.PatientId = patId;
                     }

@@ -204,6 +204,39 @@ namespace Belvinix.Tests.Agenda
         }
 
         [Fact]
+        public void AnAppointmentSavedAgainAfterAFailedSaveKeepsItsPatient()
+        {
+            using (var scope = new KernelScope())
+            {
+                var previous = SynchronizationContext.Current;
+                var context = new RecordingContext();
+                SynchronizationContext.SetSynchronizationContext(context);
+                try
+                {
+                    var appointment = new PatientAppointment { Id = 7, Date = DateTime.Today, StartTime = TimeSpan.FromHours(9), EndTime = TimeSpan.FromHours(10),
+                        Patient = new Patient { Id = 9 }, PatientId = 9 };
+                    var agenda = new Mock<IAgendaRepository>();
+                    agenda.Setup(a => a.GetAppointmentForEdit(7)).ReturnsAsync(appointment);
+                    agenda.SetupSequence(a => a.Save()).ThrowsAsync(new TimeoutException()).Returns(Task.CompletedTask);
+                    var detail = new AppointmentDetailVM(7, agenda.Object, Mock.Of<IUserRepository>(), Mock.Of<IPatientRepository>(), Mock.Of<IEntityFactory>(),
+                        Mock.Of<IAuthService>(), Settings().Object, Mock.Of<IPatientChildWindowService>(), scope.Kernel.Get<IEventAggregator>());
+                    detail.OnNavigatedTo(null);
+
+                    // The first save fails (its error window is null here); the user saves again.
+                    detail.SaveCommand.Execute(null);
+                    detail.SaveCommand.Execute(null);
+
+                    agenda.Verify(a => a.Save(), Times.Exactly(2));
+                    Assert.Equal(9, appointment.PatientId);
+                }
+                finally
+                {
+                    SynchronizationContext.SetSynchronizationContext(previous);
+                }
+            }
+        }
+
+        [Fact]
         public void TheHeaderKeepsTheNewPatientsAppointmentsWhenTheOldPatientsLoadEndsLast()
         {
             using (var scope = new KernelScope())
