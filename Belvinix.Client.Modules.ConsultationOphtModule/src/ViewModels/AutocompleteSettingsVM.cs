@@ -459,6 +459,7 @@ namespace Belvinix.Client.Modules.ConsultationOphtModule.ViewModels
                     return;
 
                 Autocompletes.Remove(item);
+                _allAutocompletes = _allAutocompletes.Where(a => a != item).ToList();
                 _consultationRepository.Remove(item);
             }
             catch (Exception ex)
